@@ -1,0 +1,54 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Counts the displayed coin total up toward targetValue, then disables itself once it gets there.
+/// </summary>
+public class CoinDisplay : MonoBehaviour {
+
+	private Text Coins_text;
+	public int targetValue;
+	public int totalValue;
+	private int StartValue;
+    public int currentValue;
+    float speed;
+    // Use this for initialization
+
+    void Awake(){
+		StartValue = Base64.consumeGold (-1);
+		Coins_text = GetComponent<Text>();
+	}
+	void Start () {
+		targetValue = 0;
+        currentValue = 0;
+    }
+	
+	// Update is called once per frame
+	void Update () {
+
+        if (currentValue < targetValue)
+        {
+            speed += 0.02f;
+            // speed grows by 0.02 per frame, so the lerp fraction reaches 1 within 50 frames; the
+            // else branch then snaps to the exact target.
+            currentValue = (int)Mathf.Lerp(currentValue, targetValue, speed);
+            Coins_text.text = currentValue.ToString();
+        }
+        else if (currentValue >= targetValue)
+        {
+            speed = 0;
+            currentValue = targetValue;
+            Coins_text.text = currentValue.ToString();
+            enabled = false;
+        }        
+    }
+    public void setCoin(int Value)
+    {
+        targetValue = Value;        
+    }
+	public void Coin_Save(){
+		// Saves the tally target plus the balance read in Awake, not the value on screen, so
+		// saving mid-count still stores the full amount.
+		Base64.writeGold (targetValue + StartValue);
+	}
+}

@@ -1,0 +1,88 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+using System;
+using System.Collections.Generic;
+using LitJson;
+public class StartScene : MonoBehaviour {
+    public AudioManager Audio_Manager;
+    public LoginControl Login_Control;
+
+    /// <summary>
+    /// -1 means unknown; it stays -1 if the server gives no count, which picks normal mode.
+    /// </summary>
+    int loginTimes = -1;
+
+    void Awake() {
+        // Keeps coroutines and requests running while the app is in the background.
+        Application.runInBackground = true;
+    }
+
+	// Use this for initialization
+	void Start () {
+        Audio_Manager = GameObject.Find("AudioSource").GetComponent<AudioManager>();
+	}
+    // Update is called once per frame
+    void Update()
+    {
+        // A tap starts the game only after login, and each tap starts another StartGame coroutine.
+        if (Input.GetMouseButtonDown(0) && Login_Control.IsLogin == true)
+        {
+            Audio_Manager.SEPlayOneShot(88);
+            StartCoroutine(StartGame());
+        }
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            Application.Quit();
+        }
+    }
+
+    IEnumerator StartGame() {
+        //開始遊戲
+        Base64.saveEncrypted("DONTSAVE", 0, 38, 18);
+        // Waits for the server's login count before choosing a mode.
+        yield return StartCoroutine(getLoginTimesViaDb());
+        // Zero logins sends the player to scene 5 through loader scene 4; otherwise scene 1.
+        if (loginTimes == 0) {
+            PlayerPrefs.SetInt("SCENE", 5);
+
+            Application.LoadLevel(4);
+        } else {
+            // Deliverer is destroyed only on the normal path.
+            Destroy(GameObject.Find("Deliverer"));
+            PlayerPrefs.SetInt("SCENE", 1);
+
+            Application.LoadLevel(4);
+        }
+        yield return null;
+    }
+    
+    //從後台獲得是否要 GoBack 到一般模式
+    IEnumerator getLoginTimesViaDb() {
+        WWW getTime = new WWW("http://games.gameserver.example/timestamp/");
+        yield return getTime;
+
+        // The server time is signed into the request; a non-numeric reply makes Int64.Parse throw.
+        long epoch = Int64.Parse(getTime.text);
+        string uid = Base64.DecryptedToString("UID", 8, 4);
+        // The signature is the MD5 of app id, uid and time joined in that order.
+        string sign = Base64.Md5Sum(Base64.AppID + uid + epoch);
+        string UrlTest = "http://games.gameserver.example/api/YOUR_APP_ID/?MemberInfo-YOUR_APP_ID-" + uid + "-" + epoch + "-" + sign + ".html";
+        WWW w = new WWW(@UrlTest);
+        yield return w;
+
+        JsonData jarr = JsonMapper.ToObject(w.text);
+        string tmp = jarr["LoginTimes"].ToString();
+        // An empty LoginTimes value leaves loginTimes unchanged.
+        if (tmp == null || tmp == string.Empty)
+        {
+            Debug.Log("Error occured. Can't get LoginTimes data");
+        }
+        else
+        {
+            loginTimes = int.Parse(tmp);
+            print("get login times ="+loginTimes);
+        }
+    }
+
+}
