@@ -1,0 +1,126 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Does the engine's part: loads scene 0, runs frames at a fixed step and takes one typed command a
+/// line: click PATH, tap X Y, key Escape, type PATH TEXT, toggle PATH, wait SECONDS, show PATH, quit.
+/// </summary>
+public static class Program {
+
+	public static int Main (string[] args) {
+		Start ();
+		string line;
+		while (!Host.ended && (line = Console.ReadLine ()) != null) {
+			if (!Execute (line)) {
+				Console.WriteLine ("unknown command: " + line);
+			}
+		}
+		return 0;
+	}
+
+	/// <summary>Registers the assets and loads scene 0; the first frame runs the Start calls.</summary>
+	public static void Start () {
+		Host.Reset ();
+		Scenes.RegisterAssets ();
+		Host.sceneLoader = Scenes.Build;
+		Host.levelNames = Scenes.Names;
+		Host.Load (0);
+		Host.Frame ();
+	}
+
+	public static bool Execute (string line) {
+		string[] w = line.Trim ().Split (new char[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0) {
+			return true;
+		}
+		switch (w [0]) {
+		case "click":
+			Click (Find (w, 1));
+			break;
+		case "tap":
+			Vector3 screen = Camera.main.WorldToScreenPoint (new Vector3 (float.Parse (w [1]), float.Parse (w [2]), 0));
+			Input.SetMouse (true, screen);
+			Host.Frame ();
+			Input.SetMouse (false, screen);
+			break;
+		case "key":
+			Input.SetKeyDown ((KeyCode)Enum.Parse (typeof(KeyCode), w [1]));
+			break;
+		case "type":
+			Find (w, 1).GetComponent<InputField> ().text = w.Length > 2 ? w [2] : "";
+			break;
+		case "toggle":
+			Toggle toggle = Find (w, 1).GetComponent<Toggle> ();
+			toggle.isOn = !toggle.isOn;
+			toggle.onValueChanged.Invoke (toggle.isOn);
+			break;
+		case "wait":
+			Host.Run (float.Parse (w [1]));
+			return true;
+		case "show":
+			Show (Find (w, 1));
+			return true;
+		case "quit":
+			Application.Quit ();
+			for (int i = 0; i < 1200 && !Host.ended; i++) {
+				Host.Frame ();
+			}
+			return true;
+		default:
+			return false;
+		}
+		Host.Frame ();
+		return true;
+	}
+
+	// The path may hold spaces when it is the last word.
+	static GameObject Find (string[] w, int i) {
+		string path = w [0] == "click" || w [0] == "show" || w [0] == "toggle" ? string.Join (" ", w.Skip (i)) : w [i];
+		GameObject go = Host.Find (path);
+		if (go == null) {
+			throw new ArgumentException ("no object " + path);
+		}
+		return go;
+	}
+
+	/// <summary>A Button's onClick, else OnMouseDown and OnMouseUp on the object.</summary>
+	static void Click (GameObject go) {
+		Button button = go.GetComponent<Button> ();
+		if (button != null) {
+			if (button.interactable && go.activeInHierarchy) {
+				button.onClick.Invoke ();
+			}
+			return;
+		}
+		go.SendMessage ("OnMouseDown");
+		go.SendMessage ("OnMouseUp");
+	}
+
+	static void Show (GameObject go) {
+		string s = go.name + ": active=" + go.activeInHierarchy;
+		Text text = go.GetComponent<Text> ();
+		if (text != null) {
+			s += " text=\"" + text.text + "\"";
+		}
+		TextMesh mesh = go.GetComponent<TextMesh> ();
+		if (mesh != null) {
+			s += " text=\"" + mesh.text + "\"";
+		}
+		InputField field = go.GetComponent<InputField> ();
+		if (field != null) {
+			s += " value=\"" + field.text + "\"";
+		}
+		Slider slider = go.GetComponent<Slider> ();
+		if (slider != null) {
+			s += " value=" + slider.value;
+		}
+		Toggle toggle = go.GetComponent<Toggle> ();
+		if (toggle != null) {
+			s += " value=" + toggle.isOn;
+		}
+		Console.WriteLine (s);
+	}
+}
