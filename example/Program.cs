@@ -14,8 +14,12 @@ public static class Program {
 		Start ();
 		string line;
 		while (!Host.ended && (line = Console.ReadLine ()) != null) {
-			if (!Execute (line)) {
-				Console.WriteLine ("unknown command: " + line);
+			try {
+				if (!Execute (line)) {
+					Console.WriteLine ("unknown command: " + line);
+				}
+			} catch (Exception e) {
+				Console.WriteLine (e.Message);
 			}
 		}
 		return 0;

@@ -71,8 +71,6 @@ namespace Spine
 				return current == null ? null : current.name;
 			}
 		}
-
-		public string[] Queued { get { return queue.ConvertAll (e => e.name).ToArray (); } }
 	}
 }
 

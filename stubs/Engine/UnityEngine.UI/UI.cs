@@ -37,14 +37,9 @@ namespace UnityEngine.UI
 	public class Selectable : MonoBehaviour
 	{
 		public bool interactable = true;
-		Image targetImage;
 
-		/// <summary>The inspector's target graphic, else the Image beside it.</summary>
-		public Image image
-		{
-			get { return targetImage != null ? targetImage : GetComponent<Image> (); }
-			set { targetImage = value; }
-		}
+		/// <summary>The target graphic: the Image beside it.</summary>
+		public Image image { get { return GetComponent<Image> (); } }
 	}
 
 	public class Button : Selectable

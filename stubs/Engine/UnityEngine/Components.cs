@@ -38,7 +38,6 @@ namespace UnityEngine
 		public Material[] materials
 		{
 			get { return mats ?? (mats = new Material[] { new Material () }); }
-			set { mats = value; }
 		}
 
 		public Material material { get { return materials[0]; } }

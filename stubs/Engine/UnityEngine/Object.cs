@@ -57,8 +57,6 @@ namespace UnityEngine
 
 		public string tag = "Untagged";
 
-		public GameObject () : this ("New Game Object") { }
-
 		public GameObject (string name)
 		{
 			this.name = name;
@@ -179,7 +177,7 @@ namespace UnityEngine
 
 		public override string name { get { return go.name; } set { go.name = value; } }
 
-		public string tag { get { return go.tag; } set { go.tag = value; } }
+		public string tag { get { return go.tag; } }
 
 		public T GetComponent<T> () { return go.GetComponent<T> (); }
 
@@ -192,7 +190,7 @@ namespace UnityEngine
 
 	public enum Space { World, Self }
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform parentTr;
 		internal readonly List<Transform> children = new List<Transform> ();
@@ -202,13 +200,7 @@ namespace UnityEngine
 
 		public Transform parent { get { return parentTr; } set { SetParent (value); } }
 
-		public Transform root { get { return parentTr == null ? this : parentTr.root; } }
-
-		public int childCount { get { return children.Count; } }
-
-		public Transform GetChild (int index) { return children[index]; }
-
-		public IEnumerator GetEnumerator () { return children.ToArray ().GetEnumerator (); }
+		internal Transform root { get { return parentTr == null ? this : parentTr.root; } }
 
 		// Children move with their parent; the parent's rotation and scale are not applied to them.
 		public Vector3 position
