@@ -198,7 +198,7 @@ namespace UnityEngine
 		public Vector3 localScale = Vector3.one;
 		public Quaternion rotation = Quaternion.identity;
 
-		public Transform parent { get { return parentTr; } set { SetParent (value); } }
+		public Transform parent { get { return parentTr; } }
 
 		internal Transform root { get { return parentTr == null ? this : parentTr.root; } }
 

@@ -12,9 +12,9 @@ namespace UnityEngine
 
 	public class Rigidbody2D : Component
 	{
-		public Vector2 velocity;
+		internal Vector2 velocity;
 		internal float angularVelocity;
-		public float mass = 1f;
+		internal float mass = 1f;
 		public bool isKinematic;
 		public float gravityScale = 1f;
 		public RigidbodyConstraints2D constraints;
