@@ -93,11 +93,7 @@ namespace UnityEngine
 	{
 		public static void Log (object message) { Console.WriteLine (message); }
 
-		public static void LogError (object message)
-		{
-			Host.errors++;
-			Console.WriteLine ("Error: " + message);
-		}
+		public static void LogError (object message) { Console.WriteLine ("Error: " + message); }
 	}
 
 	public static class PlayerPrefs
@@ -124,9 +120,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random rng = new System.Random ();
-
-		public static void InitState (int seed) { rng = new System.Random (seed); }
+		static readonly System.Random rng = new System.Random ();
 
 		public static int Range (int min, int max) { return max <= min ? min : rng.Next (min, max); }
 
