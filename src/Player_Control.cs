@@ -16,7 +16,7 @@ public class Player_Control : MonoBehaviour {
 	{
 		CharBehavior = GetComponent<CharacterBehavior>();
 		// A missing key reads as 0, so no wings are shown.
-		int highestlevel = PlayerPrefs.GetInt("HIGHESTLEVEL");
+		int highestlevel = Base64.loadDecrypted("HIGHESTLEVEL", 12, 14);
 		
 		bool iswing = highestlevel>200;
 		

@@ -104,6 +104,12 @@ namespace UnityEngine
 
 		public static int GetInt (string key) { object v; return values.TryGetValue (key, out v) && v is int ? (int)v : 0; }
 
+		public static void SetString (string key, string value) { values[key] = value; }
+
+		public static string GetString (string key) { object v; return values.TryGetValue (key, out v) && v is string ? (string)v : ""; }
+
+		public static bool HasKey (string key) { return values.ContainsKey (key); }
+
 		public static void DeleteKey (string key) { values.Remove (key); }
 
 		public static void DeleteAll () { values.Clear (); }
