@@ -14,20 +14,21 @@ public static class Base64 {
 	// Pairs of the values that only this class reads and writes.
 	const int GoldA = 21, GoldB = 9, CrystalA = 17, CrystalB = 33, StoreA = 3, StoreB = 11;
 
-	static string encode (string s, int a, int b) {
-		byte[] bytes = Encoding.UTF8.GetBytes (s);
+	static byte[] scramble (byte[] bytes, int a, int b) {
 		for (int i = 0; i < bytes.Length; i++)
 			bytes [i] ^= (byte)(a * (i + 1) + b);
-		return Convert.ToBase64String (bytes);
+		return bytes;
+	}
+
+	static string encode (string s, int a, int b) {
+		return Convert.ToBase64String (scramble (Encoding.UTF8.GetBytes (s), a, b));
 	}
 
 	static string decode (string s, int a, int b) {
 		byte[] bytes;
 		try { bytes = Convert.FromBase64String (s); }
 		catch (FormatException) { return string.Empty; }
-		for (int i = 0; i < bytes.Length; i++)
-			bytes [i] ^= (byte)(a * (i + 1) + b);
-		return Encoding.UTF8.GetString (bytes);
+		return Encoding.UTF8.GetString (scramble (bytes, a, b));
 	}
 
 	public static void saveEncrypted (string key, int value, int a, int b) {
