@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -34,6 +35,12 @@ public static class Scenes {
 		switch (n) {
 		case 0:
 			StartScene ();
+			break;
+		case 4:
+			LoadingScene ();
+			break;
+		default:
+			Shared ();
 			break;
 		}
 	}
@@ -81,11 +88,128 @@ public static class Scenes {
 		Make ("AudioCreate", typeof(AudioCreate)).GetComponent<AudioCreate> ().AudioMessageObj = Host.Prefab (audio);
 	}
 
-	// Scene 0: the start screen.
+	// Translates the scene's labels into the device language.
+	static LngControl Lng (params Text[] labels) {
+		LngControl lng = Make ("Lng_Control", typeof(LngControl)).GetComponent<LngControl> ();
+		lng.TextGroup = new LngControl.TextClass[] { new LngControl.TextClass { Text_arr = labels } };
+		return lng;
+	}
+
+	static Text Label (string path, string text, params Type[] components) {
+		Text label = Make (path, components).GetComponent<Text> () ?? Make (path, typeof(Text)).GetComponent<Text> ();
+		label.text = text;
+		return label;
+	}
+
+	static Button Button (string path, string text, List<Text> labels, params UnityEngine.Events.UnityAction[] calls) {
+		labels.Add (Label (path, text, typeof(Text), typeof(Button)));
+		Button button = Host.Find (path).GetComponent<Button> ();
+		foreach (UnityEngine.Events.UnityAction call in calls) {
+			button.onClick.AddListener (call);
+		}
+		return button;
+	}
+
+	// A login page under the login control: its fields (account first), buttons and labels.
+	static TextGroupControl Page (string name, bool shown, params string[] fields) {
+		string path = "Canvas/LoginControl/" + name;
+		TextGroupControl group = Make (path, typeof(Image), typeof(PageMovie), typeof(TextGroupControl)).GetComponent<TextGroupControl> ();
+		group.TextGroup = new Text[fields.Length];
+		group.Placeholder = new Text[fields.Length];
+		for (int i = 0; i < fields.Length; i++) {
+			InputField input = Make (path + "/" + fields [i], typeof(Image), typeof(InputField)).GetComponent<InputField> ();
+			input.textComponent = group.TextGroup [i] = Make (path + "/" + fields [i] + "/Text", typeof(Text)).GetComponent<Text> ();
+			group.Placeholder [i] = Label (path + "/" + fields [i] + "/Placeholder", fields [i]);
+			if (fields [i].EndsWith ("Password")) {
+				input.contentType = InputField.ContentType.Password;
+			}
+		}
+		group.gameObject.SetActive (shown);
+		return group;
+	}
+
+	static void Toggle (string path, LoginControl control, List<Text> labels) {
+		labels.Add (Label (path, "我同意隱私權政策", typeof(Text), typeof(Toggle)));
+		Toggle agree = Host.Find (path).GetComponent<Toggle> ();
+		agree.onValueChanged.AddListener (on => control.setCanRegister (agree));
+	}
+
+	// Scene 0: the start screen: version check, the four login pages, then a tap starts the game.
 	static void StartScene () {
 		Shared ();
+		Make ("Deliverer", typeof(Deliverer));
+		List<Text> labels = new List<Text> ();
 		GameObject policy = Make ("Canvas/Policy", typeof(Text), typeof(Button), typeof(Url_conrtrol));
-		policy.GetComponent<Text> ().text = "隱私權政策";
+		labels.Add (Label ("Canvas/Policy", "隱私權政策"));
 		policy.GetComponent<Button> ().onClick.AddListener (policy.GetComponent<Url_conrtrol> ().OpenUrl);
+		LngControl lng = Lng ();
+
+		VersionCheck check = Make ("Canvas/VersionCheck", typeof(VersionCheck)).GetComponent<VersionCheck> ();
+		check.tt = Make ("Canvas/VersionCheck/Text", typeof(Text)).GetComponent<Text> ();
+		check.Lng_Control = lng;
+
+		LoginMessageDisplay message = Make ("Canvas/LoginMessage", typeof(Image), typeof(LoginMessageDisplay)).GetComponent<LoginMessageDisplay> ();
+		message.ImageObj = message.GetComponent<Image> ();
+		message.MessageText = Make ("Canvas/LoginMessage/Text", typeof(Text)).GetComponent<Text> ();
+		message.Lng = lng;
+		message.MessageTime = 1.5f;
+		List<string> errors = new List<string> { "請輸入帳號與密碼", "帳號不存在", "密碼錯誤", "帳號已被使用", "連線失敗" };
+		while (errors.Count < 16) {
+			errors.Add ("錯誤的訊息調用顯示");
+		}
+		errors.Add ("請勾選同意隱私權政策");
+		message.errorMessageString = errors.ToArray ();
+		message.successMessageString = new string[] { "登入成功", "註冊成功", "密碼修改成功" };
+
+		LoginControl control = Make ("Canvas/LoginControl", typeof(LoginControl), typeof(LoginDatabaseControl)).GetComponent<LoginControl> ();
+		control.LoginMessage_Display = message;
+		control.StartPos = 20;
+		control.TargetPos = 0;
+		control.Login_TextGroup = Page ("Login", true, "Account", "Password");
+		control.Register_TextGroup = Page ("Register", false, "Account", "Password");
+		control.Register_fast_TextGroup = Page ("Quick", false, "Account", "GivenPassword");
+		control.Change_TextGroup = Page ("Change", false, "Account", "OldPassword", "NewPassword");
+		control.Login_Page = control.Login_TextGroup.GetComponent<PageMovie> ();
+		control.Register_Page = control.Register_TextGroup.GetComponent<PageMovie> ();
+		control.Register_fast_Page = control.Register_fast_TextGroup.GetComponent<PageMovie> ();
+		control.Change_Page = control.Change_TextGroup.GetComponent<PageMovie> ();
+		LoginDatabaseControl database = control.GetComponent<LoginDatabaseControl> ();
+		database.TextGroup = control.Login_TextGroup.TextGroup;
+		database.PlaceHolderGroup = control.Login_TextGroup.Placeholder;
+
+		Button ("Canvas/LoginControl/Login/Sign", "登入", labels, control.Sign);
+		Button ("Canvas/LoginControl/Login/ToRegister", "註冊", labels, () => control.showRegister_Page (control.Login_Page));
+		Button ("Canvas/LoginControl/Login/ToQuick", "快速註冊", labels, () => control.showRegister_fast_Page (control.Login_Page), control.fast_register);
+		Button ("Canvas/LoginControl/Login/ToChange", "修改密碼", labels, () => control.showChange_Page (control.Login_Page));
+		Button ("Canvas/LoginControl/Register/Register", "註冊", labels, control.register);
+		Toggle ("Canvas/LoginControl/Register/Agree", control, labels);
+		Button ("Canvas/LoginControl/Quick/Register", "註冊", labels, control.fast_register_click);
+		Toggle ("Canvas/LoginControl/Quick/Agree", control, labels);
+		Button ("Canvas/LoginControl/Change/Change", "修改密碼", labels, control.ChangePW);
+		Button ("Canvas/LoginControl/Register/Back", "返回", labels, () => control.showLogin_Page (control.Register_Page));
+		Button ("Canvas/LoginControl/Quick/Back", "返回", labels, () => control.showLogin_Page (control.Register_fast_Page));
+		Button ("Canvas/LoginControl/Change/Back", "返回", labels, () => control.showLogin_Page (control.Change_Page));
+		lng.TextGroup [0].Text_arr = labels.ToArray ();
+
+		Make ("StartScene", typeof(StartScene)).GetComponent<StartScene> ().Login_Control = control;
+	}
+
+	// Scene 4: the loader, with a tip and the popout that tells of a failed sync.
+	static void LoadingScene () {
+		Shared ();
+		Make ("Loading", typeof(Loading), typeof(TextMesh));
+		PopoutScale popout = Make ("Canvas/popout", typeof(Image), typeof(PopoutScale)).GetComponent<PopoutScale> ();
+		popout.CloseAtStart = true;
+		popout.mask = Make ("Canvas/Mask", typeof(Image)).GetComponent<Image> ();
+		popout.mask.enabled = false;
+		Lng (Label ("Canvas/popout/Text", "連線失敗"));
+		Tutorial tutorial = Make ("Tutorial", typeof(Tutorial)).GetComponent<Tutorial> ();
+		tutorial.xmlData = Data ("Tutorial_xmldata.xml");
+		tutorial.TM = Make ("Tutorial/Text", typeof(TextMesh)).GetComponent<TextMesh> ();
+		tutorial.sprites = new GameObject[3];
+		for (int i = 0; i < tutorial.sprites.Length; i++) {
+			tutorial.sprites [i] = Make ("Tutorial/Tip" + i, typeof(SpriteRenderer));
+			tutorial.sprites [i].SetActive (false);
+		}
 	}
 }

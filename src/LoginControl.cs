@@ -48,10 +48,9 @@ public class LoginControl : MonoBehaviour
 	public TextGroupControl Change_TextGroup;
 	/// <summary>
 	/// Slides the current page out toward -StartPos and the login page in from StartPos to
-	/// TargetPos, then points the database control at the login fields.
+	/// TargetPos, then points the database control at the login fields and fills in the last account.
 	/// </summary>
 	public void showLogin_Page (PageMovie Page_Movie) {
-		LoginDatabase_Control.getLastUser();
 		Page_Movie.setFadeOutPos(TargetPos,-StartPos);
 		Login_Page.setFadeInPos(StartPos,TargetPos);
 
@@ -59,6 +58,7 @@ public class LoginControl : MonoBehaviour
 		// must reassign both groups.
 		LoginDatabase_Control.TextGroup = Login_TextGroup.TextGroup;
 		LoginDatabase_Control.PlaceHolderGroup = Login_TextGroup.Placeholder;
+		LoginDatabase_Control.getLastUser();
     }
 	public void showRegister_Page (PageMovie Page_Movie) {
 		Page_Movie.setFadeOutPos(TargetPos,-StartPos);

@@ -50,6 +50,7 @@ public class StartScene : MonoBehaviour {
         } else {
             // Deliverer is destroyed only on the normal path.
             Destroy(GameObject.Find("Deliverer"));
+            PlayerPrefs.SetInt("NONFIRSTPLAY", 1);
             PlayerPrefs.SetInt("SCENE", 1);
 
             Application.LoadLevel(4);

@@ -7,12 +7,35 @@ using Xunit;
 /// <summary>Runs the example as a player would: its start, then typed commands; returns what the game printed.</summary>
 public static class Play {
 
+	static int port;
+
+	/// <summary>The game server stand-in, started once in this process; the game reaches it through GAME_SERVER.</summary>
+	public static void Server (string version = "1.0.0") {
+		if (port == 0) {
+			port = GameServer.Start (0);
+		}
+		Environment.SetEnvironmentVariable ("GAME_SERVER", "http://127.0.0.1:" + port);
+		Environment.SetEnvironmentVariable ("SERVER_VERSION", version);
+	}
+
 	public static string Run (params string[] commands) {
 		TextWriter console = Console.Out;
 		StringWriter output = new StringWriter ();
 		Console.SetOut (output);
 		try {
 			Program.Start ();
+		} finally {
+			Console.SetOut (console);
+		}
+		return output.ToString () + More (commands);
+	}
+
+	/// <summary>More commands in the same run.</summary>
+	public static string More (params string[] commands) {
+		TextWriter console = Console.Out;
+		StringWriter output = new StringWriter ();
+		Console.SetOut (output);
+		try {
 			foreach (string c in commands) {
 				Assert.True (Program.Execute (c), c);
 			}

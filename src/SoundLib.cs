@@ -1,0 +1,12 @@
+/// <summary>
+/// Sound effect numbers: indices of the Audio clips that AudioManager.SEPlayOneShot plays, the
+/// same ones the other scripts pass as plain numbers.
+/// </summary>
+public class SoundLib {
+	public enum sound {
+		Deny = 9,
+		Gold = 85,
+		Cancel = 87,
+		BlackSmith_Enchant = 93
+	}
+}
