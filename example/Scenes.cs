@@ -32,6 +32,7 @@ public static class Scenes {
 	}
 
 	public static void Build (int n) {
+		Console.WriteLine ("scene " + n + " " + Names [n]);
 		switch (n) {
 		case 0:
 			StartScene ();

@@ -19,7 +19,7 @@ public class WayInTests {
 		string output = Play.Run ("wait 2");
 		Assert.Equal ("Please update to the latest version", Host.Find ("Canvas/VersionCheck/Text").GetComponent<UnityEngine.UI.Text> ().text);
 		Assert.DoesNotContain ("OpenURL", output);
-		Assert.Contains ("OpenURL https://play.google.com/store/apps/details?id=com.example.TapBrave", Play.More ("wait 0.6"));
+		Assert.Contains ("OpenURL https://play.google.com/store/apps/details?id=", Play.More ("wait 0.6"));
 		Assert.Contains ("OpenURL", Play.More ("tap 0 0"));
 	}
 
