@@ -40,6 +40,9 @@ public static class Scenes {
 		case 4:
 			LoadingScene ();
 			break;
+		case 5:
+			ChooseScene ();
+			break;
 		default:
 			Shared ();
 			break;
@@ -212,5 +215,27 @@ public static class Scenes {
 			tutorial.sprites [i] = Make ("Tutorial/Tip" + i, typeof(SpriteRenderer));
 			tutorial.sprites [i].SetActive (false);
 		}
+	}
+
+	// Scene 5: hero creation: two heroes to tap, their introduction, big pictures and the confirm button.
+	static void ChooseScene () {
+		Shared ();
+		Choose choose = Make ("Choose", typeof(Choose)).GetComponent<Choose> ();
+		choose.BigChars = new Sprite[] { new Sprite { name = "BigChar_0" }, new Sprite { name = "BigChar_1" } };
+		string[] heroes = { "Boy", "Girl" };
+		for (int i = 0; i < 2; i++) {
+			GameObject hero = Make ("ChooseCanvas/" + heroes [i], typeof(BoxCollider2D), typeof(ChooseCharBtn), typeof(SkeletonAnimation), typeof(SpineController));
+			hero.transform.position = new Vector3 (i == 0 ? -3 : 3, 0, -0.1f);
+			hero.GetComponent<BoxCollider2D> ().size = new Vector2 (2, 4);
+			ChooseCharBtn button = hero.GetComponent<ChooseCharBtn> ();
+			button.Choose_S = choose;
+			button.charNo = i;
+			button.SC = hero.GetComponent<SpineController> ();
+			Make ("ChooseGroup/BigPics/" + i, typeof(SpriteRenderer)).transform.position = new Vector3 (i == 0 ? 10 : 20, 0, 0);
+		}
+		Make ("ChooseCanvas/Text", typeof(Text)).GetComponent<Text> ().enabled = false;
+		Make ("ChooseGroup/Fixed/Mask", typeof(SpriteRenderer)).GetComponent<SpriteRenderer> ().enabled = false;
+		// Active, since Choose finds it at Awake.
+		Make ("ChooseCanvas/Button", typeof(Image), typeof(Button)).GetComponent<Button> ().onClick.AddListener (choose.LoadScene);
 	}
 }
