@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Does the engine's part: loads scene 0, runs frames at a fixed step and takes one typed command a
-/// line: click PATH, tap X Y, key Escape, type PATH TEXT, toggle PATH, wait SECONDS, show PATH, quit.
+/// line: click PATH, tap X Y, drag X1 Y1 X2 Y2, key Escape, type PATH TEXT, toggle PATH, wait SECONDS, show PATH, quit.
 /// </summary>
 public static class Program {
 
@@ -49,6 +49,19 @@ public static class Program {
 			Input.SetMouse (true, screen);
 			Host.Frame ();
 			Input.SetMouse (false, screen);
+			break;
+		case "drag":
+			// Down at one world point, ten frames moving to the other, ten frames resting there, then up.
+			float[] p = Array.ConvertAll (line.Trim ().Split (' ').Skip (1).ToArray (), float.Parse);
+			Vector3 from = Camera.main.WorldToScreenPoint (new Vector3 (p [0], p [1], 0));
+			Vector3 to = Camera.main.WorldToScreenPoint (new Vector3 (p [2], p [3], 0));
+			Input.SetMouse (true, from);
+			for (int i = 1; i <= 20; i++) {
+				Host.Frame ();
+				Input.mousePosition = Vector3.Lerp (from, to, Math.Min (i, 10) / 10f);
+			}
+			Host.Frame ();
+			Input.SetMouse (false, to);
 			break;
 		case "key":
 			Input.SetKeyDown ((KeyCode)Enum.Parse (typeof(KeyCode), w [1]));
@@ -94,7 +107,7 @@ public static class Program {
 	static void Click (GameObject go) {
 		Button button = go.GetComponent<Button> ();
 		if (button != null) {
-			if (button.interactable && go.activeInHierarchy) {
+			if (button.enabled && button.interactable && go.activeInHierarchy) {
 				button.onClick.Invoke ();
 			}
 			return;

@@ -37,6 +37,9 @@ public static class Scenes {
 		case 0:
 			StartScene ();
 			break;
+		case 1:
+			TownScene ();
+			break;
 		case 4:
 			LoadingScene ();
 			break;
@@ -237,5 +240,170 @@ public static class Scenes {
 		Make ("ChooseGroup/Fixed/Mask", typeof(SpriteRenderer)).GetComponent<SpriteRenderer> ().enabled = false;
 		// Active, since Choose finds it at Awake.
 		Make ("ChooseCanvas/Button", typeof(Image), typeof(Button)).GetComponent<Button> ().onClick.AddListener (choose.LoadScene);
+	}
+
+	static Sprite[] Sprites (string name, int count) {
+		return Array.ConvertAll (Blank<Sprite> (name, count), o => (Sprite)o);
+	}
+
+	// A window that grows in and out (PopoutScale), closed at start, with its own mask beside it.
+	static PopoutScale Popout (string path) {
+		PopoutScale popout = Make (path, typeof(Image), typeof(PopoutScale)).GetComponent<PopoutScale> ();
+		popout.CloseAtStart = true;
+		popout.mask = Make (path.Substring (0, path.LastIndexOf ('/')) + "/Mask", typeof(Image)).GetComponent<Image> ();
+		popout.mask.enabled = false;
+		return popout;
+	}
+
+	// Scene 1: the town: camera, buildings, menu buttons and their panels, the currencies, the
+	// billboard, the marquee and the leave dialog.
+	static void TownScene () {
+		Shared ();
+		GameObject cam = Host.Find ("Main Camera");
+		cam.AddComponent<Rigidbody2D> ().gravityScale = 0;
+		CameraMove move = cam.AddComponent<CameraMove> ();
+		move.leftBoarder = -6;
+		move.rightBoarder = 6;
+		FocusOn focus = cam.AddComponent<FocusOn> ();
+		focus.destinations = new float[] { -6, -2, 2, 6 };
+		focus.enabled = false;
+		Make ("Deliverer", typeof(Deliverer));
+		List<Text> labels = new List<Text> ();
+		LngControl lng = Lng ();
+		GlobalTransmitter gt = Make ("GlobalTransmitter", typeof(GlobalTransmitter)).GetComponent<GlobalTransmitter> ();
+		gt.Lng_Control = lng;
+		gt.ItemData_xmldata = Data ("ItemData_xmldata.xml");
+
+		AdmobController admob = Make ("UGUI", typeof(AdmobController)).GetComponent<AdmobController> ();
+		Make ("UGUI/LoadSceneMask", typeof(Image));
+		Make ("UGUI/UIMask", typeof(Image)).GetComponent<Image> ().enabled = false;
+		admob.TopUI = Make ("UGUI/TopUI", typeof(ConsumableInfo));
+		admob.TopUI.GetComponent<ConsumableInfo> ().headSprites = Sprites ("Head", 2);
+		Make ("UGUI/TopUI/UIHead/Image", typeof(Image));
+		Label ("UGUI/Currencies/CrystalBar/Amount", "0");
+		Label ("UGUI/Currencies/GoldBar/Amount", "0");
+		admob.Currencies = Host.Find ("UGUI/Currencies");
+		Make ("UGUI/Message", typeof(MessageDisplay)).GetComponent<MessageDisplay> ().Lng = lng;
+		Make ("UGUI/Message/BG/0", typeof(Image));
+		Make ("UGUI/Message/BG/1", typeof(Image));
+		Label ("UGUI/Message/Text", "");
+		Popout ("UGUI/Description/Window").gameObject.AddComponent<Description> ().Lng_Control = lng;
+		Make ("UGUI/Description/Window/ItemSlot/Item", typeof(Image));
+		foreach (string text in new string[] { "NameText", "Description", "HighlightDes" }) {
+			Label ("UGUI/Description/Window/" + text, "");
+		}
+		Label ("Canvas/Billboard/Text", "");
+		Marquee marquee = Make ("Canvas/Marquee", typeof(Marquee)).GetComponent<Marquee> ();
+		marquee.Msgs = new GameObject[3];
+		for (int i = 0; i < 3; i++) {
+			marquee.Msgs [i] = Label ("Canvas/Marquee/Msg" + i + "/Text", "").transform.parent.gameObject;
+			marquee.Msgs [i].transform.position = new Vector3 (i * 6.9f, 4, 0);
+		}
+
+		ButtonDad dad = Make ("UGUI/Buttons", typeof(ButtonDad)).GetComponent<ButtonDad> ();
+		Button ("UGUI/Buttons/Char", "角色", labels, dad.enterChar);
+		Button ("UGUI/Buttons/Shop", "商店", labels, dad.enterShop);
+		Button ("UGUI/Buttons/Blacksmith", "鐵匠鋪", labels, dad.enterBlacksmith);
+		Button ("UGUI/Buttons/Category", "武器圖鑑", labels, dad.enterCategory);
+		Button ("UGUI/Buttons/Bar", "酒吧", labels, dad.enterBar);
+		Button ("UGUI/Buttons/Tower", "無盡", labels, dad.enterInfiniteLevel);
+		Make ("City/Buildings", typeof(BuildingDad));
+		string[] houses = { "Shop", "Blacksmith", "Bar", "Tower" };
+		for (int i = 0; i < houses.Length; i++) {
+			GameObject house = Make ("City/Buildings/" + houses [i], typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(HouseClicked));
+			house.transform.position = new Vector3 (focus.destinations [i], 0, 0);
+			house.GetComponent<BoxCollider2D> ().size = new Vector2 (3, 3);
+			house.GetComponent<HouseClicked> ().house_no = i;
+		}
+		LoadLevelPopout level = Make ("UGUI/LoadLevelPopout", typeof(LoadLevelPopout)).GetComponent<LoadLevelPopout> ();
+		level.Lng_Control = lng;
+		PopoutScale levelWindow = Popout ("UGUI/LoadLevelPopout/ConfirmWindow");
+		Label ("UGUI/LoadLevelPopout/ConfirmWindow/Title", "");
+		Label ("UGUI/LoadLevelPopout/ConfirmWindow/Hint", "");
+		Button ("UGUI/LoadLevelPopout/ConfirmWindow/Confirm", "確定", labels, level.enter);
+		Button ("UGUI/LoadLevelPopout/ConfirmWindow/Cancel", "取消", labels, level.CancelAndRecover, () => levelWindow.closePopout ("Cancel"));
+		AppleTreeDialog apple = Make ("UGUI/AppleTreeUI", typeof(AppleTreeDialog)).GetComponent<AppleTreeDialog> ();
+		apple.Lng_Control = lng;
+		Popout ("UGUI/AppleTreeUI/Window");
+		Make ("UGUI/AppleTreeUI/Merchant", typeof(Image));
+		Button ("UGUI/AppleTreeUI/Window/Close", "關閉", labels, apple.closeit);
+		Button ("UGUI/AppleTree", "蘋果樹", labels, apple.popout);
+
+		// The four panels of ButtonDad: character, shop, blacksmith, collection.
+		MainCharData chr = Make ("UGUI/CharPage", typeof(MainCharData)).GetComponent<MainCharData> ();
+		chr.xmldata = Data ("Char_xmldata.xml");
+		chr.charSprites = Sprites ("Char", 2);
+		string table = "UGUI/CharPage/Window/AttrTable/";
+		Label (table + "CharName", "");
+		string[] stats = { "Atk", "Hp", "CC", "CD" }, upgrades = { "Atk", "Hp", "Cc", "Cd" };
+		for (int i = 0; i < stats.Length; i++) {
+			int stat = i;
+			Label (table + "Values/" + stats [i] + "Slot/" + stats [i] + "Text", "");
+			Make (table + "AddBtns/Add" + stats [i] + "Btn", typeof(Image), typeof(Button)).GetComponent<Button> ().onClick.AddListener (() => chr.addStats (stat));
+			Label (table + "AddBtns/Add" + stats [i] + "Btn/Price", "");
+			Make (table + "AddBtns/Add" + stats [i] + "Btn/Effect", typeof(ParticleSystem));
+			Label (table + "UpgradeAmount/Upgrade" + upgrades [i], "");
+		}
+		Make ("UGUI/CharPage/Window/CharImage", typeof(Image));
+		Button charClose = Button ("UGUI/CharPage/Window/Close", "關閉", labels, chr.closeMenu);
+
+		Make ("UGUI/ShopPage", typeof(Image));
+		Button shopClose = Button ("UGUI/ShopPage/Window/Close", "關閉", labels, dad.closeMenu);
+
+		BlacksmithSys smith = Make ("UGUI/Blacksmith", typeof(BlacksmithSys)).GetComponent<BlacksmithSys> ();
+		smith.Lng_Control = lng;
+		smith.xmldata = Data ("Weapon_xmldata.xml");
+		smith.skillxmldata = Data ("Skill_xmldata.xml");
+		string window = "UGUI/Blacksmith/Window/";
+		Make (window + "Mask/WepSlots/Wep0").transform.position = new Vector3 (0, 2, 0);
+		Label (window + "Scroll/Text", "0");
+		Make (window + "Scroll/Image", typeof(Image));
+		Make (window + "CurWep/WepImage", typeof(Image));
+		foreach (string text in new string[] { "Atk", "WepName", "Enchant" }) {
+			Label (window + "CurWep/" + text, "");
+		}
+		labels.Add (Label (window + "UHAVENOWEP", "尚無武器"));
+		Make ("UGUI/Blacksmith/EnchantEffect", typeof(ParticleSystem));
+		PopoutScale smithConfirm = Popout ("UGUI/Blacksmith/ConfirmWindow");
+		Button ("UGUI/Blacksmith/ConfirmWindow/Confirm", "確定", labels, smith.confirmSell);
+		Label ("UGUI/Blacksmith/ConfirmWindow/Confirm/Amount", "");
+		Label ("UGUI/Blacksmith/ConfirmWindow/Hint", "");
+		Button ("UGUI/Blacksmith/ConfirmWindow/Cancel", "取消", labels, () => smithConfirm.closePopout ("Cancel"));
+		Button (window + "SellAll", "全部販賣", labels, smith.sellAllWep);
+		Button (window + "Enchant", "附魔", labels, smith.Enchant);
+		Button (window + "EnchantHint", "?", labels, smith.enchantHint);
+		Button smithClose = Button (window + "Close", "關閉", labels, smith.closeBlacksmith, dad.closeMenu);
+		WepSlotInfo slot = Make ("WepSlot", typeof(Image), typeof(WepSlotInfo)).GetComponent<WepSlotInfo> ();
+		slot.equip = Button ("WepSlot/Equip", "裝備", new List<Text> (), slot.equipWep);
+		slot.sell = Button ("WepSlot/Sell", "販賣", new List<Text> (), slot.sellWep);
+		slot.wepName = Label ("WepSlot/Name", "");
+		slot.wepDes = Label ("WepSlot/Des", "");
+		slot.wepAttr = Label ("WepSlot/Attr", "");
+		slot.wepImage = Make ("WepSlot/Image", typeof(Image)).GetComponent<Image> ();
+		smith.PrefabSlot = Host.Prefab (slot.gameObject);
+
+		Category category = Make ("UGUI/Category", typeof(Category)).GetComponent<Category> ();
+		category.LockOrNot = Sprites ("Lock", 2);
+		category.newobj = Host.Prefab (Make ("New", typeof(Image), typeof(New_S)));
+		category.newobj.GetComponent<New_S> ().enabled = false;
+		for (int i = 0; i < 31; i++) {
+			string box = "UGUI/Category/CategoryMask/Boxes/WeaponBox" + i;
+			Make (box, typeof(Image), typeof(Button), typeof(CategorySlot)).GetComponent<CategorySlot> ().wepNo = i;
+			Make (box + "/Weapon", typeof(Image));
+			Label (box + "/Text", "");
+		}
+		Button categoryClose = Button ("UGUI/Category/Close", "關閉", labels, dad.closeMenu);
+		dad.popouts = new GameObject[] { chr.gameObject, Host.Find ("UGUI/ShopPage"), smith.gameObject, category.gameObject };
+		dad.closeBtns = new Button[] { charClose, shopClose, smithClose, categoryClose };
+
+		LeaveGame leave = Make ("UGUI/ConfirmLeave", typeof(LeaveGame)).GetComponent<LeaveGame> ();
+		leave.Lng_Control = lng;
+		Make ("UGUI/ConfirmLeave/Message", typeof(Image));
+		Label ("UGUI/ConfirmLeave/Message/Text", "");
+		foreach (Button answer in new Button[] { Button ("UGUI/ConfirmLeave/Yes", "是", labels, leave.ok), Button ("UGUI/ConfirmLeave/No", "否", labels, leave.cancel) }) {
+			answer.gameObject.AddComponent<Enlarge> ();
+			answer.transform.localScale = Vector3.zero;
+		}
+		lng.TextGroup [0].Text_arr = labels.ToArray ();
 	}
 }

@@ -175,6 +175,7 @@ public class BlacksmithSys : MonoBehaviour
     {
         Debug.Log(caller + " refreshes current weapon status");
         currentWep = Base64.GetCurWep();
+        GameObject.Find("UGUI/Category").GetComponent<Category>().unlockWeapon(currentWep.relativeNo);
 
         curWepIcon.overrideSprite   = wepIcons[currentWep.relativeNo];
         curWepName.text = Lng_Control.Lng_translation(currentWep.name);
@@ -289,6 +290,7 @@ public class BlacksmithSys : MonoBehaviour
                 tmpWIS.skill = SK;
 
                 wepLists.Add(tmpWIS);
+                GameObject.Find("UGUI/Category").GetComponent<Category>().unlockWeapon(relativeIndex);
                 wepSlots[i].SetActive(true);
                 wepSlots[i].GetComponent<WepSlotInfo>().wepName.text = Lng_Control.Lng_translation(WC[relativeIndex].wepName);
                 wepSlots[i].GetComponent<WepSlotInfo>().wepImage.overrideSprite = wepIcons[relativeIndex];
