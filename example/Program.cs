@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Does the engine's part: loads scene 0, runs frames at a fixed step and takes one typed command a
-/// line: click PATH, tap X Y, drag X1 Y1 X2 Y2, key Escape, type PATH TEXT, toggle PATH, wait SECONDS, show PATH, quit.
+/// line: click PATH, tap X Y, drag X1 Y1 X2 Y2, key Escape, type PATH TEXT, toggle PATH, slide PATH VALUE, wait SECONDS, show PATH, quit.
 /// </summary>
 public static class Program {
 
@@ -68,6 +68,9 @@ public static class Program {
 			break;
 		case "type":
 			Find (w, 1).GetComponent<InputField> ().text = w.Length > 2 ? w [2] : "";
+			break;
+		case "slide":
+			Find (w, 1).GetComponent<Slider> ().value = float.Parse (w [2]);
 			break;
 		case "toggle":
 			Toggle toggle = Find (w, 1).GetComponent<Toggle> ();

@@ -355,7 +355,15 @@ public static class Scenes {
 		smith.xmldata = Data ("Weapon_xmldata.xml");
 		smith.skillxmldata = Data ("Skill_xmldata.xml");
 		string window = "UGUI/Blacksmith/Window/";
-		Make (window + "Mask/WepSlots/Wep0").transform.position = new Vector3 (0, 2, 0);
+		// The list is dragged (wepSlide) away from the town's buildings, at x 10, or moved by the slider.
+		wepSlide slide = Make (window + "Mask/WepSlots", typeof(BoxCollider2D), typeof(wepSlide)).GetComponent<wepSlide> ();
+		slide.transform.position = new Vector3 (10, 0, 0);
+		slide.GetComponent<BoxCollider2D> ().size = new Vector2 (4, 84);
+		slide.GetComponent<BoxCollider2D> ().offset = new Vector2 (0, -38);
+		slide.topBoarder = -0.25f;
+		slide.bottomBoarder = 76.75f;
+		Make ("UGUI/Blacksmith/Slider", typeof(Slider)).GetComponent<Slider> ().onValueChanged.AddListener (v => slide.dragSlider ());
+		Make (window + "Mask/WepSlots/Wep0").transform.position = new Vector3 (10, 2, 0);
 		Label (window + "Scroll/Text", "0");
 		Make (window + "Scroll/Image", typeof(Image));
 		Make (window + "CurWep/WepImage", typeof(Image));

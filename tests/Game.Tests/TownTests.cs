@@ -6,7 +6,7 @@ using Xunit;
 public class TownTests {
 
 	/// <summary>A logged-in member; the setup runs before the loader takes them to the town.</summary>
-	static void Town (System.Action setup = null) {
+	public static void Town (System.Action setup = null) {
 		Play.Server ();
 		Play.Run (LoginTests.SignUpAndLogIn (LoginTests.NewAccount ()));
 		if (setup != null) {
@@ -18,7 +18,7 @@ public class TownTests {
 		Assert.Equal (1, Application.loadedLevel);
 	}
 
-	static string Text (string path) {
+	public static string Text (string path) {
 		return Host.Find (path).GetComponent<Text> ().text;
 	}
 
@@ -30,7 +30,7 @@ public class TownTests {
 		return Host.Find ("Main Camera").transform.position.x;
 	}
 
-	static void Upload (System.Collections.IEnumerator sync) {
+	public static void Upload (System.Collections.IEnumerator sync) {
 		Host.Find ("AudioSource").GetComponent<AudioManager> ().StartCoroutine (sync);
 		Play.More ("wait 0.1");
 	}
