@@ -347,8 +347,9 @@ public static class Scenes {
 		Make ("UGUI/CharPage/Window/CharImage", typeof(Image));
 		Button charClose = Button ("UGUI/CharPage/Window/Close", "關閉", labels, chr.closeMenu);
 
-		Make ("UGUI/ShopPage", typeof(Image));
-		Button shopClose = Button ("UGUI/ShopPage/Window/Close", "關閉", labels, dad.closeMenu);
+		Button shopClose = Shop (lng, labels);
+		shopClose.onClick.AddListener (dad.closeMenu);
+		gt.prime31buy = Make ("prime31buy", typeof(PurchaseListener));
 
 		BlacksmithSys smith = Make ("UGUI/Blacksmith", typeof(BlacksmithSys)).GetComponent<BlacksmithSys> ();
 		smith.Lng_Control = lng;
@@ -413,5 +414,80 @@ public static class Scenes {
 			answer.transform.localScale = Vector3.zero;
 		}
 		lng.TextGroup [0].Text_arr = labels.ToArray ();
+	}
+
+	// The shop panel (ShopMall) of the town and of the tower's merchant: five pages of six goods,
+	// the inventory of ten slots, the confirm window and the sell zone; returns its close button.
+	// Its colliders sit at z -1, in front of the town's buildings.
+	static Button Shop (LngControl lng, List<Text> labels) {
+		ShopMall shop = Make ("UGUI/ShopPage", typeof(Image), typeof(ShopMall)).GetComponent<ShopMall> ();
+		shop.Lng_Control = lng;
+		string window = "UGUI/ShopPage/Window/";
+		InventoryData inventory = Make (window + "Inventory", typeof(InventoryData)).GetComponent<InventoryData> ();
+		inventory.lockedSlot = new Sprite { name = "LockedSlot" };
+		inventory.emptySlot = new Sprite { name = "EmptySlot" };
+		string slots = window + "Inventory/DisplayMask/Slots/";
+		ItemSlotMove strip = Make (slots, typeof(ItemSlotMove)).GetComponent<ItemSlotMove> ();
+		strip.transform.position = new Vector3 (-3.5f, 1, 0);
+		for (int i = 0; i < 10; i++) {
+			GameObject slot = Make (slots + "Slot" + i, typeof(Image), typeof(BoxCollider2D), typeof(SlotInShop));
+			slot.transform.position = new Vector3 (-3.5f + i, 1, -1);
+			slot.GetComponent<SlotInShop> ().slot_no = i;
+			Make (slots + "Slot" + i + "/Item", typeof(Image));
+		}
+		Make (slots + "AddSlot", typeof(Image));
+		Make (window + "Inventory/LeftArrow", typeof(Image), typeof(Button)).GetComponent<Button> ().onClick.AddListener (strip.slideLeft);
+		Make (window + "Inventory/RightArrow", typeof(Image), typeof(Button)).GetComponent<Button> ().onClick.AddListener (strip.slideRight);
+
+		// Page i of the goods sits i intervals to the right; the row slides to show one page.
+		tableSlide pages = Make (window + "MerchandizeMask/Merchandize", typeof(BoxCollider2D), typeof(tableSlide)).GetComponent<tableSlide> ();
+		pages.transform.position = new Vector3 (0, -0.93f, -1);
+		pages.GetComponent<BoxCollider2D> ().size = new Vector2 (20, 2);
+		pages.leftBoarder = -8;
+		pages.rightBoarder = 0;
+		pages.tabUse = Sprites ("Tab", 2);
+		for (int i = 0; i < 5; i++) {
+			string page = window + "MerchandizeMask/Merchandize/Page" + i;
+			Make (page).transform.localPosition = new Vector3 (2 * i, 0, 0);
+			// The order of the children is the one MerchandizeDes reads: image 4 the goods, text 1 the name.
+			for (int j = 0; j < 6; j++) {
+				string goods = page + "/M" + j;
+				Make (goods, typeof(Image), typeof(Button));
+				Make (goods + "/ItemSlot", typeof(Image), typeof(Button), typeof(MerchandizeDes));
+				Make (goods + "/Buy", typeof(Image));
+				Label (goods + "/Buy/Price", "");
+				Make (goods + "/Buy/Currency", typeof(Image));
+				Make (goods + "/ItemImage", typeof(Image));
+				Label (goods + "/ItemName", "");
+			}
+			int tab = i;
+			Make (window + "Tabs/Tab" + i, typeof(Image), typeof(Button)).GetComponent<Button> ().onClick.AddListener (() => {
+				pages.turn2page (tab);
+				pages.outsidecaller ();
+			});
+		}
+
+		PopoutScale confirm = Popout (window + "ConfirmWindow");
+		Label (window + "ConfirmWindow/confirmItemName", "");
+		Label (window + "ConfirmWindow/ConfirmBuying", "");
+		Make (window + "ConfirmWindow/ItemFrame/Item", typeof(Image));
+		MerchantSell merchant = Make (window + "Merchant", typeof(Image), typeof(BoxCollider2D), typeof(MerchantSell)).GetComponent<MerchantSell> ();
+		merchant.transform.position = new Vector3 (4, -3, -1);
+		merchant.GetComponent<BoxCollider2D> ().size = new Vector2 (2, 2);
+		merchant.Lng_Control = lng;
+		foreach (string deal in new string[] { "Buy", "Sell" }) {
+			Make (window + "ConfirmWindow/" + deal, typeof(Image), typeof(Button));
+			Label (window + "ConfirmWindow/" + deal + "/Price", "");
+			Make (window + "ConfirmWindow/" + deal + "/Currency", typeof(Image));
+		}
+		// Buying or cancelling lets the pages slide again, which opening the window stopped.
+		Host.Find (window + "ConfirmWindow/Buy").GetComponent<Button> ().onClick.AddListener (() => {
+			shop.buy ();
+			pages.setEnableSlide (true);
+		});
+		Host.Find (window + "ConfirmWindow/Sell").GetComponent<Button> ().onClick.AddListener (merchant.Sell);
+		Button (window + "ConfirmWindow/Cancel", "取消", labels, () => confirm.closePopout ("Cancel"), () => pages.setEnableSlide (true));
+		Make (window + "DragItem", typeof(Image), typeof(DragItem)).GetComponent<DragItem> ().UICamera = Host.Find ("Main Camera").GetComponent<Camera> ();
+		return Button (window + "Close", "關閉", labels, shop.saveItemsOnClose);
 	}
 }

@@ -5,16 +5,15 @@ using Xunit;
 
 public class TownTests {
 
-	/// <summary>A logged-in member; the setup runs before the loader takes them to the town.</summary>
+	/// <summary>A logged-in member who has played before; the setup runs before their tap takes them to the town.</summary>
 	public static void Town (System.Action setup = null) {
 		Play.Server ();
 		Play.Run (LoginTests.SignUpAndLogIn (LoginTests.NewAccount ()));
+		Upload (DBIO.dbLoginTimes (1));
 		if (setup != null) {
 			setup ();
 		}
-		PlayerPrefs.SetInt ("SCENE", 1);
-		Application.LoadLevel (4);
-		Play.More ("wait 1");
+		Play.More ("tap 0 0", "wait 1");
 		Assert.Equal (1, Application.loadedLevel);
 	}
 

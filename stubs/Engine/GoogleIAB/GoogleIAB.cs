@@ -10,6 +10,9 @@ public static class GoogleIAB
 	public static event Action<string> purchaseSucceededEvent;
 	public static event Action<string> purchaseFailedEvent;
 
+	/// <summary>Host: a new run of the game has no listeners.</summary>
+	internal static void Reset () { purchaseSucceededEvent = null; purchaseFailedEvent = null; }
+
 	public static void init (string publicKey) { Console.WriteLine ("GoogleIAB init"); }
 
 	public static void consumeProduct (string sku) { Console.WriteLine ("GoogleIAB consume " + sku); }
