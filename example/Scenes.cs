@@ -40,6 +40,9 @@ public static class Scenes {
 		case 1:
 			TownScene ();
 			break;
+		case 2:
+			BarScene ();
+			break;
 		case 4:
 			LoadingScene ();
 			break;
@@ -413,5 +416,130 @@ public static class Scenes {
 			answer.transform.localScale = Vector3.zero;
 		}
 		lng.TextGroup [0].Text_arr = labels.ToArray ();
+	}
+
+	// Scene 2: the bar: the speech balloon, the notice board, then the slot machine with its bet
+	// buttons, reels, win display, coin pool and the bar's message. The Deliverer comes from the town.
+	static void BarScene () {
+		// Made before the camera, so ConsumableInfoBar reads the balance before GameManager asks for it.
+		Make ("Canvas/Top_UI", typeof(ConsumableInfoBar));
+		Text crystal = Label ("Canvas/Top_UI/Top_Crystal/Amount", "0");
+		Text gold = Label ("Canvas/Top_UI/Top_Gold/Amount", "0");
+		Shared ();
+		Host.Find ("Canvas").AddComponent<admobtest> ();
+		// The scene's own sound manager, so AudioCreate makes none.
+		AudioManager sound = Make ("AudioSource", typeof(AudioSource), typeof(AudioManager)).GetComponent<AudioManager> ();
+		sound.SeObject = Make ("AudioSource/SE", typeof(AudioSource));
+		sound.SE = sound.SeObject.GetComponent<AudioSource> ();
+		LngControl lng = Lng ();
+		Bar_Message_Display message = Make ("Canvas/Message", typeof(Bar_Message_Display)).GetComponent<Bar_Message_Display> ();
+		message.Lng_Control = lng;
+		Make ("Canvas/Message/BG/0", typeof(Image));
+		Make ("Canvas/Message/BG/1", typeof(Image));
+		Label ("Canvas/Message/Text", "");
+
+		GameObject cam = Host.Find ("Main Camera");
+		GameManager gm = cam.AddComponent<GameManager> ();
+		SlotsUI ui = cam.AddComponent<SlotsUI> ();
+		SlotsAnim anim = cam.AddComponent<SlotsAnim> ();
+		Make ("SlotRotateAndStop", typeof(SlotsBonus), typeof(SlotsStop));
+		Make ("BackGround/Black_bg", typeof(SpriteRenderer));
+		gm.Lng_Control = lng;
+		gm.Audio_Manager = sound;
+		gm.CoinText = gold;
+		gm.CrystalText = crystal;
+
+		// The machine: its handle, the three result symbols that drop and stop (SL1..SL3), and the
+		// reel strips that scroll behind them.
+		gm.HandleAnim = Make ("SlotsMachine/Handle", typeof(Animator)).GetComponent<Animator> ();
+		GameObject[] sl = new GameObject[3];
+		for (int i = 0; i < 3; i++) {
+			sl [i] = Make ("SlotsMachine/BounesSlots/SL" + (i + 1), typeof(SpriteRenderer));
+			sl [i].transform.position = new Vector3 (i * 2 - 2, 0, 0);
+		}
+		gm.sl1 = gm.bounes1 = sl [0];
+		gm.sl2 = gm.bounes2 = sl [1];
+		gm.sl3 = gm.bounes3 = sl [2];
+		Transform[] strips = new Transform[6];
+		for (int i = 0; i < 6; i++) {
+			string reel = "" + (i % 3 + 1);
+			strips [i] = Make ("SlotsMachine/Reels/bg" + reel + (i < 3 ? "" : reel), typeof(SpriteRenderer)).transform;
+			strips [i].position = new Vector3 (i % 3 * 2 - 2, i < 3 ? 0 : 21.2f, 1);
+		}
+		anim.bg1 = strips [0];
+		anim.bg2 = strips [1];
+		anim.bg3 = strips [2];
+		anim.bg11 = strips [3];
+		anim.bg22 = strips [4];
+		anim.bg33 = strips [5];
+		gm.otherCube = Array.ConvertAll (strips, t => t.gameObject);
+		gm.BounesImg = Sprites ("Bounes", 7);
+
+		// The win: the number drawn with digit sprites, the weapon popout and the gold box.
+		gm.WinAnim = Make ("WinNum", typeof(Animator)).GetComponent<Animator> ();
+		WinNumImg win = Make ("WinNum/Digits", typeof(WinNumImg)).GetComponent<WinNumImg> ();
+		win.WinDisplay = new SpriteRenderer[5];
+		for (int i = 0; i < 5; i++) {
+			win.WinDisplay [i] = Make ("WinNum/Digits/" + i, typeof(SpriteRenderer)).GetComponent<SpriteRenderer> ();
+		}
+		gm.WinNum = Sprites ("WinNum", 10);
+		gm.WinKMB = Sprites ("WinKMB", 3);
+		Make ("Canvas/Weapon_Pop", typeof(Animator));
+		gm.Weapon_Pos = Make ("Canvas/Weapon_Pop/Weapon", typeof(Image));
+		gm.WinText = Label ("Canvas/Weapon_Pop/Name", "");
+		gm.DamageText = Label ("Canvas/Weapon_Pop/Damage", "");
+		Transform box = Make ("GoldStartPos", typeof(Animator)).transform;
+		box.position = new Vector3 (0, -2, 0);
+		Make ("GoldTargetPos").transform.position = new Vector3 (-5, 5, 0);
+		Make ("Line", typeof(ParticleSystem));
+		GoldPoolControl pool = Make ("Gold_Pool", typeof(GoldPoolControl)).GetComponent<GoldPoolControl> ();
+		pool.GoldObj = Host.Prefab (Make ("Gold", typeof(Rigidbody2D), typeof(GoldAnim)));
+		pool.WeaponObj = Host.Prefab (Make ("WeaponDrop", typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(WeaponAnim)));
+		pool.StartPos = box;
+
+		// The bet buttons (each stake drawn with five digit images), the pull and the board's button.
+		ui.Message = message;
+		ui.BtnS = Sprites ("BetBtn", 2);
+		ui.Btn = new Button[6];
+		ui.BtnObj = new GameObject[3];
+		gm.NumPos = new Transform[15];
+		string[] bets = { "500", "1000", "5000" };
+		for (int i = 0; i < 3; i++) {
+			string bet = bets [i];
+			ui.Btn [i] = Make ("Canvas/BetBtn/Bet" + (i + 1), typeof(Image), typeof(Button), typeof(MoneyImageControl)).GetComponent<Button> ();
+			// Bet only sets the choice; setBetMoney redraws it.
+			ui.Btn [i].onClick.AddListener (() => gm.Bet (bet));
+			ui.Btn [i].onClick.AddListener (gm.setBetMoney);
+			ui.BtnObj [i] = ui.Btn [i].gameObject;
+			MoneyImageControl money = ui.Btn [i].GetComponent<MoneyImageControl> ();
+			money.Display = new Image[5];
+			for (int d = 0; d < 5; d++) {
+				money.Display [d] = Make ("Canvas/BetBtn/Bet" + (i + 1) + "/" + d, typeof(Image)).GetComponent<Image> ();
+				gm.NumPos [i * 5 + d] = money.Display [d].transform;
+			}
+		}
+		gm.MoneyImg = Sprites ("Money", 10);
+		gm.MoneyLightImg = Sprites ("MoneyLight", 10);
+		gm.DarkKMB = Sprites ("DarkKMB", 1);
+		gm.LightKMB = Sprites ("LightKMB", 1);
+		ui.Btn [3] = Make ("Canvas/BetBtn/Pull", typeof(Button)).GetComponent<Button> ();
+		ui.Btn [3].onClick.AddListener (gm.StartPlaying);
+
+		// The intro: the balloon (the first Image and two Texts of GoPlaySlots), then the notice board.
+		GoPlaySlots intro = Make ("Canvas/Balloon", typeof(Image), typeof(Button), typeof(GoPlaySlots)).GetComponent<GoPlaySlots> ();
+		intro.GetComponent<Button> ().onClick.AddListener (intro.CloseTalkBallon);
+		Label ("Canvas/Balloon/Text0", "");
+		Label ("Canvas/Balloon/Text1", "");
+		intro.Bulletins = Make ("Canvas/Bulletins", typeof(Image));
+		Label ("Canvas/Bulletins/Text", "");
+		ui.Btn [5] = Make ("Canvas/Bulletins/Go", typeof(Button)).GetComponent<Button> ();
+		ui.Btn [5].onClick.AddListener (intro.ShowSlots);
+		intro.mask = Make ("Canvas/Bulletins/Mask", typeof(Mask)).GetComponent<Mask> ();
+		intro.slider = Make ("Canvas/Bulletins/Slider", typeof(Slider)).GetComponent<Slider> ();
+		intro.SlotsMachine = Host.Find ("SlotsMachine");
+		intro.Goat = Make ("Canvas/Goat", typeof(Button)).GetComponent<Button> ();
+		Make ("Canvas/Goat/Image", typeof(Image));
+		intro.BetBtn = Host.Find ("Canvas/BetBtn");
+		intro.SlotsBlocker = Make ("Canvas/SlotsBlocker");
 	}
 }
