@@ -45,6 +45,7 @@ public class CoinDisplay : MonoBehaviour {
     public void setCoin(int Value)
     {
         targetValue = Value;        
+        enabled = true;
     }
 	public void Coin_Save(){
 		// Saves the tally target plus the balance read in Awake, not the value on screen, so

@@ -40,6 +40,7 @@ public class ScoreDisPlay : MonoBehaviour {
         }else if (CurrentNum > TargetNum)
         {
             CurrentNum = TargetNum;
+            MyTxt.text = CurrentNum.ToString();
             this.enabled = false;
         }
         
