@@ -40,6 +40,9 @@ public static class Scenes {
 		case 1:
 			TownScene ();
 			break;
+		case 3:
+			TowerScene ();
+			break;
 		case 4:
 			LoadingScene ();
 			break;
@@ -144,7 +147,10 @@ public static class Scenes {
 	// Scene 0: the start screen: version check, the four login pages, then a tap starts the game.
 	static void StartScene () {
 		Shared ();
-		Make ("Deliverer", typeof(Deliverer));
+		// A new member's hero goes to the tower with these stats: the Deliverer's first-init data.
+		CharAttr first = new CharAttr ();
+		first.init (0, "", new float[] { 1, 50, 0, 100 }, new int[4], 3, Vector2.zero);
+		Make ("Deliverer", typeof(Deliverer)).GetComponent<Deliverer> ().MainChar = first;
 		List<Text> labels = new List<Text> ();
 		GameObject policy = Make ("Canvas/Policy", typeof(Text), typeof(Button), typeof(Url_conrtrol));
 		labels.Add (Label ("Canvas/Policy", "隱私權政策"));
@@ -413,5 +419,230 @@ public static class Scenes {
 			answer.transform.localScale = Vector3.zero;
 		}
 		lng.TextGroup [0].Text_arr = labels.ToArray ();
+	}
+
+	// The prefabs every character shares: its hp bar and the digits of the damage it takes.
+	static GameObject hpBar, digit, digitGroup;
+
+	// A character: body, shake, colour, hp bar, effects and behaviour, its skeleton and its digits.
+	static CharacterBehavior Character (string path, string tag) {
+		GameObject go = Make (path, typeof(Rigidbody2D), typeof(shake), typeof(CharacterChangeColor), typeof(HpDisplay), typeof(CharSightAndSound), typeof(CharacterBehavior));
+		go.tag = tag;
+		go.GetComponent<HpDisplay> ().hpBar_Obj = hpBar;
+		go.GetComponent<CharSightAndSound> ().AtkAudio = new AudioClip[0];
+		Make (path + "/Skeleton", typeof(SkeletonAnimation), typeof(Renderer));
+		NumDisplay num = Make (path + "/Num", typeof(NumDisplay)).GetComponent<NumDisplay> ();
+		num.Num = digit;
+		num.NumGroup = digitGroup;
+		CharacterBehavior cb = go.GetComponent<CharacterBehavior> ();
+		cb.Status = new List<int> ();
+		return cb;
+	}
+
+	// An enemy prefab: a character with its AI (one melee attack, walking up to the hero) and the
+	// two colliders the AI finds by name; a boss has its start point.
+	static GameObject Enemy (string name, float height, bool boss) {
+		CharacterBehavior cb = Character (name, "Enemy");
+		cb.Height = new Vector2 (height, height);
+		cb.Speed = new Vector2 (0.05f, 0.05f);
+		cb.CionDropProb = 2;
+		cb.ItemDropProb = 5;
+		Make (name + "/BodyCollision", typeof(BoxCollider2D)).GetComponent<BoxCollider2D> ().size = new Vector2 (1.5f, height);
+		Make (name + "/DamageRange", typeof(BoxCollider2D), typeof(DamageObject));
+		Enemy_AI_Control ai = cb.gameObject.AddComponent<Enemy_AI_Control> ();
+		ai.Atk_Mode = new Vector4[] { new Vector4 (0, 0.3f, 0.3f, 3) };
+		ai.Move_Mode = new int[] { 3 };
+		ai.Remote_Mode = new int[0];
+		ai.RemoteLibrary = new GameObject[0];
+		ai.NearDistance = 2;
+		ai.MaxStamina = 5;
+		if (boss) {
+			cb.gameObject.AddComponent<SetBossStartPos> ().TargetPos = new Vector3 (4, -1, 0);
+		}
+		return Host.Prefab (cb.gameObject);
+	}
+
+	// Scene 3: the endless tower. Floor 0 is a rest floor with the door, the merchant and the video
+	// button; the level manager runs the floors from its tables, with the hero, the captions, the
+	// pause menu and the score panel.
+	static void TowerScene () {
+		Shared ();
+		GameObject cam = Host.Find ("Main Camera");
+		cam.AddComponent<shake> ();
+		cam.AddComponent<CameraEffect> ();
+		Make ("UI Camera", typeof(Camera), typeof(CameraSizeFollow));
+		Make ("BGM", typeof(AudioSource));
+		LngControl lng = Lng ();
+		List<Text> labels = new List<Text> ();
+
+		hpBar = Host.Prefab (Make ("HpBar/Bar", typeof(SpriteRenderer)).transform.parent.gameObject);
+		digit = Host.Prefab (Make ("Digit", typeof(SpriteRenderer)));
+		digitGroup = Host.Prefab (Make ("DigitGroup", typeof(FadeOut), typeof(Rigidbody2D)));
+		digitGroup.GetComponent<FadeOut> ().SpriteGroup = new SpriteRenderer[0];
+		CharacterBehavior hero = Character ("View/Player", "Player");
+		hero.transform.position = new Vector3 (-5, -3, 0);
+		hero.GetComponent<Rigidbody2D> ().isKinematic = true;
+		hero.Energy = new Vector2 (100, 0);
+		hero.gameObject.AddComponent<Player_Control> ().Playerwing = Make ("View/Player/Wing", typeof(SpriteRenderer));
+		hero.SkillBtn = Make ("UI/SkillBtn", typeof(Image));
+		Make ("UI/SkillBtn/Glow", typeof(Animator));
+		hero.ComboControl = Make ("UI/Combo", typeof(Animator), typeof(ComboDisplay)).GetComponent<ComboDisplay> ();
+		Make ("UI/Combo/Image", typeof(SpriteRenderer));
+		Make ("UI/Combo/Num", typeof(TextMesh));
+		SkillControl skill = Make ("SkillControl", typeof(SkillControl)).GetComponent<SkillControl> ();
+		skill.SkillbtnImage = Make ("UI/SkillBtn/Icon", typeof(SpriteRenderer)).GetComponent<SpriteRenderer> ();
+		skill.SkillImgage = Sprites ("Skill", 4);
+		Make ("UI/HP/Bar", typeof(Slider));
+		Make ("UI/Energy/Bar", typeof(Slider));
+		Make ("UI/HP", typeof(PlayerHpDisplay)).GetComponent<PlayerHpDisplay> ().Value_Text = Label ("UI/HP/Text", "");
+		Make ("UI/Energy", typeof(PlayerEnergyDisplay)).GetComponent<PlayerEnergyDisplay> ().Value_Text = Label ("UI/Energy/Text", "");
+		Make ("View/EnemyGroup");
+		DropControl drop = Make ("View/DropDisplay", typeof(DropControl)).GetComponent<DropControl> ();
+		drop.LightBall = Host.Prefab (Make ("LightBall", typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(Item)));
+		drop.Coin = Host.Prefab (Make ("Coin", typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(Item)));
+		drop.Weapon = Host.Prefab (Make ("Weapon", typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(Item)));
+		drop.Scroll = Host.Prefab (Make ("Scroll", typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(Item)));
+		CoinDisplay coins = Make ("UI/Money_Text", typeof(Text), typeof(CoinDisplay)).GetComponent<CoinDisplay> ();
+		ItemFieldControl items = Make ("UI/ItemField", typeof(ItemFieldControl)).GetComponent<ItemFieldControl> ();
+		items.ItemField = new Image[10];
+		for (int i = 0; i < 10; i++) {
+			Make ("UI/ItemField/Item_" + i, typeof(Image));
+			items.ItemField [i] = Make ("UI/ItemField/Item_" + i + "/Item", typeof(Image)).GetComponent<Image> ();
+		}
+		items.nullImage = new Sprite { name = "NoItem" };
+		items.slotImages = Sprites ("ItemSlot", 2);
+		items.ButtonEffect = Host.Prefab (Make ("ButtonEffect", typeof(ParticleSystem))).GetComponent<ParticleSystem> ();
+		ParticleSystem itemEffect = Host.Prefab (Make ("ItemEffect", typeof(ParticleSystem))).GetComponent<ParticleSystem> ();
+		items.ItemEffect = new ParticleSystem[22];
+		for (int i = 0; i < items.ItemEffect.Length; i++) {
+			items.ItemEffect [i] = itemEffect;
+		}
+
+		// The level manager, its floor control and its generator on one object.
+		GameObject manager = Make ("LevelManager", typeof(LevelManager), typeof(EndlessEnemyGeneratorControl), typeof(EndlessEnemyGenerator));
+		LevelManager level = manager.GetComponent<LevelManager> ();
+		level.Enemy_Generator_Obj = manager;
+		level.Coin_Display = coins;
+		EndlessEnemyGenerator generator = manager.GetComponent<EndlessEnemyGenerator> ();
+		generator.IntervalTime = 1;
+		generator.BornEffect = Make ("LevelManager/BornEffect", typeof(ParticleSystem));
+		// The floor tables, a row for each ten floors: the wave size (x to y) and how many at once
+		// (z), and which prefabs come; a boss floor takes the boss of its ten.
+		EndlessEnemyGeneratorControl floors = manager.GetComponent<EndlessEnemyGeneratorControl> ();
+		floors.small_EnemyType = new GameObject[] { Enemy ("Small0", 1.5f, false), Enemy ("Small1", 1.5f, false) };
+		floors.medium_EnemyType = new GameObject[] { Enemy ("Medium0", 2.5f, false) };
+		GameObject boss = Enemy ("Boss0", 4, true);
+		floors.Boss_EnemyType = new GameObject[40];
+		floors.small_EnemyNumRange = new Vector3[40];
+		floors.medium_EnemyNumRange = new Vector3[40];
+		floors.Boss_EnemyNumRange = new Vector3[40];
+		floors.small_EnemyTypeRange = new EndlessEnemyGeneratorControl.EnemyTypeRange[40];
+		floors.medium_EnemyTypeRange = new EndlessEnemyGeneratorControl.EnemyTypeRange[40];
+		floors.Boss_EnemyTypeRange = new EndlessEnemyGeneratorControl.EnemyTypeRange[40];
+		for (int r = 0; r < 40; r++) {
+			floors.Boss_EnemyType [r] = boss;
+			floors.small_EnemyNumRange [r] = new Vector3 (3, 5, 3);
+			floors.medium_EnemyNumRange [r] = new Vector3 (2, 4, 2);
+			floors.Boss_EnemyNumRange [r] = new Vector3 (1, 1, 1);
+			floors.small_EnemyTypeRange [r] = new EndlessEnemyGeneratorControl.EnemyTypeRange { TypeRange = new int[] { 0, 1 } };
+			floors.medium_EnemyTypeRange [r] = new EndlessEnemyGeneratorControl.EnemyTypeRange { TypeRange = new int[] { 0 } };
+			floors.Boss_EnemyTypeRange [r] = new EndlessEnemyGeneratorControl.EnemyTypeRange { TypeRange = new int[] { 0 } };
+		}
+		Make ("UI/FadeView", typeof(Image), typeof(FadeControl));
+		Make ("UI/proclamation", typeof(proclamation));
+		Make ("UI/BossHP/Bar", typeof(Image), typeof(Slider));
+		Label ("UI/BossHP/Text", "");
+
+		// The captions; the floor caption's clip plays its sound and frees its digits at the end.
+		level.StartCaption = Make ("UI/StartCaption", typeof(Animator)).GetComponent<Animator> ();
+		level.ClearCaption = Make ("UI/ClearCaption", typeof(Animator)).GetComponent<Animator> ();
+		level.BossCaption = Make ("UI/BossCaption", typeof(Animator)).GetComponent<Animator> ();
+		level.VictoryCaption = Make ("UI/VictoryCaption", typeof(Animator)).GetComponent<Animator> ();
+		StageCaptionNum caption = Make ("UI/StageCaption", typeof(Animator), typeof(StageCaptionNum), typeof(Clip)).GetComponent<StageCaptionNum> ();
+		level.StageCaption = caption.GetComponent<Animator> ();
+		caption.NumImage = Sprites ("StageNum", 10);
+		caption.NumObj = Host.Prefab (Make ("StageDigit", typeof(SpriteRenderer), typeof(StageNumFollow)));
+		caption.NumGroup = Make ("UI/StageCaption/Num", typeof(SpriteRenderer));
+		caption.MaxNum = 3;
+		Clip stageClip = caption.GetComponent<Clip> ();
+		stageClip.times = new float[] { 0.2f, 1.5f };
+		stageClip.events = new Action[] { caption.StageAudioPlay, caption.setEnd };
+
+		// The pause menu; on floor 0 the other button leaves at once.
+		Stop_Control stop = Make ("UGUI/Pause", typeof(Stop_Control)).GetComponent<Stop_Control> ();
+		stop.PauseUI = Make ("UGUI/Pause/Menu", typeof(Image));
+		stop.StageNum = Label ("UGUI/Pause/Menu/StageNum", "");
+		Button ("UGUI/Pause/Menu/Resume", "繼續", labels, stop.StopControl);
+		Button ("UGUI/Pause/Menu/Town", "回到主選單", labels, stop.backToMain);
+		stop.PauseUI.SetActive (false);
+		GameObject stopBtn = Button ("UGUI/StopBtn", "暫停", labels, stop.StopControl).gameObject;
+		stopBtn.SetActive (false);
+		GameObject stopBtn1 = Button ("UGUI/StopBtn_stage1", "回到主選單", labels, stop.backToMain_Stage1).gameObject;
+
+		// The score panel: its "show" clip turns the tally on and calls its steps; the tap to
+		// continue saves, syncs and leaves.
+		ScoreCalculation score = Make ("UI/Score", typeof(Animator), typeof(ScoreCalculation), typeof(Clip)).GetComponent<ScoreCalculation> ();
+		level.Score_obj = score.GetComponent<Animator> ();
+		level.ScoreControl = score;
+		string[] slots = { "Gold", "Level", "Kill", "Combo", "Total", "Floor", "Best" };
+		score.ScoreDisPlayGroup = new ScoreDisPlay[slots.Length];
+		for (int i = 0; i < slots.Length; i++) {
+			score.ScoreDisPlayGroup [i] = Make ("UI/Score/" + slots [i], typeof(TextMesh), typeof(ScoreDisPlay)).GetComponent<ScoreDisPlay> ();
+		}
+		score.StageCaption = Make ("UI/Score/FloorCaption", typeof(SpriteRenderer));
+		score.NewLevelCaption = Make ("UI/Score/NewBest", typeof(SpriteRenderer));
+		GoBack back = Make ("UI/Score/TapToContinue", typeof(BoxCollider2D), typeof(GoBack)).GetComponent<GoBack> ();
+		back.transform.position = new Vector3 (0, 0, -5);
+		back.GetComponent<BoxCollider2D> ().size = new Vector2 (20, 12);
+		back.ItemScritp = items;
+		back.WeaponScritp = drop;
+		back.CoinScritp = coins;
+		score.TapToContinue = back.gameObject;
+		foreach (GameObject hidden in new GameObject[] { score.StageCaption, score.NewLevelCaption, score.TapToContinue }) {
+			hidden.SetActive (false);
+		}
+		level.Go_Back = back;
+		Clip scoreClip = score.GetComponent<Clip> ();
+		scoreClip.held = new Behaviour[] { score };
+		scoreClip.times = new float[] { 0.5f, 1, 1.5f, 2, 2.5f, 3 };
+		scoreClip.events = new Action[] { score.setScoreGold, score.setScoreLevel, score.setScoreKill, score.setScoreCombo, score.setScoreTotal, score.showStageNum };
+
+		// The floor: background, the door, the merchant and the old man, and the video button with
+		// the start door (half the best floor) on it.
+		BackGroundControl ground = Make ("Background", typeof(SpriteRenderer), typeof(BackGroundControl)).GetComponent<BackGroundControl> ();
+		ground.BackGround = ground.GetComponent<SpriteRenderer> ();
+		ground.FloorImage = Sprites ("Floor", 4);
+		ground.BackgroundImage = Sprites ("Wall", 4);
+		ground.DoorImage = Sprites ("Door", 4);
+		ground.Floor = new SpriteRenderer[] { Make ("Background/Floor0", typeof(SpriteRenderer)).GetComponent<SpriteRenderer> (), Make ("Background/Floor1", typeof(SpriteRenderer)).GetComponent<SpriteRenderer> () };
+		DoorClick door = Make ("Background/Door", typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(DoorClick)).GetComponent<DoorClick> ();
+		door.transform.position = new Vector3 (5, -1.5f, 0);
+		door.GetComponent<BoxCollider2D> ().size = new Vector2 (2, 3);
+		door.Level_Manager = level;
+		door.StopBtn = stopBtn;
+		door.StopBtn_stage1 = stopBtn1;
+		ground.Door = door.GetComponent<SpriteRenderer> ();
+		ground.DoorEffect = Make ("Background/DoorEffect", typeof(SpriteRenderer));
+		ground.DoorParticle = Make ("Background/DoorParticle", typeof(ParticleSystem)).GetComponent<ParticleSystem> ();
+		ground.Businessman = Make ("Background/Businessman", typeof(SpriteRenderer)).GetComponent<SpriteRenderer> ();
+		level.businessman = ground.Businessman.gameObject;
+		ground.OldMan = Make ("Background/OldMan", typeof(SpriteRenderer));
+		level.BackGround_Control = ground;
+		UnityAds ads = Make ("UnityAds", typeof(BoxCollider2D), typeof(UnityAds)).GetComponent<UnityAds> ();
+		ads.transform.position = new Vector3 (1, -1.5f, 0);
+		ads.GetComponent<BoxCollider2D> ().size = new Vector2 (2, 1);
+		Make ("UnityAds/text", typeof(TextMesh));
+		// As released: no stage field, and the button only from a best floor of 20.
+		ads.testmode = false;
+		ads.TT = Make ("UGUI/StageInput", typeof(Image), typeof(InputField)).GetComponent<InputField> ();
+		ads.TT.gameObject.SetActive (false);
+		ads.StopBtn = stopBtn;
+		ads.StopBtn_stage1 = stopBtn1;
+		ads.Lng_Control = lng;
+		ground.UnityAds = ads.gameObject;
+		StartDoor start = Make ("UnityAds/StartDoor", typeof(BoxCollider2D), typeof(StartDoor)).GetComponent<StartDoor> ();
+		start.transform.position = new Vector3 (1, -3, 0);
+		start.GetComponent<BoxCollider2D> ().size = new Vector2 (2, 1);
+		start.Door_Click = ads;
 	}
 }
