@@ -286,21 +286,9 @@ public static class Scenes {
 		AdmobController admob = Make ("UGUI", typeof(AdmobController)).GetComponent<AdmobController> ();
 		Make ("UGUI/LoadSceneMask", typeof(Image));
 		Make ("UGUI/UIMask", typeof(Image)).GetComponent<Image> ().enabled = false;
-		admob.TopUI = Make ("UGUI/TopUI", typeof(ConsumableInfo));
-		admob.TopUI.GetComponent<ConsumableInfo> ().headSprites = Sprites ("Head", 2);
-		Make ("UGUI/TopUI/UIHead/Image", typeof(Image));
-		Label ("UGUI/Currencies/CrystalBar/Amount", "0");
-		Label ("UGUI/Currencies/GoldBar/Amount", "0");
+		Bars (lng);
+		admob.TopUI = Host.Find ("UGUI/TopUI");
 		admob.Currencies = Host.Find ("UGUI/Currencies");
-		Make ("UGUI/Message", typeof(MessageDisplay)).GetComponent<MessageDisplay> ().Lng = lng;
-		Make ("UGUI/Message/BG/0", typeof(Image));
-		Make ("UGUI/Message/BG/1", typeof(Image));
-		Label ("UGUI/Message/Text", "");
-		Popout ("UGUI/Description/Window").gameObject.AddComponent<Description> ().Lng_Control = lng;
-		Make ("UGUI/Description/Window/ItemSlot/Item", typeof(Image));
-		foreach (string text in new string[] { "NameText", "Description", "HighlightDes" }) {
-			Label ("UGUI/Description/Window/" + text, "");
-		}
 		Label ("Canvas/Billboard/Text", "");
 		Marquee marquee = Make ("Canvas/Marquee", typeof(Marquee)).GetComponent<Marquee> ();
 		marquee.Msgs = new GameObject[3];
@@ -423,6 +411,23 @@ public static class Scenes {
 			answer.transform.localScale = Vector3.zero;
 		}
 		lng.TextGroup [0].Text_arr = labels.ToArray ();
+	}
+
+	// The top bars, the message and the description window, of the town and of the tower's shop.
+	static void Bars (LngControl lng) {
+		Make ("UGUI/TopUI", typeof(ConsumableInfo)).GetComponent<ConsumableInfo> ().headSprites = Sprites ("Head", 2);
+		Make ("UGUI/TopUI/UIHead/Image", typeof(Image));
+		Label ("UGUI/Currencies/CrystalBar/Amount", "0");
+		Label ("UGUI/Currencies/GoldBar/Amount", "0");
+		Make ("UGUI/Message", typeof(MessageDisplay)).GetComponent<MessageDisplay> ().Lng = lng;
+		Make ("UGUI/Message/BG/0", typeof(Image));
+		Make ("UGUI/Message/BG/1", typeof(Image));
+		Label ("UGUI/Message/Text", "");
+		Popout ("UGUI/Description/Window").gameObject.AddComponent<Description> ().Lng_Control = lng;
+		Make ("UGUI/Description/Window/ItemSlot/Item", typeof(Image));
+		foreach (string text in new string[] { "NameText", "Description", "HighlightDes" }) {
+			Label ("UGUI/Description/Window/" + text, "");
+		}
 	}
 
 	// The shop panel (ShopMall) of the town and of the tower's merchant: five pages of six goods,
@@ -828,7 +833,18 @@ public static class Scenes {
 		ground.Door = door.GetComponent<SpriteRenderer> ();
 		ground.DoorEffect = Make ("Background/DoorEffect", typeof(SpriteRenderer));
 		ground.DoorParticle = Make ("Background/DoorParticle", typeof(ParticleSystem)).GetComponent<ParticleSystem> ();
-		ground.Businessman = Make ("Background/Businessman", typeof(SpriteRenderer)).GetComponent<SpriteRenderer> ();
+		// The merchant opens the shop at the tower's prices.
+		ground.Businessman = Make ("Background/Businessman", typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(MMClick)).GetComponent<SpriteRenderer> ();
+		ground.Businessman.transform.position = new Vector3 (-2, -1.5f, 0);
+		ground.Businessman.GetComponent<BoxCollider2D> ().size = new Vector2 (1.5f, 3);
+		Bars (lng);
+		MysteriousMerchant mm = Make ("UGUI", typeof(MysteriousMerchant)).GetComponent<MysteriousMerchant> ();
+		Button shopClose = Shop (lng, labels);
+		shopClose.onClick.AddListener (mm.closeShopPage);
+		PopoutScale shopPopout = Host.Find ("UGUI/ShopPage").AddComponent<PopoutScale> ();
+		shopPopout.mask = Make ("UGUI/ShopMask", typeof(Image)).GetComponent<Image> ();
+		shopPopout.mask.enabled = false;
+		Host.Find ("UGUI/ShopPage").GetComponent<ShopMall> ().CDS = coins;
 		level.businessman = ground.Businessman.gameObject;
 		ground.OldMan = Make ("Background/OldMan", typeof(SpriteRenderer));
 		level.BackGround_Control = ground;
@@ -848,5 +864,6 @@ public static class Scenes {
 		start.transform.position = new Vector3 (1, -3, 0);
 		start.GetComponent<BoxCollider2D> ().size = new Vector2 (2, 1);
 		start.Door_Click = ads;
+		lng.TextGroup [0].Text_arr = labels.ToArray ();
 	}
 }

@@ -126,4 +126,22 @@ public class ShopTests {
 		Play.More ("click " + Window + "Inventory/RightArrow", "wait 1");
 		Assert.Equal (-3.5f, Host.Find (Window + "Inventory/DisplayMask/Slots").transform.position.x);
 	}
+
+	// The tower's merchant sells at three times the town's gold prices and no store packs; the
+	// hero waits while the shop is open.
+	[Fact]
+	public void TheTowersMerchantOpensTheShopAtTowerPrices () {
+		TownTests.Town (() => Base64.initCurrency (1000, 0));
+		Play.More ("click UGUI/Buttons/Tower", "wait 1", "click UGUI/LoadLevelPopout/ConfirmWindow/Confirm", "wait 1", "tap -2 -1.5", "wait 1");
+		Assert.Equal (3, Application.loadedLevel);
+		Assert.Equal (1, Host.Find ("UGUI/ShopPage").transform.localScale.x);
+		Assert.False (Host.Find ("View/Player").GetComponent<Player_Control> ().enabled);
+		Assert.False (Host.Find (Goods + "Page4/M0").activeSelf);
+		Buy (0, 0);
+		Assert.Equal (700, Base64.consumeGold (-1));
+		Assert.Equal (0, Slots () [0]);
+		Play.More ("click " + Window + "Close", "wait 1");
+		Assert.True (Host.Find ("View/Player").GetComponent<Player_Control> ().enabled);
+		Assert.True (Host.Find ("Background").GetComponent<BackGroundControl> ().enableNonUIClick);
+	}
 }
