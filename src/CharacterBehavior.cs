@@ -138,8 +138,8 @@ public class CharacterBehavior : CharacterData
         // 復活
         if (IsRevive)   // 狀態
         {
-            // ReviveTimer is not reset here, so Revive must clear it before a second revive or
-            // that window ends immediately.
+            // ReviveTimer is not reset here; Revive clears it, so a second revive gets its window
+            // too.
             ReviveTimer += Time.deltaTime;  // 時間向前
             if (ReviveTimer >= 3f)  // 時間到EX.3秒)
             {
@@ -661,6 +661,7 @@ public class CharacterBehavior : CharacterData
         yield return new WaitForSeconds(waitTime);
 
         IsRevive = true;
+        ReviveTimer = 0f;
         CharColor.TransparentColor();
         GetComponent<CollisionEvent>().enabled = true;
         setAnim("Revive", false);

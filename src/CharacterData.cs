@@ -47,6 +47,7 @@ public abstract class CharacterData : CharacterAnimator
             CRITC = new Vector2(mDeliverer.MainChar.attr[2], mDeliverer.MainChar.attr[2]);
             CRITD = new Vector2(mDeliverer.MainChar.attr[3], mDeliverer.MainChar.attr[3]);
             Height = new Vector2(mDeliverer.MainChar.height, mDeliverer.MainChar.height);
+            reffectForce = mDeliverer.MainChar.reflectForce;
             Velocity = new Vector2(1300f, 1300f);
             CurrentHP = MaxHP.y;
         }
