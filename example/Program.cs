@@ -120,7 +120,8 @@ public static class Program {
 	}
 
 	static void Show (GameObject go) {
-		string s = go.name + ": active=" + go.activeInHierarchy;
+		Vector3 at = go.transform.position;
+		string s = go.name + ": active=" + go.activeInHierarchy + " at=" + at.x.ToString ("0.##") + "," + at.y.ToString ("0.##");
 		Text text = go.GetComponent<Text> ();
 		if (text != null) {
 			s += " text=\"" + text.text + "\"";

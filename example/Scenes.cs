@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Xml.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -630,8 +632,10 @@ public static class Scenes {
 		intro.SlotsBlocker = Make ("Canvas/SlotsBlocker");
 	}
 
-	// The prefabs every character shares: its hp bar and the digits of the damage it takes.
+	// The prefabs every character shares: its hp bar, the digits of the damage it takes and its hit
+	// effect.
 	static GameObject hpBar, digit, digitGroup;
+	static ParticleSystem effect;
 
 	// A character: body, shake, colour, hp bar, effects and behaviour, its skeleton and its digits.
 	static CharacterBehavior Character (string path, string tag) {
@@ -648,18 +652,28 @@ public static class Scenes {
 		return cb;
 	}
 
-	// An enemy prefab: a character with its AI (one melee attack, walking up to the hero) and the
-	// two colliders the AI finds by name; a boss has its start point.
-	static GameObject Enemy (string name, float height, bool boss) {
+	// An enemy prefab: a character with its AI and the two colliders the AI finds by name: the body
+	// a tap targets and the hero's dash hits, and the range its melee attack hurts through. Each
+	// walks up to the hero; a melee enemy strikes, a rusher charges (its attack effect makes it blow
+	// up on the hero or at a wall). A boss has its start point.
+	static GameObject Enemy (string name, float height, bool boss, bool rush) {
 		CharacterBehavior cb = Character (name, "Enemy");
 		cb.Height = new Vector2 (height, height);
 		cb.Speed = new Vector2 (0.05f, 0.05f);
+		cb.Velocity = new Vector2 (500, 500);
 		cb.CionDropProb = 2;
 		cb.ItemDropProb = 5;
-		Make (name + "/BodyCollision", typeof(BoxCollider2D)).GetComponent<BoxCollider2D> ().size = new Vector2 (1.5f, height);
-		Make (name + "/DamageRange", typeof(BoxCollider2D), typeof(DamageObject));
+		cb.GetComponent<CharSightAndSound> ().AtkEffect = effect;
+		cb.gameObject.AddComponent<CollisionEvent> ();
+		GameObject body = Make (name + "/BodyCollision", typeof(BoxCollider2D));
+		body.tag = "Enemy";
+		body.GetComponent<BoxCollider2D> ().size = new Vector2 (1.5f, height);
+		GameObject range = Make (name + "/DamageRange", typeof(BoxCollider2D), typeof(DamageObject));
+		range.tag = "EnemyDamager";
+		range.GetComponent<BoxCollider2D> ().size = new Vector2 (5, height);
+		body.transform.localPosition = range.transform.localPosition = new Vector3 (0, height / 2, 0);
 		Enemy_AI_Control ai = cb.gameObject.AddComponent<Enemy_AI_Control> ();
-		ai.Atk_Mode = new Vector4[] { new Vector4 (0, 0.3f, 0.3f, 3) };
+		ai.Atk_Mode = new Vector4[] { rush ? new Vector4 (2, 0.2f, 1, 3) : new Vector4 (0, 0.3f, 0.3f, 3) };
 		ai.Move_Mode = new int[] { 3 };
 		ai.Remote_Mode = new int[0];
 		ai.RemoteLibrary = new GameObject[0];
@@ -669,6 +683,34 @@ public static class Scenes {
 			cb.gameObject.AddComponent<SetBossStartPos> ().TargetPos = new Vector3 (4, -1, 0);
 		}
 		return Host.Prefab (cb.gameObject);
+	}
+
+	// The weapons' skills (Resources "SkillLibrary", by skill number less one), five levels of each
+	// of four kinds, with their value and duration from the skill table: the sword wave's hitbox
+	// around the hero, heal over time, attack up and one heal.
+	static void SkillLibrary (SkillControl skill) {
+		XElement[] rows = XDocument.Parse (Data ("Skill_xmldata.xml").text).Descendants ("table").Skip (1).ToArray ();
+		skill.skillDataLibrary = new SkillControl.skillData[4];
+		UnityEngine.Object[] library = new UnityEngine.Object[rows.Length];
+		for (int n = 0; n < rows.Length; n++) {
+			if (n % 5 == 0) {
+				skill.skillDataLibrary [n / 5] = new SkillControl.skillData { value = new Vector2[5] };
+			}
+			skill.skillDataLibrary [n / 5].value [n % 5] = new Vector2 (float.Parse (rows [n].Attribute ("value").Value), float.Parse (rows [n].Attribute ("duration").Value));
+			SkillClass sk = Make ("Skill" + (n + 1), typeof(SkillClass)).GetComponent<SkillClass> ();
+			sk.Index = n / 5;
+			sk.Level = n % 5 + 1;
+			sk.FollowPlayer = true;
+			if (sk.Index == 0) {
+				GameObject wave = Make ("Skill" + (n + 1) + "/Wave", typeof(BoxCollider2D), typeof(DamageObject));
+				wave.tag = "PlayerDamager";
+				wave.GetComponent<BoxCollider2D> ().size = new Vector2 (8, 4);
+				wave.GetComponent<DamageObject> ().IsPlay = true;
+				wave.GetComponent<DamageObject> ().EndTime = skill.skillDataLibrary [0].value [n].y;
+			}
+			library [n] = Host.Prefab (sk.gameObject);
+		}
+		Host.Register ("SkillLibrary", library);
 	}
 
 	// Scene 3: the endless tower. Floor 0 is a rest floor with the door, the merchant and the video
@@ -688,19 +730,41 @@ public static class Scenes {
 		digit = Host.Prefab (Make ("Digit", typeof(SpriteRenderer)));
 		digitGroup = Host.Prefab (Make ("DigitGroup", typeof(FadeOut), typeof(Rigidbody2D)));
 		digitGroup.GetComponent<FadeOut> ().SpriteGroup = new SpriteRenderer[0];
+		effect = Host.Prefab (Make ("Effect", typeof(ParticleSystem))).GetComponent<ParticleSystem> ();
+		// The hero, its body three high from the feet, stands on the floor.
 		CharacterBehavior hero = Character ("View/Player", "Player");
 		hero.transform.position = new Vector3 (-5, -3, 0);
 		hero.GetComponent<Rigidbody2D> ().isKinematic = true;
+		BoxCollider2D heroBody = hero.gameObject.AddComponent<BoxCollider2D> ();
+		heroBody.size = new Vector2 (1, 3);
+		heroBody.offset = new Vector2 (0, 1.5f);
+		hero.gameObject.AddComponent<CollisionEvent> ();
 		hero.Energy = new Vector2 (100, 0);
 		hero.gameObject.AddComponent<Player_Control> ().Playerwing = Make ("View/Player/Wing", typeof(SpriteRenderer));
-		hero.SkillBtn = Make ("UI/SkillBtn", typeof(Image));
+		// The built-in strike, when the weapon has no skill: a hitbox around the hero.
+		CharSightAndSound look = hero.GetComponent<CharSightAndSound> ();
+		look.AtkEffect = look.UpEffect = effect;
+		GameObject strike = Make ("SkillEffect", typeof(ParticleSystem), typeof(BoxCollider2D), typeof(DamageObject));
+		strike.tag = "PlayerDamager";
+		strike.GetComponent<BoxCollider2D> ().size = new Vector2 (8, 4);
+		strike.GetComponent<DamageObject> ().EndTime = 0.5f;
+		look.SkillEffect = Host.Prefab (strike).GetComponent<ParticleSystem> ();
+		hero.SkillBtn = Make ("UI/SkillBtn", typeof(Image), typeof(Button));
+		hero.SkillBtn.GetComponent<Image> ().raycastTarget = false;
+		hero.SkillBtn.GetComponent<Button> ().onClick.AddListener (hero.skill);
 		Make ("UI/SkillBtn/Glow", typeof(Animator));
-		hero.ComboControl = Make ("UI/Combo", typeof(Animator), typeof(ComboDisplay)).GetComponent<ComboDisplay> ();
+		// The combo's "show" clip writes the count.
+		hero.ComboControl = Make ("UI/Combo", typeof(Animator), typeof(ComboDisplay), typeof(Clip)).GetComponent<ComboDisplay> ();
 		Make ("UI/Combo/Image", typeof(SpriteRenderer));
 		Make ("UI/Combo/Num", typeof(TextMesh));
+		Clip comboClip = hero.ComboControl.GetComponent<Clip> ();
+		comboClip.times = new float[] { 0 };
+		comboClip.events = new Action[] { hero.ComboControl.setCombo };
 		SkillControl skill = Make ("SkillControl", typeof(SkillControl)).GetComponent<SkillControl> ();
 		skill.SkillbtnImage = Make ("UI/SkillBtn/Icon", typeof(SpriteRenderer)).GetComponent<SpriteRenderer> ();
 		skill.SkillImgage = Sprites ("Skill", 4);
+		skill.PlayerBehavior = hero;
+		SkillLibrary (skill);
 		Make ("UI/HP/Bar", typeof(Slider));
 		Make ("UI/Energy/Bar", typeof(Slider));
 		Make ("UI/HP", typeof(PlayerHpDisplay)).GetComponent<PlayerHpDisplay> ().Value_Text = Label ("UI/HP/Text", "");
@@ -715,7 +779,8 @@ public static class Scenes {
 		ItemFieldControl items = Make ("UI/ItemField", typeof(ItemFieldControl)).GetComponent<ItemFieldControl> ();
 		items.ItemField = new Image[10];
 		for (int i = 0; i < 10; i++) {
-			Make ("UI/ItemField/Item_" + i, typeof(Image));
+			int slot = i;
+			Make ("UI/ItemField/Item_" + i, typeof(Image), typeof(Button)).GetComponent<Button> ().onClick.AddListener (() => items.UseItem (slot));
 			items.ItemField [i] = Make ("UI/ItemField/Item_" + i + "/Item", typeof(Image)).GetComponent<Image> ();
 		}
 		items.nullImage = new Sprite { name = "NoItem" };
@@ -738,9 +803,9 @@ public static class Scenes {
 		// The floor tables, a row for each ten floors: the wave size (x to y) and how many at once
 		// (z), and which prefabs come; a boss floor takes the boss of its ten.
 		EndlessEnemyGeneratorControl floors = manager.GetComponent<EndlessEnemyGeneratorControl> ();
-		floors.small_EnemyType = new GameObject[] { Enemy ("Small0", 1.5f, false), Enemy ("Small1", 1.5f, false) };
-		floors.medium_EnemyType = new GameObject[] { Enemy ("Medium0", 2.5f, false) };
-		GameObject boss = Enemy ("Boss0", 4, true);
+		floors.small_EnemyType = new GameObject[] { Enemy ("Small0", 1.5f, false, false), Enemy ("Small1", 1.5f, false, true) };
+		floors.medium_EnemyType = new GameObject[] { Enemy ("Medium0", 2.5f, false, false) };
+		GameObject boss = Enemy ("Boss0", 4, true, false);
 		floors.Boss_EnemyType = new GameObject[40];
 		floors.small_EnemyNumRange = new Vector3[40];
 		floors.medium_EnemyNumRange = new Vector3[40];
@@ -824,6 +889,11 @@ public static class Scenes {
 		ground.BackgroundImage = Sprites ("Wall", 4);
 		ground.DoorImage = Sprites ("Door", 4);
 		ground.Floor = new SpriteRenderer[] { Make ("Background/Floor0", typeof(SpriteRenderer)).GetComponent<SpriteRenderer> (), Make ("Background/Floor1", typeof(SpriteRenderer)).GetComponent<SpriteRenderer> () };
+		// The ground the characters land on, below y -3.
+		GameObject floor = Make ("Background/Ground", typeof(BoxCollider2D));
+		floor.tag = "Floor";
+		floor.transform.position = new Vector3 (0, -3.5f, 0);
+		floor.GetComponent<BoxCollider2D> ().size = new Vector2 (16, 1);
 		DoorClick door = Make ("Background/Door", typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(DoorClick)).GetComponent<DoorClick> ();
 		door.transform.position = new Vector3 (5, -1.5f, 0);
 		door.GetComponent<BoxCollider2D> ().size = new Vector2 (2, 3);

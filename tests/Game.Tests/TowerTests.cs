@@ -5,7 +5,7 @@ using Xunit;
 public class TowerTests {
 
 	/// <summary>A member in town goes up to the tower through the loader.</summary>
-	static void Tower (System.Action setup = null) {
+	public static void Tower (System.Action setup = null) {
 		TownTests.Town (setup);
 		Play.More ("click UGUI/Buttons/Tower", "wait 1", "click UGUI/LoadLevelPopout/ConfirmWindow/Confirm", "wait 1");
 		Assert.Equal (3, Application.loadedLevel);
