@@ -655,8 +655,9 @@ public static class Scenes {
 	// An enemy prefab: a character with its AI and the two colliders the AI finds by name: the body
 	// a tap targets and the hero's dash hits, and the range its melee attack hurts through. Each
 	// walks up to the hero; a melee enemy strikes, a rusher charges (its attack effect makes it blow
-	// up on the hero or at a wall). A boss has its start point.
-	static GameObject Enemy (string name, float height, bool boss, bool rush) {
+	// up on the hero or at a wall), a ranged one shoots or summons with each of its remote objects
+	// in turn (from its middle). A boss has its start point.
+	static GameObject Enemy (string name, float height, bool boss, bool rush, params GameObject[] remotes) {
 		CharacterBehavior cb = Character (name, "Enemy");
 		cb.Height = new Vector2 (height, height);
 		cb.Speed = new Vector2 (0.05f, 0.05f);
@@ -675,14 +676,161 @@ public static class Scenes {
 		Enemy_AI_Control ai = cb.gameObject.AddComponent<Enemy_AI_Control> ();
 		ai.Atk_Mode = new Vector4[] { rush ? new Vector4 (2, 0.2f, 1, 3) : new Vector4 (0, 0.3f, 0.3f, 3) };
 		ai.Move_Mode = new int[] { 3 };
-		ai.Remote_Mode = new int[0];
-		ai.RemoteLibrary = new GameObject[0];
+		ai.Remote_Mode = new int[remotes.Length];
+		ai.RemoteLibrary = remotes;
+		if (remotes.Length > 0) {
+			ai.Atk_Mode = new Vector4[remotes.Length];
+		}
+		for (int i = 0; i < remotes.Length; i++) {
+			ai.Atk_Mode [i] = new Vector4 (1, 0.3f, 1.5f, 2);
+			ai.Remote_Mode [i] = remotes [i].GetComponent<RemoteModeControl> ().Summon_Obj.GetComponent<CharacterBehavior> () != null ? 1 : 0;
+			remotes [i].transform.localPosition = new Vector3 (0, height / 2, 0);
+		}
 		ai.NearDistance = 2;
 		ai.MaxStamina = 5;
 		if (boss) {
 			cb.gameObject.AddComponent<SetBossStartPos> ().TargetPos = new Vector3 (4, -1, 0);
 		}
 		return Host.Prefab (cb.gameObject);
+	}
+
+	// The blast a bullet leaves when it hides, gone a second later.
+	static GameObject blast;
+
+	// An enemy's bullet, a template kept hidden: the hitbox that hurts the hero with the damage it is
+	// handed, its blast, and the script that moves it.
+	static T Bullet<T> (string path) where T : Component {
+		GameObject b = Make (path, typeof(BoxCollider2D), typeof(DamageObject), typeof(T));
+		b.tag = "EnemyDamager";
+		b.GetComponent<BoxCollider2D> ().size = new Vector2 (0.5f, 0.5f);
+		b.GetComponent<DamageObject> ().ExplodePrefab = blast;
+		b.SetActive (false);
+		return b.GetComponent<T> ();
+	}
+
+	// A remote object of an enemy (the payload's parent), woken by its attack: it pools need copies
+	// of the payload (new ones each time when one), and puts one each interval, max times, at the
+	// place of its mode: 0 anywhere over the floor, 1 at the hero, 2 where it is.
+	static GameObject Remote (Component payload, int need, int max, float interval, int mode, bool one) {
+		RemoteModeControl r = payload.transform.parent.gameObject.AddComponent<RemoteModeControl> ();
+		r.Summon_Obj = payload.gameObject;
+		r.SummonGroup = new GameObject[0];
+		r.NeedNum = need;
+		r.MaxNum = max;
+		r.ADD_INTERVAL = interval;
+		r.PosMode = mode;
+		r.IsOne = one;
+		r.PosRange_X = new Vector2 (-6, 6);
+		r.PosRange_Y = new Vector2 (-2, -1);
+		r.gameObject.SetActive (false);
+		return r.gameObject;
+	}
+
+	// A small enemy that summons a melee minion somewhere over the floor for six seconds, then
+	// shoots: three homing bullets, three aimed at the hero, two that drift at the hero's place for
+	// three seconds, and one that bounces off the walls until its fourth.
+	static GameObject Shooter () {
+		CharacterBehavior minion = Enemy ("Small2/Summon/Minion", 1.5f, false, false).GetComponent<CharacterBehavior> ();
+		minion.IsSummon = true;
+		DestroySu life = minion.gameObject.AddComponent<DestroySu> ();
+		life.charBehavior = minion;
+		life.Life = 6;
+		minion.gameObject.SetActive (false);
+		BulletFollow homing = Bullet<BulletFollow> ("Small2/Homing/Ball");
+		homing.speed = 0.1f;
+		homing.FollowTime = 2;
+		BulletForward aimed = Bullet<BulletForward> ("Small2/Aimed/Ball");
+		aimed.IsLookPlayer = true;
+		aimed.speed = 0.12f;
+		aimed.Dir = aimed.transform;
+		BulletRandomMove drift = Bullet<BulletRandomMove> ("Small2/Drift/Ball");
+		drift.gameObject.AddComponent<ParticleSystem> ();
+		drift.timeIntervals = 3;
+		BulletReflect bounce = Bullet<BulletReflect> ("Small2/Bounce/Ball");
+		bounce.hitNum = 3;
+		return Enemy ("Small2", 1.5f, false, false, Remote (minion, 1, 1, 0.3f, 0, true), Remote (homing, 3, 3, 0.3f, 2, false), Remote (aimed, 3, 3, 0.3f, 2, false),
+			Remote (drift, 2, 2, 0.5f, 1, false), Remote (bounce, 1, 1, 0.3f, 2, false));
+	}
+
+	// A medium enemy that lays a blade across the hero's place for a second, turned half round when
+	// it faces left, then fires its emitters (pooled twice; a new emitter spends its first waking on
+	// its own pool): pillars on five fixed points, a fan of eight, and a scatter of eight, which
+	// carries its damage.
+	static GameObject Caster () {
+		Transform caster = Make ("Medium1").transform;
+		BulletFixed blade = Bullet<BulletFixed> ("Medium1/Blade/Blade");
+		blade.GetComponent<BoxCollider2D> ().size = new Vector2 (3, 0.5f);
+		blade.transform.rotation = Quaternion.Euler (0, 0, 90);
+		blade.LifeTime = 1;
+		blade.IsRotationEffect = true;
+		blade.Dir = caster;
+		Emitter_FixedPos pillars = Make ("Medium1/Pillars/Emitter", typeof(Emitter_FixedPos)).GetComponent<Emitter_FixedPos> ();
+		BulletFixed pillar = Bullet<BulletFixed> ("Medium1/Pillars/Emitter/Pillar");
+		pillar.GetComponent<BoxCollider2D> ().size = new Vector2 (1, 3);
+		pillar.LifeTime = 1;
+		pillars.Bullet_Prefab = pillar.gameObject;
+		pillars.Fixed_Pos = new Vector2[] { new Vector2 (-6, -1.5f), new Vector2 (-3, -1.5f), new Vector2 (0, -1.5f), new Vector2 (3, -1.5f), new Vector2 (6, -1.5f) };
+		pillars.MaxNum = 5;
+		Emitter_Shotgun fan = Make ("Medium1/Fan/Emitter", typeof(Emitter_Shotgun)).GetComponent<Emitter_Shotgun> ();
+		BulletForward ball = Bullet<BulletForward> ("Medium1/Fan/Emitter/Ball");
+		ball.speed = 0.1f;
+		ball.Direction = Vector3.up;
+		ball.Dir = ball.transform;
+		fan.Bullet_Prefab = ball.gameObject;
+		fan.MaxNum = 8;
+		fan.TargetObj = caster;
+		Scatter scatter = Make ("Medium1/Scatter/Emitter", typeof(BulletClass), typeof(Scatter)).GetComponent<Scatter> ();
+		bulletForward_2 spark = Bullet<bulletForward_2> ("Medium1/Scatter/Emitter/Spark");
+		spark.speed = 0.1f;
+		spark.Direction = Vector3.up;
+		spark.Dir = spark.transform;
+		spark.ExplodeObj = Host.Find ("View/Blast");
+		scatter.Bullet_Prefab = spark.gameObject;
+		scatter.MaxNum = 8;
+		GameObject[] remotes = { Remote (blade, 1, 1, 0.3f, 1, false), Remote (pillars, 2, 2, 0.5f, 2, false), Remote (fan, 2, 2, 0.5f, 2, false), Remote (scatter, 2, 2, 0.5f, 2, false) };
+		pillars.RemoteMode_Control = remotes [1].GetComponent<RemoteModeControl> ();
+		fan.RemoteMode_Control = remotes [2].GetComponent<RemoteModeControl> ();
+		return Enemy ("Medium1", 2.5f, false, false, remotes);
+	}
+
+	// A medium enemy whose volleys, each new, carry its damage: four arcs one after another; three
+	// fans of waves; three orbs that come in turn and circle the hero's place; a ball that wanders
+	// through three points there; and, twice, a blast under the hero after a warning.
+	static GameObject Hexer () {
+		Bullet_Plural arcs = Make ("Medium2/Arcs/Volley", typeof(BulletClass), typeof(Bullet_Plural)).GetComponent<Bullet_Plural> ();
+		BulletGradually arc = Bullet<BulletGradually> ("Medium2/Arcs/Volley/Ball");
+		arc.Dir = new Vector3 (0.1f, 0.05f, 0);
+		arcs.Bullet = arc.gameObject;
+		arcs.MaxNum = 4;
+		arcs.Interval = 0.3f;
+		Bullet_Scatter waves = Make ("Medium2/Waves/Volley", typeof(BulletClass), typeof(Bullet_Scatter)).GetComponent<Bullet_Scatter> ();
+		waves.Bullet = Bullet<Bullet_Reentry> ("Medium2/Waves/Volley/Ball").gameObject;
+		waves.Bullet.GetComponent<Bullet_Reentry> ().speed = 0.08f;
+		waves.Wave = new int[] { 3, 5, 3 };
+		waves.rot = 20;
+		bullet_Sequence orbs = Make ("Medium2/Orbs/Volley", typeof(BulletClass), typeof(bullet_Sequence)).GetComponent<bullet_Sequence> ();
+		orbs.Interval = 0.3f;
+		orbs.Particle_System = new ParticleSystem[3];
+		GameObject walk = Make ("Medium2/Walk/Volley", typeof(BulletClass));
+		Bullet_BrownianMove wander = Bullet<Bullet_BrownianMove> ("Medium2/Walk/Volley/Ball");
+		wander.gameObject.SetActive (true);
+		wander.Pos = new Transform[3];
+		for (int i = 0; i < 3; i++) {
+			Bullet_Rotation orb = Bullet<Bullet_Rotation> ("Medium2/Orbs/Volley/Orb" + i);
+			orb.transform.position = Quaternion.Euler (0, 0, i * 120) * new Vector3 (1.5f, 0, 0);
+			orb.TargetPos = orbs.transform;
+			orb.speed = 3;
+			orbs.Particle_System [i] = orb.gameObject.AddComponent<ParticleSystem> ();
+			wander.Pos [i] = Make ("Medium2/Walk/Volley/Point" + i).transform;
+			wander.Pos [i].position = new Vector3 (i * 2 - 2, -i * 0.5f, 0);
+		}
+		Bullet_delay mark = Bullet<Bullet_delay> ("Medium2/Blast/Mark");
+		mark.gameObject.tag = "EnemyDamager2";
+		mark.GetComponent<BoxCollider2D> ().size = new Vector2 (2, 3);
+		mark.StartTime = 0.8f;
+		mark.EndTime = 0.3f;
+		return Enemy ("Medium2", 2.5f, false, false, Remote (arcs, 1, 1, 0.3f, 2, true), Remote (waves, 1, 1, 0.3f, 2, true),
+			Remote (orbs, 1, 1, 0.3f, 1, true), Remote (walk.transform, 1, 1, 0.3f, 1, true), Remote (mark, 1, 2, 0.5f, 1, true));
 	}
 
 	// The weapons' skills (Resources "SkillLibrary", by skill number less one), five levels of each
@@ -770,6 +918,8 @@ public static class Scenes {
 		Make ("UI/HP", typeof(PlayerHpDisplay)).GetComponent<PlayerHpDisplay> ().Value_Text = Label ("UI/HP/Text", "");
 		Make ("UI/Energy", typeof(PlayerEnergyDisplay)).GetComponent<PlayerEnergyDisplay> ().Value_Text = Label ("UI/Energy/Text", "");
 		Make ("View/EnemyGroup");
+		Make ("View/Blast", typeof(ParticleSystem));
+		blast = Host.Prefab (Make ("Blast", typeof(ParticleSystem), typeof(Destroy)));
 		DropControl drop = Make ("View/DropDisplay", typeof(DropControl)).GetComponent<DropControl> ();
 		drop.LightBall = Host.Prefab (Make ("LightBall", typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(Item)));
 		drop.Coin = Host.Prefab (Make ("Coin", typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(Item)));
@@ -803,8 +953,8 @@ public static class Scenes {
 		// The floor tables, a row for each ten floors: the wave size (x to y) and how many at once
 		// (z), and which prefabs come; a boss floor takes the boss of its ten.
 		EndlessEnemyGeneratorControl floors = manager.GetComponent<EndlessEnemyGeneratorControl> ();
-		floors.small_EnemyType = new GameObject[] { Enemy ("Small0", 1.5f, false, false), Enemy ("Small1", 1.5f, false, true) };
-		floors.medium_EnemyType = new GameObject[] { Enemy ("Medium0", 2.5f, false, false) };
+		floors.small_EnemyType = new GameObject[] { Enemy ("Small0", 1.5f, false, false), Enemy ("Small1", 1.5f, false, true), Shooter () };
+		floors.medium_EnemyType = new GameObject[] { Enemy ("Medium0", 2.5f, false, false), Caster (), Hexer () };
 		GameObject boss = Enemy ("Boss0", 4, true, false);
 		floors.Boss_EnemyType = new GameObject[40];
 		floors.small_EnemyNumRange = new Vector3[40];
@@ -818,8 +968,8 @@ public static class Scenes {
 			floors.small_EnemyNumRange [r] = new Vector3 (3, 5, 3);
 			floors.medium_EnemyNumRange [r] = new Vector3 (2, 4, 2);
 			floors.Boss_EnemyNumRange [r] = new Vector3 (1, 1, 1);
-			floors.small_EnemyTypeRange [r] = new EndlessEnemyGeneratorControl.EnemyTypeRange { TypeRange = new int[] { 0, 1 } };
-			floors.medium_EnemyTypeRange [r] = new EndlessEnemyGeneratorControl.EnemyTypeRange { TypeRange = new int[] { 0 } };
+			floors.small_EnemyTypeRange [r] = new EndlessEnemyGeneratorControl.EnemyTypeRange { TypeRange = new int[] { 0, 1, 2 } };
+			floors.medium_EnemyTypeRange [r] = new EndlessEnemyGeneratorControl.EnemyTypeRange { TypeRange = new int[] { 0, 1, 2 } };
 			floors.Boss_EnemyTypeRange [r] = new EndlessEnemyGeneratorControl.EnemyTypeRange { TypeRange = new int[] { 0 } };
 		}
 		Make ("UI/FadeView", typeof(Image), typeof(FadeControl));

@@ -15,7 +15,8 @@ public class BulletFixed : MonoBehaviour {
 	void Start () {
 		Bullet_Class = GetComponentInParent <BulletClass>();
 		StartShoot = false;
-		Old_Quaternion = new Vector3(transform.rotation.x,transform.rotation.y,transform.rotation.z);
+		// The placed angle in degrees, which Update turns half round for a left-facing Dir.
+		Old_Quaternion = transform.rotation.eulerAngles;
 
 	}
 	

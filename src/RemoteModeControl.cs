@@ -29,7 +29,8 @@ public class RemoteModeControl : MonoBehaviour {
 	void Awake () {
 		Summon_Obj.SetActive (false);
 		Target = GameObject.Find ("View/Player").transform;
-		SummonGroup = new GameObject[NeedNum];
+		// One entry at least: the one-copy branches fill SummonGroup[0] when NeedNum is below 1.
+		SummonGroup = new GameObject[NeedNum < 1 ? 1 : NeedNum];
 		if (!IsOne) {
 			
 			// With NeedNum above 1, the copies are made up front and unparented so they move on
