@@ -278,6 +278,8 @@ public static class Scenes {
 		FocusOn focus = cam.AddComponent<FocusOn> ();
 		focus.destinations = new float[] { -6, -2, 2, 6 };
 		focus.enabled = false;
+		// The town keeps its width on any screen.
+		cam.AddComponent<TodoCameraFixedWidth> ().m_width = 160 / 9f;
 		Make ("Deliverer", typeof(Deliverer));
 		List<Text> labels = new List<Text> ();
 		LngControl lng = Lng ();
@@ -298,6 +300,12 @@ public static class Scenes {
 			marquee.Msgs [i] = Label ("Canvas/Marquee/Msg" + i + "/Text", "").transform.parent.gameObject;
 			marquee.Msgs [i].transform.position = new Vector3 (i * 6.9f, 4, 0);
 		}
+		// The messages show only over the board, from x -5.5 to 5.5.
+		HideUnderCloak cloak = marquee.gameObject.AddComponent<HideUnderCloak> ();
+		cloak.CurObj = marquee.gameObject;
+		cloak.hideObjs = marquee.Msgs;
+		cloak.horizontalMove = true;
+		cloak.xBoarder = new Vector2 (-5.5f, 5.5f);
 
 		ButtonDad dad = Make ("UGUI/Buttons", typeof(ButtonDad)).GetComponent<ButtonDad> ();
 		Button ("UGUI/Buttons/Char", "角色", labels, dad.enterChar);
@@ -855,6 +863,18 @@ public static class Scenes {
 				wave.GetComponent<BoxCollider2D> ().size = new Vector2 (8, 4);
 				wave.GetComponent<DamageObject> ().IsPlay = true;
 				wave.GetComponent<DamageObject> ().EndTime = skill.skillDataLibrary [0].value [n].y;
+				// The wave throws a flying edge each second, the way the hero faces, with its damage.
+				Flying_edge edges = Make ("Skill" + (n + 1) + "/Edges", typeof(Flying_edge)).GetComponent<Flying_edge> ();
+				edges.TempObj = wave;
+				edges.shoottime = 1;
+				BulletForward edge = Make ("Skill" + (n + 1) + "/Edges/Edge", typeof(BoxCollider2D), typeof(DamageObject), typeof(BulletForward)).GetComponent<BulletForward> ();
+				edge.gameObject.tag = "PlayerDamager";
+				edge.speed = 0.15f;
+				edge.Direction = new Vector3 (1, 0, 0);
+				edge.IsWorld = true;
+				edge.Dir = edge.transform;
+				edge.gameObject.SetActive (false);
+				edges.Flyingedge = edge.gameObject;
 			}
 			library [n] = Host.Prefab (sk.gameObject);
 		}
@@ -868,6 +888,8 @@ public static class Scenes {
 		Shared ();
 		GameObject cam = Host.Find ("Main Camera");
 		cam.AddComponent<shake> ();
+		// The fight's view suits the screen's ratio before the slow motion keeps its size.
+		cam.AddComponent<CameraSizeRatio> ();
 		cam.AddComponent<CameraEffect> ();
 		Make ("UI Camera", typeof(Camera), typeof(CameraSizeFollow));
 		Make ("BGM", typeof(AudioSource));
@@ -889,10 +911,10 @@ public static class Scenes {
 		hero.gameObject.AddComponent<CollisionEvent> ();
 		hero.Energy = new Vector2 (100, 0);
 		hero.gameObject.AddComponent<Player_Control> ().Playerwing = Make ("View/Player/Wing", typeof(SpriteRenderer));
-		// The built-in strike, when the weapon has no skill: a hitbox around the hero.
+		// The built-in strike, when the weapon has no skill: a hitbox around the hero while it plays.
 		CharSightAndSound look = hero.GetComponent<CharSightAndSound> ();
 		look.AtkEffect = look.UpEffect = effect;
-		GameObject strike = Make ("SkillEffect", typeof(ParticleSystem), typeof(BoxCollider2D), typeof(DamageObject));
+		GameObject strike = Make ("SkillEffect", typeof(ParticleSystem), typeof(BoxCollider2D), typeof(DamageObject), typeof(EffectHideCollier));
 		strike.tag = "PlayerDamager";
 		strike.GetComponent<BoxCollider2D> ().size = new Vector2 (8, 4);
 		strike.GetComponent<DamageObject> ().EndTime = 0.5f;
@@ -978,7 +1000,12 @@ public static class Scenes {
 		Label ("UI/BossHP/Text", "");
 
 		// The captions; the floor caption's clip plays its sound and frees its digits at the end.
-		level.StartCaption = Make ("UI/StartCaption", typeof(Animator)).GetComponent<Animator> ();
+		// The start caption's clip hides it at its end.
+		level.StartCaption = Make ("UI/StartCaption", typeof(Animator), typeof(Hide), typeof(Clip)).GetComponent<Animator> ();
+		Clip startClip = level.StartCaption.GetComponent<Clip> ();
+		startClip.times = new float[] { 1.5f };
+		startClip.events = new Action[] { level.StartCaption.GetComponent<Hide> ().HideObj };
+		Make ("UI/FPS", typeof(TextMesh), typeof(HUDFPS)).GetComponent<HUDFPS> ().tt = Host.Find ("UI/FPS").GetComponent<TextMesh> ();
 		level.ClearCaption = Make ("UI/ClearCaption", typeof(Animator)).GetComponent<Animator> ();
 		level.BossCaption = Make ("UI/BossCaption", typeof(Animator)).GetComponent<Animator> ();
 		level.VictoryCaption = Make ("UI/VictoryCaption", typeof(Animator)).GetComponent<Animator> ();

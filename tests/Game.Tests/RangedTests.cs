@@ -111,6 +111,19 @@ public class RangedTests {
 		Assert.True (Level.PlayerBehavior.CurrentHP < 5000);
 	}
 
+	// The sword wave skill throws an edge each second the way the hero faces, with the wave's damage.
+	[Fact]
+	public void TheSwordWaveThrowsFlyingEdges () {
+		TowerTests.Tower (() => Base64.SaveCurWep (new WeaponInStash (3, "Axe", 1, 4, 3)));
+		Level.PlayerBehavior.Energy.y = 100;
+		Play.More ("click UI/SkillBtn", "wait 1.2");
+		GameObject edge = Host.Find ("Edge(Clone)");
+		float x = edge.transform.position.x;
+		Play.More ("wait 0.2");
+		Assert.True (edge.transform.position.x > x);
+		Assert.Equal (Host.Find ("Skill3(Clone)/Wave").GetComponent<DamageObject> ().DamageValue, edge.GetComponent<DamageObject> ().DamageValue);
+	}
+
 	// The bullet's damage reaches the hero: a shooter of attack 40 takes about 40 off with each
 	// homing bullet.
 	[Fact]

@@ -109,7 +109,8 @@ public class TowerTests {
 		Assert.Same (caption.NumImage [2], caption.NumGroupPool [0].GetComponent<SpriteRenderer> ().sprite);
 	}
 
-	// The boss comes alone with its bar and music; its death slows time, and counts two seconds later.
+	// The boss comes alone with its bar and music; its death slows time with the camera close on the
+	// hero, which then returns, and counts two seconds later.
 	[Fact]
 	public void EveryTenthFloorIsABossFloor () {
 		Tower ();
@@ -129,8 +130,11 @@ public class TowerTests {
 		boss.DeductionHP ((int)boss.CurrentHP);
 		Play.More ("wait 0.1");
 		Assert.Equal (600, Time.captureFramerate);
+		Assert.True (Camera.main.orthographicSize < 5);
 		Play.More ("wait 3");
 		Assert.Equal (0, Time.captureFramerate);
+		Assert.Equal (new Vector3 (0, 0, -10), Camera.main.transform.position);
+		Assert.Equal (5, Camera.main.orthographicSize);
 		Assert.Equal (0, Level.TotalKillNum);
 		ClearFloor ();
 		Play.More ("wait 3.5");
