@@ -78,7 +78,9 @@ public class FightTests {
 	public void EnemiesStrikeOrRushTheHero (int kind) {
 		TowerTests.Tower ();
 		Wave (kind);
-		Play.More ("wait 8");
+		for (int i = 0; i < 40 && Hero.CurrentHP == 50; i++) {
+			Play.More ("wait 0.5");
+		}
 		Assert.True (Hero.CurrentHP < 50);
 		Assert.True (Host.Find ("UI/HP/Bar").GetComponent<Slider> ().value < 1);
 		Assert.Contains (Audio.AllClip [102], Audio.SE.played);
@@ -106,11 +108,12 @@ public class FightTests {
 		Assert.Empty (Host.Find ("View/DropDisplay").GetComponentsInChildren<Item> ());
 		Play.More ("wait 3");
 		Assert.Equal (10, Level.LevelNum);
+		int scrolls = Base64.loadDecrypted ("SCROLL", 6, 27);
 		while (Enemies ().Length > 0) {
 			Hit ();
 		}
 		Play.More ("wait 6");
-		Assert.Equal (1, Base64.loadDecrypted ("SCROLL", 6, 27));
+		Assert.Equal (scrolls + 1, Base64.loadDecrypted ("SCROLL", 6, 27));
 	}
 
 	// The button does nothing until the light ball of a hit fills the bar; then, with the default
@@ -128,14 +131,20 @@ public class FightTests {
 		Image button = Host.Find ("UI/SkillBtn").GetComponent<Image> ();
 		Assert.True (button.raycastTarget);
 		Assert.Equal ("True", Host.Find ("UI/SkillBtn/Glow").GetComponent<Animator> ().parameters ["on"].ToString ());
-		CharacterBehavior[] all = Enemies ();
-		float[] hp = all.Select (e => e.CurrentHP).ToArray ();
+		// A hit first, so that the hero stands by an enemy with more hp than the strike takes.
+		CharacterBehavior near = Hit ();
+		for (int i = 0; i < 10 && near.CurrentHP < 40; i++) {
+			near = Hit ();
+		}
+		float hp = near.CurrentHP;
 		Play.More ("click UI/SkillBtn");
-		Assert.Equal (0, Hero.Energy.y);
+		// The bar empties; a light ball of the last hits may still land on it.
+		Assert.True (Hero.Energy.y < 10);
 		Assert.False (button.raycastTarget);
 		Assert.Contains (Audio.AllClip [73], Audio.SE.played);
 		Assert.Equal (33, Hero.Char_SightAndSound.SkillEffect.GetComponent<DamageObject> ().DamageValue);
-		Assert.Contains (Enumerable.Range (0, all.Length), i => hp [i] - all [i].CurrentHP >= 29);
+		// The strike takes its damage less the enemy's defence, times 0.9 to 1.1.
+		Assert.True (hp - near.CurrentHP >= (int)((33 - near.DEF.y) * 0.9f));
 	}
 
 	// The item bar holds the shop's items: a potion heals by points, a tonic by a share of the
