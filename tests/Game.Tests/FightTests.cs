@@ -132,10 +132,14 @@ public class FightTests {
 		Assert.True (button.raycastTarget);
 		Assert.Equal ("True", Host.Find ("UI/SkillBtn/Glow").GetComponent<Animator> ().parameters ["on"].ToString ());
 		// A hit first, so that the hero stands by an enemy with more hp than the strike takes.
-		CharacterBehavior near = Hit ();
-		for (int i = 0; i < 10 && near.CurrentHP < 40; i++) {
+		CharacterBehavior near = null;
+		for (int i = 0; i < 10 && (near == null || near.CurrentHP < 40); i++) {
 			near = Hit ();
+			if (near == null) {
+				Play.More ("wait 1");
+			}
 		}
+		Assert.NotNull (near);
 		float hp = near.CurrentHP;
 		Play.More ("click UI/SkillBtn");
 		// The bar empties; a light ball of the last hits may still land on it.
