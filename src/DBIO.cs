@@ -36,12 +36,15 @@ public static class DBIO {
 		return jd;
 	}
 
+	// The answer of the last request that send made, null after an error.
+	static JsonData reply;
+
 	static IEnumerator send (string op, params object[] args) {
 		WWW time = new WWW (Server + "timestamp/");
 		yield return time;
 		WWW w = new WWW (request (op, time, args));
 		yield return w;
-		answer (w);
+		reply = answer (w);
 	}
 
 	static string weapon (WeaponInStash w) {
@@ -65,12 +68,9 @@ public static class DBIO {
 	/// </summary>
 	public static IEnumerator dbAcc () {
 		succeeded = false;
-		WWW time = new WWW (Server + "timestamp/");
-		yield return time;
-		WWW w = new WWW (request ("SaveAcc", time, Base64.consumeGold (-1), Base64.consumeCrystal (-1), weapon (Base64.GetCurWep ()),
-			ownedWeapons (), Base64.loadDecrypted ("SCROLL", 6, 27), hero ()));
-		yield return w;
-		succeeded = answer (w) != null;
+		yield return send ("SaveAcc", Base64.consumeGold (-1), Base64.consumeCrystal (-1), weapon (Base64.GetCurWep ()),
+			ownedWeapons (), Base64.loadDecrypted ("SCROLL", 6, 27), hero ());
+		succeeded = reply != null;
 		errorDetected = !succeeded;
 	}
 
@@ -102,11 +102,8 @@ public static class DBIO {
 	/// Replaces the local stash with the weapons the server keeps.
 	/// </summary>
 	public static IEnumerator getOWepViaDb () {
-		WWW time = new WWW (Server + "timestamp/");
-		yield return time;
-		WWW w = new WWW (request ("MemberInfo", time));
-		yield return w;
-		JsonData jd = answer (w);
+		yield return send ("MemberInfo");
+		JsonData jd = reply;
 		if (jd == null) yield break;
 		List<WeaponInStash> weps = new List<WeaponInStash> ();
 		foreach (string s in jd ["OWeapon"].ToString ().Split (new char[] {'_'}, System.StringSplitOptions.RemoveEmptyEntries)) {
@@ -119,12 +116,8 @@ public static class DBIO {
 	}
 
 	public static IEnumerator getScrollViaDb () {
-		WWW time = new WWW (Server + "timestamp/");
-		yield return time;
-		WWW w = new WWW (request ("MemberInfo", time));
-		yield return w;
-		JsonData jd = answer (w);
-		if (jd != null)
-			Base64.saveEncrypted ("SCROLL", int.Parse (jd ["Scroll"].ToString ()), 6, 27);
+		yield return send ("MemberInfo");
+		if (reply != null)
+			Base64.saveEncrypted ("SCROLL", int.Parse (reply ["Scroll"].ToString ()), 6, 27);
 	}
 }
