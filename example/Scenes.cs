@@ -155,7 +155,13 @@ public static class Scenes {
 		// A new member's hero goes to the tower with these stats: the Deliverer's first-init data.
 		CharAttr first = new CharAttr ();
 		first.init (0, "", new float[] { 1, 50, 0, 100 }, new int[4], 3, Vector2.zero);
-		Make ("Deliverer", typeof(Deliverer)).GetComponent<Deliverer> ().MainChar = first;
+		Deliverer del = Make ("Deliverer", typeof(Deliverer)).GetComponent<Deliverer> ();
+		del.MainChar = first;
+		// It also holds the item catalogue, which the tower's merchant reads before the town is seen.
+		GlobalTransmitter items = new GlobalTransmitter ();
+		items.ItemData_xmldata = Data ("ItemData_xmldata.xml");
+		items.readItemXML ();
+		del.ItemDataLists = items.ItemDataLists;
 		List<Text> labels = new List<Text> ();
 		GameObject policy = Make ("Canvas/Policy", typeof(Text), typeof(Button), typeof(Url_conrtrol));
 		labels.Add (Label ("Canvas/Policy", "隱私權政策"));

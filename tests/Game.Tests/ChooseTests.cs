@@ -36,6 +36,8 @@ public class ChooseTests {
 		Assert.Equal (1, Base64.loadDecrypted ("CHARCHOOSE", 8, 7));
 		Assert.Equal (1, Base64.loadChar ().charNo);
 		Assert.True (DBIO.succeeded);
+		// The tower's merchant has the catalogue before the member has ever been to town.
+		Assert.Equal ("300", TownTests.Text ("UGUI/ShopPage/Window/MerchandizeMask/Merchandize/Page0/M0/Buy/Price"));
 
 		Play.Run (LoginTests.LogIn (account, "pw"));
 		Play.More ("wait 1", "tap 0 0", "wait 0.2");
