@@ -361,7 +361,9 @@ public static class Scenes {
 		Button charClose = Button ("UGUI/CharPage/Window/Close", "關閉", labels, chr.closeMenu);
 
 		Button shopClose = Shop (lng, labels);
+		// The shop and the blacksmith hide the banner as they open (ButtonDad.popoutMenu); closing shows it again.
 		shopClose.onClick.AddListener (dad.closeMenu);
+		shopClose.onClick.AddListener (admob.ShowBanner);
 		gt.prime31buy = Make ("prime31buy", typeof(PurchaseListener));
 
 		BlacksmithSys smith = Make ("UGUI/Blacksmith", typeof(BlacksmithSys)).GetComponent<BlacksmithSys> ();
@@ -394,7 +396,7 @@ public static class Scenes {
 		Button (window + "SellAll", "全部販賣", labels, smith.sellAllWep);
 		Button (window + "Enchant", "附魔", labels, smith.Enchant);
 		Button (window + "EnchantHint", "?", labels, smith.enchantHint);
-		Button smithClose = Button (window + "Close", "關閉", labels, smith.closeBlacksmith, dad.closeMenu);
+		Button smithClose = Button (window + "Close", "關閉", labels, smith.closeBlacksmith, dad.closeMenu, admob.ShowBanner);
 		WepSlotInfo slot = Make ("WepSlot", typeof(Image), typeof(WepSlotInfo)).GetComponent<WepSlotInfo> ();
 		slot.equip = Button ("WepSlot/Equip", "裝備", new List<Text> (), slot.equipWep);
 		slot.sell = Button ("WepSlot/Sell", "販賣", new List<Text> (), slot.sellWep);

@@ -89,6 +89,8 @@ public class TownTests {
 	[Fact]
 	public void TappingTheShopOpensItAndShowsTheTopBarsInsteadOfTheBanner () {
 		Town ();
+		Play.More ("tap -6 0", "wait 1", "click UGUI/ShopPage/Window/Close", "wait 1");
+		Assert.False (Host.Find ("UGUI/TopUI").activeSelf);
 		Play.More ("tap -6 0", "wait 1");
 		Assert.Equal (1, Scale ("UGUI/ShopPage"));
 		Assert.True (Host.Find ("UGUI/TopUI").activeSelf);
