@@ -414,7 +414,8 @@ public static class Scenes {
 			string box = "UGUI/Category/CategoryMask/Boxes/WeaponBox" + i;
 			Make (box, typeof(Image), typeof(Button), typeof(CategorySlot)).GetComponent<CategorySlot> ().wepNo = i;
 			Make (box + "/Weapon", typeof(Image));
-			Label (box + "/Text", "");
+			// The names Category writes are translated with the scene's labels.
+			labels.Add (Label (box + "/Text", ""));
 		}
 		Button categoryClose = Button ("UGUI/Category/Close", "關閉", labels, dad.closeMenu);
 		dad.popouts = new GameObject[] { chr.gameObject, Host.Find ("UGUI/ShopPage"), smith.gameObject, category.gameObject };
@@ -482,6 +483,7 @@ public static class Scenes {
 			string page = window + "MerchandizeMask/Merchandize/Page" + i;
 			Make (page).transform.localPosition = new Vector3 (2 * i, 0, 0);
 			// The order of the children is the one MerchandizeDes reads: image 4 the goods, text 1 the name.
+			// The names ShopMall writes are translated with the scene's labels.
 			for (int j = 0; j < 6; j++) {
 				string goods = page + "/M" + j;
 				Make (goods, typeof(Image), typeof(Button));
@@ -490,7 +492,7 @@ public static class Scenes {
 				Label (goods + "/Buy/Price", "");
 				Make (goods + "/Buy/Currency", typeof(Image));
 				Make (goods + "/ItemImage", typeof(Image));
-				Label (goods + "/ItemName", "");
+				labels.Add (Label (goods + "/ItemName", ""));
 			}
 			int tab = i;
 			Make (window + "Tabs/Tab" + i, typeof(Image), typeof(Button)).GetComponent<Button> ().onClick.AddListener (() => {

@@ -113,8 +113,8 @@ public class ShopTests {
 		Play.More ("click " + Window + "Tabs/Tab3", "wait 1.5");
 		Assert.Equal (-6, Host.Find (Goods).transform.position.x);
 		Play.More ("click " + Goods + "Page0/M1/ItemSlot", "wait 0.5");
-		Deliverer del = Host.Find ("Deliverer").GetComponent<Deliverer> ();
-		Assert.Equal (del.ItemDataLists [1].itemDes, TownTests.Text ("UGUI/Description/Window/Description"));
+		// Item 1's description, in the device language.
+		Assert.Equal ("Restores 200 HP.", TownTests.Text ("UGUI/Description/Window/Description"));
 	}
 
 	[Fact]
