@@ -142,6 +142,10 @@ public static class Program {
 		if (toggle != null) {
 			s += " value=" + toggle.isOn;
 		}
+		Camera camera = go.GetComponent<Camera> ();
+		if (camera != null) {
+			s += " size=" + camera.orthographicSize.ToString ("0.##");
+		}
 		Console.WriteLine (s);
 	}
 }
