@@ -43,4 +43,22 @@ public class ChooseTests {
 		Play.More ("wait 1", "tap 0 0", "wait 0.2");
 		Assert.Equal (1, Application.loadedLevel);
 	}
+
+	// The device keeps its PlayerPrefs: the next start fills in the account, and the town shows the
+	// hero and crystals of the last run.
+	[Fact]
+	public void TheNextStartOnTheDeviceFindsTheAccountHeroAndCrystals () {
+		string account = NewMemberAtHeroCreation ();
+		Play.More ("tap 3 0", "click ChooseCanvas/Button", "wait 0.5", "click UGUI/StopBtn_stage1", "wait 1",
+			"click UGUI/AppleTree", "wait 0.5", "tap 0 -5", "wait 0.5", "quit");
+		string crystals = TownTests.Text ("UGUI/Currencies/CrystalBar/Amount");
+		Assert.NotEqual ("0", crystals);
+
+		Play.Again ("wait 0.5");
+		Assert.Equal (account, Host.Find ("Canvas/LoginControl/Login/Account").GetComponent<InputField> ().text);
+		Play.More ("type Canvas/LoginControl/Login/Password pw", "click Canvas/LoginControl/Login/Sign", "wait 1", "tap 0 0", "wait 1");
+		Assert.Equal (1, Application.loadedLevel);
+		Assert.Equal ("艾莉絲", TownTests.Text ("UGUI/CharPage/Window/AttrTable/CharName"));
+		Assert.Equal (crystals, TownTests.Text ("UGUI/Currencies/CrystalBar/Amount"));
+	}
 }

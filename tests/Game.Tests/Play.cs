@@ -8,6 +8,7 @@ using Xunit;
 public static class Play {
 
 	static int port;
+	static readonly string prefs = Path.GetTempFileName ();
 
 	/// <summary>The game server stand-in, started once in this process; the game reaches it through GAME_SERVER.</summary>
 	public static void Server (string version = "1.0.0") {
@@ -18,7 +19,15 @@ public static class Play {
 		Environment.SetEnvironmentVariable ("SERVER_VERSION", version);
 	}
 
+	/// <summary>A run on a new device: its PlayerPrefs file is deleted first.</summary>
 	public static string Run (params string[] commands) {
+		File.Delete (prefs);
+		return Again (commands);
+	}
+
+	/// <summary>The game started again on the same device.</summary>
+	public static string Again (params string[] commands) {
+		Environment.SetEnvironmentVariable ("PLAYER_PREFS", prefs);
 		TextWriter console = Console.Out;
 		StringWriter output = new StringWriter ();
 		Console.SetOut (output);

@@ -1,8 +1,9 @@
 // Stands in for the Unity engine's runtime services: Time, Input, Application, Screen, Debug,
-// PlayerPrefs (in memory), Resources (what the host registers), Random, WWW (a real HTTP GET),
+// PlayerPrefs (kept in a file), Resources (what the host registers), Random, WWW (a real HTTP GET),
 // AsyncOperation, Network, and the attributes and enums the scripts name.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -96,23 +97,52 @@ namespace UnityEngine
 		public static void LogError (object message) { Console.WriteLine ("Error: " + message); }
 	}
 
+	/// <summary>
+	/// Kept on the device between runs: each change is written to the file that the setting
+	/// PLAYER_PREFS names, else .local/share/game/playerprefs in the home folder; the host reads it
+	/// back when a run starts. Without the file the device is new.
+	/// </summary>
 	public static class PlayerPrefs
 	{
 		static readonly Dictionary<string, object> values = new Dictionary<string, object> ();
 
-		public static void SetInt (string key, int value) { values[key] = value; }
+		static string file {
+			get {
+				return Environment.GetEnvironmentVariable ("PLAYER_PREFS")
+					?? Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData), "game", "playerprefs");
+			}
+		}
+
+		public static void SetInt (string key, int value) { values[key] = value; Write (); }
 
 		public static int GetInt (string key) { object v; return values.TryGetValue (key, out v) && v is int ? (int)v : 0; }
 
-		public static void SetString (string key, string value) { values[key] = value; }
+		public static void SetString (string key, string value) { values[key] = value; Write (); }
 
 		public static string GetString (string key) { object v; return values.TryGetValue (key, out v) && v is string ? (string)v : ""; }
 
 		public static bool HasKey (string key) { return values.ContainsKey (key); }
 
-		public static void DeleteKey (string key) { values.Remove (key); }
+		public static void DeleteKey (string key) { values.Remove (key); Write (); }
 
-		public static void DeleteAll () { values.Clear (); }
+		public static void DeleteAll () { values.Clear (); Write (); }
+
+		// One line a key: i or s, the key, the value (a string's escaped).
+		internal static void Read ()
+		{
+			values.Clear ();
+			if (!File.Exists (file)) return;
+			foreach (string line in File.ReadAllLines (file)) {
+				string[] f = line.Split ('\t');
+				values[f[1]] = f[0] == "i" ? (object)int.Parse (f[2]) : Uri.UnescapeDataString (f[2]);
+			}
+		}
+
+		static void Write ()
+		{
+			Directory.CreateDirectory (Path.GetDirectoryName (Path.GetFullPath (file)));
+			File.WriteAllLines (file, values.Select (v => v.Value is int ? "i\t" + v.Key + "\t" + v.Value : "s\t" + v.Key + "\t" + Uri.EscapeDataString ((string)v.Value)));
+		}
 	}
 
 	public static class Resources
