@@ -106,17 +106,31 @@ public static class Program {
 		return go;
 	}
 
-	/// <summary>A Button's onClick, else OnMouseDown and OnMouseUp on the object.</summary>
+	/// <summary>
+	/// What a tap could reach: a Button's onClick when it is active, enabled and interactable and no
+	/// window above it is closed (scale 0), else OnMouseDown and OnMouseUp on an object that is active
+	/// with an enabled Collider2D. Otherwise one line says so.
+	/// </summary>
 	static void Click (GameObject go) {
 		Button button = go.GetComponent<Button> ();
-		if (button != null) {
-			if (button.enabled && button.interactable && go.activeInHierarchy) {
-				button.onClick.Invoke ();
-			}
-			return;
+		Collider2D collider = go.GetComponent<Collider2D> ();
+		if (!go.activeInHierarchy || (button != null ? !button.enabled || !button.interactable || Closed (go.transform) : collider == null || !collider.enabled)) {
+			Console.WriteLine ("no tap reaches " + go.name);
+		} else if (button != null) {
+			button.onClick.Invoke ();
+		} else {
+			go.SendMessage ("OnMouseDown");
+			go.SendMessage ("OnMouseUp");
 		}
-		go.SendMessage ("OnMouseDown");
-		go.SendMessage ("OnMouseUp");
+	}
+
+	static bool Closed (Transform t) {
+		for (; t != null; t = t.parent) {
+			if (t.localScale.x == 0 || t.localScale.y == 0) {
+				return true;
+			}
+		}
+		return false;
 	}
 
 	static void Show (GameObject go) {
