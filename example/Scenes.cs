@@ -346,6 +346,7 @@ public static class Scenes {
 		MainCharData chr = Make ("UGUI/CharPage", typeof(MainCharData)).GetComponent<MainCharData> ();
 		chr.xmldata = Data ("Char_xmldata.xml");
 		chr.charSprites = Sprites ("Char", 2);
+		chr.Lng_Control = lng;
 		string table = "UGUI/CharPage/Window/AttrTable/";
 		Label (table + "CharName", "");
 		string[] stats = { "Atk", "Hp", "CC", "CD" }, upgrades = { "Atk", "Hp", "Cc", "Cd" };
@@ -408,13 +409,13 @@ public static class Scenes {
 
 		Category category = Make ("UGUI/Category", typeof(Category)).GetComponent<Category> ();
 		category.LockOrNot = Sprites ("Lock", 2);
+		category.Lng_Control = lng;
 		category.newobj = Host.Prefab (Make ("New", typeof(Image), typeof(New_S)));
 		category.newobj.GetComponent<New_S> ().enabled = false;
 		for (int i = 0; i < 31; i++) {
 			string box = "UGUI/Category/CategoryMask/Boxes/WeaponBox" + i;
 			Make (box, typeof(Image), typeof(Button), typeof(CategorySlot)).GetComponent<CategorySlot> ().wepNo = i;
 			Make (box + "/Weapon", typeof(Image));
-			// The names Category writes are translated with the scene's labels.
 			labels.Add (Label (box + "/Text", ""));
 		}
 		Button categoryClose = Button ("UGUI/Category/Close", "關閉", labels, dad.closeMenu);

@@ -44,6 +44,9 @@ public class AppleTreeDialog : MonoBehaviour {
 	}
 
 	public void popout(){
+		// Buildings and buttons wait while the gift shows, so its dismissing tap does nothing else.
+		GT.setEnableBuildingEntering(false,name);
+		GT.setEnableButtonClicking(false,name);
 		merchant.SetActive(true);
 		window.enablePopout(name);
 	}
@@ -51,6 +54,7 @@ public class AppleTreeDialog : MonoBehaviour {
 	public void closeit(){
 		merchant.SetActive(false);
 		window.closePopout(name);
+		StartCoroutine(enableHouseClick(0.1f));
 	}
 
 	IEnumerator enableHouseClick(float waitTime){

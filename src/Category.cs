@@ -9,6 +9,7 @@ public class Category : MonoBehaviour {
     public GameObject newobj;
 	// Use this for initialization
     public Sprite[] LockOrNot;
+    public LngControl Lng_Control;
     /// <summary>
     /// The box count 31 is fixed here, in unlockWeapon's loop, and assumed for the saved list and
     /// Del.WC.
@@ -51,7 +52,7 @@ public class Category : MonoBehaviour {
         {
             
             wepSlots[i].overrideSprite = LockOrNot[int.Parse(catList[i].ToString())];
-            wepNames[i].text = Del.WC[i].wepName;
+            wepNames[i].text = Lng_Control.Lng_translation(Del.WC[i].wepName);
             wepImages[i].overrideSprite = wepSprites[i];
             if (int.Parse(catList[i].ToString()) == 0)
             {

@@ -14,6 +14,7 @@ public class MainCharData : MonoBehaviour {
     float CCLimit = 55;
     public TextAsset xmldata;
     public Sprite[] charSprites;
+    public LngControl Lng_Control;
     int CharNo=-1;
 
 
@@ -167,7 +168,7 @@ public class MainCharData : MonoBehaviour {
      void refreshAllStats()
     {
         
-        CharName.text = CA.charName;
+        CharName.text = Lng_Control.Lng_translation(CA.charName);
         atkText.text = CA.attr[0].ToString();
         hpText.text = CA.attr[1].ToString();
         ccText.text = CA.attr[2].ToString("f1") + "%";

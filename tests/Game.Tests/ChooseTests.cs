@@ -58,7 +58,7 @@ public class ChooseTests {
 		Assert.Equal (account, Host.Find ("Canvas/LoginControl/Login/Account").GetComponent<InputField> ().text);
 		Play.More ("type Canvas/LoginControl/Login/Password pw", "click Canvas/LoginControl/Login/Sign", "wait 1", "tap 0 0", "wait 1");
 		Assert.Equal (1, Application.loadedLevel);
-		Assert.Equal ("艾莉絲", TownTests.Text ("UGUI/CharPage/Window/AttrTable/CharName"));
+		Assert.Equal ("Alice", TownTests.Text ("UGUI/CharPage/Window/AttrTable/CharName"));
 		Assert.Equal (crystals, TownTests.Text ("UGUI/Currencies/CrystalBar/Amount"));
 	}
 }
