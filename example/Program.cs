@@ -142,6 +142,14 @@ public static class Program {
 		if (toggle != null) {
 			s += " value=" + toggle.isOn;
 		}
+		SpriteRenderer sprite = go.GetComponent<SpriteRenderer> ();
+		if (sprite != null && sprite.sprite != null) {
+			s += " sprite=" + sprite.sprite.name;
+		}
+		SkeletonRenderer skeleton = go.GetComponent<SkeletonRenderer> ();
+		if (skeleton != null) {
+			s += " skin=" + skeleton.skeleton.skin;
+		}
 		Camera camera = go.GetComponent<Camera> ();
 		if (camera != null) {
 			s += " size=" + camera.orthographicSize.ToString ("0.##");

@@ -957,6 +957,13 @@ public static class Scenes {
 		drop.Coin = Host.Prefab (Make ("Coin", typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(Item)));
 		drop.Weapon = Host.Prefab (Make ("Weapon", typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(Item)));
 		drop.Scroll = Host.Prefab (Make ("Scroll", typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(Item)));
+		// The hero holds the equipped weapon's picture and wears the chosen hero's skin and hand.
+		WeaponDateControl dress = hero.gameObject.AddComponent<WeaponDateControl> ();
+		dress.CharWeapon = Make ("View/Player/Weapon", typeof(SpriteRenderer)).GetComponent<SpriteRenderer> ();
+		dress.CharHand = Make ("View/Player/Hand", typeof(SpriteRenderer)).GetComponent<SpriteRenderer> ();
+		dress.CharWeapon.transform.localPosition = dress.CharHand.transform.localPosition = new Vector3 (0, 1.5f, 0);
+		dress.CharHandImages = Sprites ("Hand", 2);
+		dress.Drop_Control = drop;
 		CoinDisplay coins = Make ("UI/Money_Text", typeof(Text), typeof(CoinDisplay)).GetComponent<CoinDisplay> ();
 		ItemFieldControl items = Make ("UI/ItemField", typeof(ItemFieldControl)).GetComponent<ItemFieldControl> ();
 		items.ItemField = new Image[10];

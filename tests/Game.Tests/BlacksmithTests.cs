@@ -10,7 +10,7 @@ public class BlacksmithTests {
 	// The server keeps two stashed weapons, the current one (7, attack 40) and two scrolls; the
 	// device keeps none of them, so the blacksmith shows what it downloads. The device has a hero,
 	// so the character page uploads nothing at start.
-	static void Blacksmith (int gold = 0) {
+	public static void Blacksmith (int gold = 0) {
 		TownTests.Town (() => {
 			Base64.saveChar ("0,雷恩,10,50,0,100,0,0,0,0,3,100,20");
 			Base64.initCurrency (gold, 0);

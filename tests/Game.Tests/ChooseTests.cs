@@ -5,7 +5,7 @@ using Xunit;
 public class ChooseTests {
 
 	// A new member's tap leads here through the loader.
-	static string NewMemberAtHeroCreation () {
+	public static string NewMemberAtHeroCreation () {
 		Play.Server ();
 		string account = LoginTests.NewAccount ();
 		Play.Run (LoginTests.SignUpAndLogIn (account));

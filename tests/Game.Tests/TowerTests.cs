@@ -263,6 +263,24 @@ public class TowerTests {
 		Assert.Equal ("13750", TownTests.Text ("UI/Money_Text"));
 	}
 
+	static string Dress () {
+		return Host.Find ("View/Player/Skeleton").GetComponent<SkeletonAnimation> ().skeleton.skin + " " + Host.Find ("View/Player/Weapon").GetComponent<SpriteRenderer> ().sprite.name
+			+ " " + Host.Find ("View/Player/Hand").GetComponent<SpriteRenderer> ().sprite.name;
+	}
+
+	// The hero wears the skin and hand of the hero chosen at creation and holds the equipped
+	// weapon: the girl with the first weapon, then the boy with the weapon equipped in town.
+	[Fact]
+	public void TheHeroWearsTheChosenSkinAndHoldsTheEquippedWeapon () {
+		ChooseTests.NewMemberAtHeroCreation ();
+		Play.More ("tap 3 0", "click ChooseCanvas/Button", "wait 1");
+		Assert.Equal ("girl weapon_0 Hand_1", Dress ());
+		BlacksmithTests.Blacksmith ();
+		Play.More ("click UGUI/Blacksmith/Window/Mask/WepSlots/Wep1/Equip", "click UGUI/Blacksmith/Window/Close", "wait 1",
+			"click UGUI/Buttons/Tower", "wait 1", "click UGUI/LoadLevelPopout/ConfirmWindow/Confirm", "wait 1");
+		Assert.Equal ("boy weapon_12 Hand_0", Dress ());
+	}
+
 	[Fact]
 	public void LeavingWaitsUntilTheSyncSucceeded () {
 		Tower ();
