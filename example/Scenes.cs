@@ -410,9 +410,21 @@ public static class Scenes {
 		category.LockOrNot = Sprites ("Lock", 2);
 		category.newobj = Host.Prefab (Make ("New", typeof(Image), typeof(New_S)));
 		category.newobj.GetComponent<New_S> ().enabled = false;
+		// The boxes stand four a row, two apart; the mask shows three rows. They are dragged
+		// (sharedVerticalSlide) away from the town's buildings, at x -12, or moved by the slider.
+		sharedVerticalSlide scroll = Make ("UGUI/Category/CategoryMask/Boxes", typeof(BoxCollider2D), typeof(sharedVerticalSlide)).GetComponent<sharedVerticalSlide> ();
+		scroll.transform.position = new Vector3 (-12, 2, 0);
+		scroll.GetComponent<BoxCollider2D> ().size = new Vector2 (8, 16);
+		scroll.GetComponent<BoxCollider2D> ().offset = new Vector2 (0, -7);
+		scroll.enableTopBoarder = scroll.enableBottomBoarder = true;
+		scroll.topBoarder = 2;
+		scroll.bottomBoarder = 12;
+		scroll.SliderBar = Make ("UGUI/Category/Slider", typeof(Slider)).GetComponent<Slider> ();
+		scroll.SliderBar.onValueChanged.AddListener (v => scroll.dragSlider ());
 		for (int i = 0; i < 31; i++) {
 			string box = "UGUI/Category/CategoryMask/Boxes/WeaponBox" + i;
 			Make (box, typeof(Image), typeof(Button), typeof(CategorySlot)).GetComponent<CategorySlot> ().wepNo = i;
+			Host.Find (box).transform.localPosition = new Vector3 (2 * (i % 4) - 3, -2 * (i / 4), 0);
 			Make (box + "/Weapon", typeof(Image));
 			// The names Category writes are translated with the scene's labels.
 			labels.Add (Label (box + "/Text", ""));

@@ -159,6 +159,26 @@ public class TownTests {
 		Assert.NotEqual ("???", Text ("UGUI/Description/Window/NameText"));
 	}
 
+	// The boxes scroll by drag and by the slider, each keeping the other in step, from the first
+	// row (y 2) to the last (y 12).
+	[Fact]
+	public void TheCollectionScrollsByDragAndBySlider () {
+		Town ();
+		Slider slider = Host.Find ("UGUI/Category/Slider").GetComponent<Slider> ();
+		Transform boxes = Host.Find ("UGUI/Category/CategoryMask/Boxes").transform;
+		Play.More ("click UGUI/Buttons/Category", "wait 1", "drag -12 0 -12 5");
+		Assert.Equal (7, boxes.position.y, 2);
+		Assert.Equal (0.5f, slider.value, 2);
+		Play.More ("drag -12 0 -12 20");
+		Assert.Equal (12, boxes.position.y);
+		Assert.Equal (1, slider.value);
+		Play.More ("slide UGUI/Category/Slider 0.25");
+		Assert.Equal (4.5f, boxes.position.y, 2);
+		Play.More ("drag -12 0 -12 -20");
+		Assert.Equal (2, boxes.position.y);
+		Assert.Equal (0, slider.value);
+	}
+
 	// Escape opens the dialog; once its buttons have grown a second Escape cancels; Yes quits.
 	[Fact]
 	public void EscapeAsksBeforeLeaving () {
