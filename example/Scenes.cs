@@ -412,9 +412,21 @@ public static class Scenes {
 		category.Lng_Control = lng;
 		category.newobj = Host.Prefab (Make ("New", typeof(Image), typeof(New_S)));
 		category.newobj.GetComponent<New_S> ().enabled = false;
+		// The boxes stand four a row, two apart; the mask shows three rows. They are dragged
+		// (sharedVerticalSlide) away from the town's buildings, at x -12, or moved by the slider.
+		sharedVerticalSlide scroll = Make ("UGUI/Category/CategoryMask/Boxes", typeof(BoxCollider2D), typeof(sharedVerticalSlide)).GetComponent<sharedVerticalSlide> ();
+		scroll.transform.position = new Vector3 (-12, 2, 0);
+		scroll.GetComponent<BoxCollider2D> ().size = new Vector2 (8, 16);
+		scroll.GetComponent<BoxCollider2D> ().offset = new Vector2 (0, -7);
+		scroll.enableTopBoarder = scroll.enableBottomBoarder = true;
+		scroll.topBoarder = 2;
+		scroll.bottomBoarder = 12;
+		scroll.SliderBar = Make ("UGUI/Category/Slider", typeof(Slider)).GetComponent<Slider> ();
+		scroll.SliderBar.onValueChanged.AddListener (v => scroll.dragSlider ());
 		for (int i = 0; i < 31; i++) {
 			string box = "UGUI/Category/CategoryMask/Boxes/WeaponBox" + i;
 			Make (box, typeof(Image), typeof(Button), typeof(CategorySlot)).GetComponent<CategorySlot> ().wepNo = i;
+			Host.Find (box).transform.localPosition = new Vector3 (2 * (i % 4) - 3, -2 * (i / 4), 0);
 			Make (box + "/Weapon", typeof(Image));
 			labels.Add (Label (box + "/Text", ""));
 		}
@@ -958,6 +970,13 @@ public static class Scenes {
 		drop.Coin = Host.Prefab (Make ("Coin", typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(Item)));
 		drop.Weapon = Host.Prefab (Make ("Weapon", typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(Item)));
 		drop.Scroll = Host.Prefab (Make ("Scroll", typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(Item)));
+		// The hero holds the equipped weapon's picture and wears the chosen hero's skin and hand.
+		WeaponDateControl dress = hero.gameObject.AddComponent<WeaponDateControl> ();
+		dress.CharWeapon = Make ("View/Player/Weapon", typeof(SpriteRenderer)).GetComponent<SpriteRenderer> ();
+		dress.CharHand = Make ("View/Player/Hand", typeof(SpriteRenderer)).GetComponent<SpriteRenderer> ();
+		dress.CharWeapon.transform.localPosition = dress.CharHand.transform.localPosition = new Vector3 (0, 1.5f, 0);
+		dress.CharHandImages = Sprites ("Hand", 2);
+		dress.Drop_Control = drop;
 		CoinDisplay coins = Make ("UI/Money_Text", typeof(Text), typeof(CoinDisplay)).GetComponent<CoinDisplay> ();
 		ItemFieldControl items = Make ("UI/ItemField", typeof(ItemFieldControl)).GetComponent<ItemFieldControl> ();
 		items.ItemField = new Image[10];
