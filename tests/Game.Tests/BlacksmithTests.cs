@@ -53,6 +53,15 @@ public class BlacksmithTests {
 		Assert.Equal (new[] { new Vector4 (3, 5, 30, 0), new Vector4 (7, 0, 40, 0) }, Base64.GetWeapon ());
 	}
 
+	// Opening the blacksmith and equipping redraw the collection, whose names stay in the device language.
+	[Fact]
+	public void TheCollectionsNamesStayTranslatedAfterARefresh () {
+		Blacksmith ();
+		Play.More ("click " + Slots + "Wep1/Equip");
+		Assert.Equal (Name (7), TownTests.Text ("UGUI/Category/CategoryMask/Boxes/WeaponBox7/Text"));
+		Assert.Equal (Name (12), TownTests.Text ("UGUI/Category/CategoryMask/Boxes/WeaponBox12/Text"));
+	}
+
 	// One weapon sells for twenty times its attack; selling all empties the saved stash.
 	[Fact]
 	public void SellingPaysGoldAndSavesTheStash () {

@@ -133,15 +133,17 @@ public class TownTests {
 		Assert.False (Host.Find ("UGUI/CharPage/Window/AttrTable/AddBtns/AddHpBtn").GetComponent<Button> ().enabled);
 	}
 
+	// The tap that takes the gift does nothing else, even on a building; the next tap enters.
 	[Fact]
 	public void TheAppleTreeGivesOneToThreeCrystals () {
 		Town ();
-		Play.More ("click UGUI/AppleTree", "wait 0.5", "tap 0 -5", "wait 0.5");
+		Assert.DoesNotContain ("enter house", Play.More ("click UGUI/AppleTree", "wait 0.5", "tap -6 0", "wait 0.5"));
 		int crystals = Base64.consumeCrystal (-1);
 		Assert.InRange (crystals, 1, 3);
 		Assert.Equal (crystals.ToString (), Text ("UGUI/Currencies/CrystalBar/Amount"));
 		Assert.Equal ("Obtained " + crystals + " crystals", Text ("UGUI/Message/Text"));
 		Assert.False (Host.Find ("UGUI/AppleTreeUI/Merchant").activeSelf);
+		Assert.Contains ("enter house:0", Play.More ("tap -6 0"));
 	}
 
 	// The server's stash and the current weapon unlock their boxes; the rest stay "???".
