@@ -163,6 +163,7 @@ public class BlacksmithSys : MonoBehaviour
                                                   tmpAtk * 20,
                                                   tmpAtk,
                                                   tmpSkill );
+        tmpWIS.level = tmpLV;
         Base64.SaveCurWep(tmpWIS);
         refreshCurWep("IEnumerator:setCurWep");
     }

@@ -9,13 +9,13 @@ public class CoinDisplay : MonoBehaviour {
 	private Text Coins_text;
 	public int targetValue;
 	public int totalValue;
-	private int StartValue;
+	// The part of targetValue that Coin_Save has already added to the balance.
+	private int savedValue;
     public int currentValue;
     float speed;
     // Use this for initialization
 
     void Awake(){
-		StartValue = Base64.consumeGold (-1);
 		Coins_text = GetComponent<Text>();
 	}
 	void Start () {
@@ -48,8 +48,9 @@ public class CoinDisplay : MonoBehaviour {
         enabled = true;
     }
 	public void Coin_Save(){
-		// Saves the tally target plus the balance read in Awake, not the value on screen, so
-		// saving mid-count still stores the full amount.
-		Base64.writeGold (targetValue + StartValue);
+		// Adds what the tally target gained since the last save to the balance, so the merchant's
+		// trades stay; the target, not the value on screen, so saving mid-count stores the full amount.
+		Base64.depositGold (targetValue - savedValue);
+		savedValue = targetValue;
 	}
 }

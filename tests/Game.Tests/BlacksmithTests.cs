@@ -7,15 +7,17 @@ public class BlacksmithTests {
 
 	const string Slots = "UGUI/Blacksmith/Window/Mask/WepSlots/";
 
-	// The server keeps two stashed weapons, the current one (7, attack 40) and two scrolls; the
-	// device keeps none of them, so the blacksmith shows what it downloads. The device has a hero,
-	// so the character page uploads nothing at start.
+	// The server keeps two stashed weapons, the current one (7, level 4, attack 40) and two scrolls;
+	// the device keeps none of them, so the blacksmith shows what it downloads. The device has a
+	// hero, so the character page uploads nothing at start.
 	public static void Blacksmith (int gold = 0) {
 		TownTests.Town (() => {
 			Base64.saveChar ("0,雷恩,10,50,0,100,0,0,0,0,3,100,20");
 			Base64.initCurrency (gold, 0);
 			Base64.StashInWeapon (new Vector3[] { new Vector3 (3, 5, 30), new Vector3 (12, 8, 90) });
-			Base64.SaveCurWep (new WeaponInStash (7, "", 800, 40, 0));
+			WeaponInStash current = new WeaponInStash (7, "", 800, 40, 0);
+			current.level = 4;
+			Base64.SaveCurWep (current);
 			Base64.saveScroll (2);
 			TownTests.Upload (DBIO.dbAcc ());
 			PlayerPrefs.DeleteKey ("STASHINWEAPON");
@@ -36,6 +38,7 @@ public class BlacksmithTests {
 		Assert.False (Host.Find (Slots + "Wep2/Name").activeInHierarchy);
 		Assert.Equal (Name (7), TownTests.Text ("UGUI/Blacksmith/Window/CurWep/WepName"));
 		Assert.Equal ("Damage: 40", TownTests.Text ("UGUI/Blacksmith/Window/CurWep/Atk"));
+		Assert.Equal (4, Base64.GetCurWep ().level);
 		Assert.Equal ("2", TownTests.Text ("UGUI/Blacksmith/Window/Scroll/Text"));
 		Assert.False (Host.Find ("UGUI/Blacksmith/Window/UHAVENOWEP").activeSelf);
 	}
@@ -50,7 +53,7 @@ public class BlacksmithTests {
 		Assert.Equal (new Vector4 (12, 8, 90, 0), del.CurrentWeapon);
 		Assert.Equal (Base64.loadChar ().attr [0] + 90, del.MainChar.attr [0]);
 		Play.More ("click UGUI/Blacksmith/Window/Close", "wait 1");
-		Assert.Equal (new[] { new Vector4 (3, 5, 30, 0), new Vector4 (7, 0, 40, 0) }, Base64.GetWeapon ());
+		Assert.Equal (new[] { new Vector4 (3, 5, 30, 0), new Vector4 (7, 4, 40, 0) }, Base64.GetWeapon ());
 	}
 
 	// Opening the blacksmith and equipping redraw the collection, whose names stay in the device language.

@@ -128,9 +128,9 @@ public class ShopTests {
 	}
 
 	// The tower's merchant sells at three times the town's gold prices and no store packs; the
-	// hero waits while the shop is open.
+	// hero waits while the shop is open. The door's save keeps what the merchant took and paid.
 	[Fact]
-	public void TheTowersMerchantOpensTheShopAtTowerPrices () {
+	public void TheTowersMerchantTradesAtTowerPricesAndTheDoorKeepsTheTrades () {
 		TownTests.Town (() => Base64.initCurrency (1000, 0));
 		Play.More ("click UGUI/Buttons/Tower", "wait 1", "click UGUI/LoadLevelPopout/ConfirmWindow/Confirm", "wait 1", "tap -2 -1.5", "wait 1");
 		Assert.Equal (3, Application.loadedLevel);
@@ -140,8 +140,13 @@ public class ShopTests {
 		Buy (0, 0);
 		Assert.Equal (700, Base64.consumeGold (-1));
 		Assert.Equal (0, Slots () [0]);
+		Play.More ("drag -3.5 1 4 -3", "wait 0.5", "click " + Window + "ConfirmWindow/Sell", "wait 0.5");
+		int gold = 700 + Host.Find ("Deliverer").GetComponent<Deliverer> ().ItemDataLists [0].sellAmount;
+		Assert.Equal (gold, Base64.consumeGold (-1));
 		Play.More ("click " + Window + "Close", "wait 1");
 		Assert.True (Host.Find ("View/Player").GetComponent<Player_Control> ().enabled);
 		Assert.True (Host.Find ("Background").GetComponent<BackGroundControl> ().enableNonUIClick);
+		Play.More ("click Background/Door", "wait 0.5");
+		Assert.Equal (gold, Base64.consumeGold (-1));
 	}
 }
