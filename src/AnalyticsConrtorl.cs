@@ -62,9 +62,8 @@ public class AnalyticsConrtorl : MonoBehaviour {
    public static  void Report_EquipWep_Analytics(WeaponInStash old_one,WeaponInStash new_one)
 	{
   
-        // Equipping reuses the item-sale event name, so these reports are grouped with sales in
-        // the analytics service.
-        string eventName = "SellItems";
+        // Reports an equip under its own event name, separate from item sales.
+        string eventName = "EquipWeapon";
     	 var parameters = new Dictionary<string, object>();
        // Both weapons are dereferenced, so neither argument may be null.
        parameters.Add("OldWeaponNo",old_one.relativeNo);

@@ -23,9 +23,9 @@ void Update () {
 
 public void SEPlay(int index,bool isLooping)
 {
-	// This only sets clip and loop; nothing here starts playback.
 	SE.clip = AllClip[index];
 	SE.loop = isLooping;	
+	SE.Play();
 }
 
 public void SEPlayOneShot(int index)

@@ -36,8 +36,8 @@ public class Bar_Message_Display : MonoBehaviour {
 				// Lerp with a fixed fadeCoe fades geometrically. At 0.1, alpha goes 1, 0.9, 0.81
 				// and drops under 0.05 after about 29 frames. A fadeCoe of 0 never fades.
 				Msg.color = Vector4.Lerp(Msg.color,transparent,fadeCoe);
-                bgs[0].color = Vector4.Lerp(Msg.color, transparent, fadeCoe);
-                bgs[1].color = Vector4.Lerp(Msg.color, transparent, fadeCoe);
+                bgs[0].color = Vector4.Lerp(bgs[0].color, transparent, fadeCoe);
+                bgs[1].color = Vector4.Lerp(bgs[1].color, transparent, fadeCoe);
 				
 				//開始逐漸消失
 				if(  Msg.color.a <= 0.05f  ){

@@ -139,15 +139,20 @@ public class BlacksmithSys : MonoBehaviour
         String uid = Base64.DecryptedToString("UID",8,4);
         WWW getTime = new WWW("http://games.example/timestamp/");
         yield return getTime;
-        long epoch = long.Parse(getTime.text);
+        long epoch;
+        if (!long.TryParse(getTime.text, out epoch))
+        {
+            Debug.LogError("Invalid timestamp received: " + getTime.text);
+            yield break;
+        }
         string sign = Base64.Md5Sum(Base64.AppID + uid + epoch);
         string UrlTest = "http://games.example/api/entolh/?MemberInfo-entolh-" + uid + "-" + epoch + "-" + sign + ".html";
         WWW w = new WWW(UrlTest);
         yield return w;
-        JsonData jarr = JsonMapper.ToObject(w.text);
+        JsonData jarr = w.text.StartsWith("{") ? JsonMapper.ToObject(w.text) : null;
         // The CWeapon field holds relativeNo, level, atk and skill joined by 'l'; all four must
         // parse and the two indices must fall inside the tables before anything is saved.
-        string[] dec = jarr["CWeapon"].ToString().Split('l');
+        string[] dec = jarr != null && jarr.ContainsKey("CWeapon") ? jarr["CWeapon"].ToString().Split('l') : new string[0];
         int relNo, tmpLV, tmpAtk, tmpSkill;
         if (dec.Length < 4
             || !int.TryParse(dec[0], out relNo) || relNo < 0 || relNo >= WC.Length || WC[relNo] == null || relNo >= wepIcons.Length
@@ -155,7 +160,7 @@ public class BlacksmithSys : MonoBehaviour
             || !int.TryParse(dec[2], out tmpAtk)
             || !int.TryParse(dec[3], out tmpSkill) || tmpSkill < 0 || tmpSkill >= EC.Length || EC[tmpSkill] == null)
         {
-            Debug.LogError("Invalid CWeapon data received: " + jarr["CWeapon"].ToString());
+            Debug.LogError("Invalid CWeapon data received: " + w.text);
             yield break;
         }
         WeaponInStash tmpWIS = new WeaponInStash( relNo,

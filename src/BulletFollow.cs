@@ -48,7 +48,7 @@ public class BulletFollow : MonoBehaviour {
 		if (transform.position.x > 7.4f || transform.position.x < -7.4f ) {	
 			hide ();
 		}
-		if (transform.position.y < -4.6f || transform.position.y >4.6f) {	
+		else if (transform.position.y < -4.6f || transform.position.y >4.6f) {	
 			hide ();
 		}
 	}

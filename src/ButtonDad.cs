@@ -66,8 +66,10 @@ public class ButtonDad : MonoBehaviour {
 				popouts[popoutIndex].transform.localScale=Vector3.zero;
 				enableClose=false;
 				// Resetting to -1 means any later frame that indexes popouts without a new enter
-				// call would throw.
+				// call would throw. Button clicking comes back only now, so no enter call can
+				// take the popout over while it is still shrinking.
 				popoutIndex=-1;
+				GT.setEnableButtonClicking(true,"ButtonDad.closeMenu");
 				GT.setEnableBuildingEntering(true,gameObject.name);
 				UIMask.enabled=false;
 				unnamedBool=false;//確定不再計算interpolation
@@ -85,8 +87,6 @@ public class ButtonDad : MonoBehaviour {
 	public void closeMenu(){
 		enableScale=false;
 		enableClose=true;
-		// Button clicking is restored as soon as closing starts, before the shrink animation ends.
-		GT.setEnableButtonClicking(true,"ButtonDad.closeMenu");
 
 		AM.SEPlayOneShot(90);
 	}

@@ -41,11 +41,11 @@ public abstract class CharacterAnimator : MonoBehaviour {
 		if(IsDelay)
 		{
 			DelayTimer+=Time.deltaTime;
-			// DelayTimer is never reset, so once it passes DelayTime every later delay ends on the
-			// first call.
+			// DelayTimer starts again at 0 for the next delay.
 			if (DelayTimer >=DelayTime)
 			{
 				IsDelay =false;
+				DelayTimer = 0;
 			}
 		}
 	}

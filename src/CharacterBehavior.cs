@@ -926,7 +926,7 @@ public class CharacterBehavior : CharacterData
             AI_Control.CharBehavior.Atk_Authority = 0;
             AI_Control.Idle();
             AtkEffectTemp.Play();
-            Destroy(AtkEffectTemp, 1f);
+            Destroy(AtkEffectTemp.gameObject, 1f);
             DeductionHP((int)MaxHP.y * 2);
         }
     }

@@ -103,17 +103,14 @@ public class CharacterChangeColor : MonoBehaviour
                         {
                             for (int i = 0; i < rend.materials.Length; i++)
                             {
-                                // Only the first material is lerped here, once per material, so
-                                // with several materials it moves faster toward the target and the
-                                // others stay unchanged.
-                                rend.material.color = Color.Lerp(rend.material.color, Color.clear, 0.15f);
+                                rend.materials [i].color = Color.Lerp(rend.materials [i].color, Color.clear, 0.15f);
                             }
                         }
                         else
                         {
                             for (int i = 0; i < rend.materials.Length; i++)
                             {
-                                rend.material.color = Color.Lerp(rend.material.color, Color.white, 0.15f);
+                                rend.materials [i].color = Color.Lerp(rend.materials [i].color, Color.white, 0.15f);
                             }
                         }
                     }
@@ -125,8 +122,7 @@ public class CharacterChangeColor : MonoBehaviour
                         targetTime = 0.15f;
                         IsFlash = !IsFlash;
                     }
-                    // Timer is never reset in the shown code, so a second TransparentColor call
-                    // after three seconds stops on its first frame.
+                    // TransparentColor sets Timer back to 0, so each call flickers for three seconds.
                     if (Timer > 3.0f)
                     {
                         targetTime = 0f;
@@ -144,14 +140,14 @@ public class CharacterChangeColor : MonoBehaviour
                         {
                             for (int i = 0; i < rend.materials.Length; i++)
                             {
-                                rend.material.color = Color.Lerp(rend.material.color, Color.red, 0.15f);
+                                rend.materials [i].color = Color.Lerp(rend.materials [i].color, Color.red, 0.15f);
                             }
                         }
                         else
                         {
                             for (int i = 0; i < rend.materials.Length; i++)
                             {
-                                rend.material.color = Color.Lerp(rend.material.color, Color.white, 0.15f);
+                                rend.materials [i].color = Color.Lerp(rend.materials [i].color, Color.white, 0.15f);
                             }
                         }
                     }
@@ -241,6 +237,7 @@ public class CharacterChangeColor : MonoBehaviour
     {
         Color_Mode = 3;
         this.enabled = true;
+        Timer = 0;
         for (int i = 0; i < rend.materials.Length; i++)
         {
             rend.materials [i].color = Color.white;

@@ -78,6 +78,8 @@ public class Deliverer : MonoBehaviour {
 			MainChar.attr [1] = 50;
 			MainChar.attr [2] = 0;
 			MainChar.attr [3] = 100;
+			// Saved, as refreshAtk reads the hero back from storage.
+			Base64.saveChar (MainChar);
 		}
 
 		refreshAtk ();

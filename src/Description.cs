@@ -38,6 +38,7 @@ public class Description : MonoBehaviour {
 
 	public void DisplayDescription(Sprite _ItemImage, string _Name, string _Des, Vector3 _rotation){
 		ItemImg.overrideSprite=_ItemImage;
+		ItemImg.color=Vector4.one;
 		ItemImg.transform.rotation=Quaternion.Euler(_rotation);
 		NameText.text=_Name;
 		DesText.text=Lng_Control.Lng_translation(_Des);

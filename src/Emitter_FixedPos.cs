@@ -43,6 +43,8 @@ public class Emitter_FixedPos : MonoBehaviour {
 	}
 	public void setSummon(){
 		int pointNum = Fixed_Pos.Length;
+		// Counts this firing only, so a bullet still out from the last one stops no later point.
+		CurrentNum = 0;
 		for (int i = 0; i < pointNum; i++) {
 
 			if (!Bullet_Obj [i].activeSelf) {
@@ -84,6 +86,16 @@ public class Emitter_FixedPos : MonoBehaviour {
 
 		}
 		
+	}
+
+	/// <summary>
+	/// The pooled bullets are separate root objects, so they are destroyed here along with the
+	/// emitter.
+	/// </summary>
+	void OnDestroy(){
+		foreach(GameObject one_obj in Bullet_Obj){
+			Destroy (one_obj);
+		}
 	}
 
 }

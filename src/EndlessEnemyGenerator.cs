@@ -101,8 +101,7 @@ public class EndlessEnemyGenerator : MonoBehaviour
 		}
 		else
 		{
-			// Integer overload, so x is a whole number from -7 to 6.
-			float temp_randomX=Random.Range(-7,7);
+			float temp_randomX=Random.Range(-7f,7f);
 			float temp_randomY=Random.Range(-2.5f,3f);
 			TempEnemy.transform.position=new Vector3(temp_randomX,temp_randomY,transform.position.z);
 		}

@@ -66,15 +66,15 @@ public class EnemyGenerator : MonoBehaviour {
 	{
 		if(IsRandom)
 		{
-			// In random mode the new EnemyType is picked here, but the prefab index used below is
-			// still the one passed in.
+			// In random mode the type just picked is the one spawned.
 			randomType();
+			index=EnemyType;
 			print("EnemyType:"+EnemyType);
 		}
 
 		if(!IsBoss)//一般怪
 		{
-			float temp_randomX=Random.Range(-7,7);
+			float temp_randomX=Random.Range(-7f,7f);
 			float temp_randomY=Random.Range(-2.5f,3f);
 			transform.position=new Vector3(temp_randomX,temp_randomY,transform.position.z);
 		}

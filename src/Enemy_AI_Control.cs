@@ -202,8 +202,8 @@ Enemy_Ready.EnemyControl = this;
 		
 		
 		// Mode 0 is melee and must close in before attacking; the other modes attack from any
-		// distance.
-		if(AttackTimer>=AttackTimeIntervals)
+		// distance. An attack forced by full stamina waits until the running attack and idle end.
+		if(AttackTimer>=AttackTimeIntervals && !IsAtking && !NeedIdle)
 		{
 			
 			if (CurrentAtk_Mode== 0)
@@ -260,7 +260,8 @@ Enemy_Ready.EnemyControl = this;
 	}
       
     /// <summary>
-    /// Filling stamina forces the next attack at once by setting the timer to its limit.
+    /// Filling stamina forces the next attack by setting the timer to its limit; it starts as soon
+    /// as no attack or idle is running.
     /// </summary>
     public void AddStamina()
     {

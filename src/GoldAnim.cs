@@ -61,6 +61,8 @@ public class GoldAnim : MonoBehaviour {
 		this.enabled = true;
 		this.gameObject.SetActive (true);
 		Goldrig.Sleep ();
+		// A coin that came to rest below -3.5 was frozen there; it moves under physics again.
+		Goldrig.isKinematic = false;
 		IsGet = false;
 		timer = 0;
 		// The int overload of Random.Range excludes the upper bound: x in -100..99, y in 300..499.

@@ -50,14 +50,14 @@ public class HpDisplay : MonoBehaviour {
 			if (IsBoss) {
                 BossHP_text.text = ((int)BossBehavior.CurrentHP).ToString() + " / " + ((int)BossBehavior.MaxHP.y).ToString();
                 BossHP.value = nowPercentage;
-                BossHP.image.color = Vector4.Lerp(hpBar.color, targetColor, 0.05f);
+                BossHP.image.color = Vector4.Lerp(BossHP.image.color, targetColor, 0.05f);
             } else {
 				hpBar.transform.localScale = new Vector3(nowPercentage, hpBar.transform.localScale.y, hpBar.transform.localScale.z);
 				hpBar.color = Vector4.Lerp (hpBar.color, targetColor, 0.05f);
 			}
 			// Once within 0.005 of the target, the update stops and the color snaps to its saved
 			// value.
-			if (nowPercentage - targetPercentage <= 0.005f) {
+			if (Mathf.Abs(nowPercentage - targetPercentage) <= 0.005f) {
                 enabled = false;
                 if (IsBoss)
                 {
@@ -95,8 +95,7 @@ public class HpDisplay : MonoBehaviour {
 		BossHP = _BossHP;
 		BossHP_text = _BossHP_text;
 		BossBehavior = _BossBehavior;
-        // The world bar is hidden for a boss, but hpBar.color is still the source of the boss
-        // color lerp.
+        // The world bar is hidden for a boss; its color is still the boss bar's target color.
         Temp_Obj.SetActive(false);
     }
 }

@@ -57,6 +57,7 @@ public class Laser : MonoBehaviour {
 	public void HideLaser()
 	{
 		gameObject.SetActive(false);
+		IsShoot=false;
 	}
 	
 }

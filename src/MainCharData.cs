@@ -213,12 +213,11 @@ public class MainCharData : MonoBehaviour {
             cdCostText.text = "MAX";
             cdCostText.GetComponentInParent<Button>().enabled = false;
         }
-        // Previews use the same step formulas as calcAtk and calcHP; attack preview uses the
-        // current level, HP uses the next, so they can differ from the real gain.
-        atkIncAmountText.text = "+" + (Mathf.Round(Mathf.Exp((float)CA.attrLevel[0] / 178.89f) * 10.0f)).ToString();
+        // Previews use the same step formulas as calcAtk and calcHP, for the next level.
+        atkIncAmountText.text = "+" + (Mathf.Round(Mathf.Exp((float)(CA.attrLevel[0] + 1) / 178.89f) * 10.0f)).ToString();
         hpIncAmountText.text = "+" + (Mathf.Round(Mathf.Exp((float)(CA.attrLevel[1] + 1) / 404.67f) * Mathf.Pow((float)(CA.attrLevel[1] + 1),0.5f) * 10.0f)).ToString();
-        // Preview switches to 0.1 above level 152, while calcCC switches above 150.
-        float ccIncAmountCalc=CA.attrLevel[2] > 152 ?0.1f:0.2f;
+        // The next level gains 0.1 once it is above 150, as in calcCC.
+        float ccIncAmountCalc=CA.attrLevel[2] >= 150 ?0.1f:0.2f;
         ccIncAmountText.text = "+" + ccIncAmountCalc.ToString("f1");
         cdIncAmountText.text = "+1";
         Del.MainChar = CA;

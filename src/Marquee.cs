@@ -64,7 +64,8 @@ public class Marquee : MonoBehaviour {
 		GT.sortBroadcastingMsgs();
 		string[] allMsgs=GT.getBroadcastingMsgs();
 
-		for(i=0;i<allMsgs.Length;i++){
+		// Its own counter, as Update's loop over the three messages may be running.
+		for(int i=0;i<allMsgs.Length;i++){
 			pipelineString.Add(allMsgs[i]);
 		}
 	}

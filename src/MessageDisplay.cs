@@ -35,10 +35,10 @@ public class MessageDisplay : MonoBehaviour {
             // 0.15 it is 0.85^n, which drops under 0.05 at frame 19.
             if (timer >= exceededTime) {
                 Msg.color = Vector4.Lerp(Msg.color, transparent, fadeCoe);
-                // Both backgrounds copy the text's colour after it has been updated, so all three
-                // share one alpha.
-                bgs[0].color = Vector4.Lerp(Msg.color, transparent, fadeCoe);
-                bgs[1].color = Vector4.Lerp(Msg.color, transparent, fadeCoe);
+                // Each background fades from its own colour at the text's rate, so all three share
+                // one alpha.
+                bgs[0].color = Vector4.Lerp(bgs[0].color, transparent, fadeCoe);
+                bgs[1].color = Vector4.Lerp(bgs[1].color, transparent, fadeCoe);
                 if (Msg.color.a <= 0.05f) {
                     bgs[1].color = bgs[0].color = Msg.color = transparent;
                     enableFading = false;

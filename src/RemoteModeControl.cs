@@ -134,6 +134,10 @@ public class RemoteModeControl : MonoBehaviour {
 				if(NeedNum > 1){
 					for (int j = 0; j < NeedNum; j++) {
 
+						// A copy the last interval left unused is never woken again.
+						if (SummonGroup [j] != null && !SummonGroup [j].activeSelf) {
+							Destroy (SummonGroup [j]);
+						}
 						GameObject Summon = Instantiate (Summon_Obj,transform.position,Quaternion.identity) as GameObject;
 						SummonGroup [j] = Summon;
 						if(SummonGroup [j].GetComponent <BulletClass>() != null){

@@ -37,14 +37,15 @@ public class ScoreCalculation : MonoBehaviour {
             ScoreDisPlayGroup[2].setEndNum(KillBonus);
             ScoreDisPlayGroup[3].setEndNum(ComboBonus);
             ScoreDisPlayGroup[4].setEndNum(TotalScore);
-            ScoreDisPlayGroup[5].setEndNum(tempLevel);
             // Read before setHighestLevel saves, so slot 6 shows the previous best.
             int HighestLevel = Base64.loadDecrypted("HIGHESTLEVEL", 12, 14);
-            ScoreDisPlayGroup[6].setEndNum(HighestLevel);
             // setHighestLevel also runs again through showStageNum. The second call sees the saved
             // value, so the save and the caption happen once, but two TapToContinue timers start.
             setHighestLevel();
             showStageNum();
+            // Set after showStageNum, which starts both slots counting again.
+            ScoreDisPlayGroup[5].setEndNum(tempLevel);
+            ScoreDisPlayGroup[6].setEndNum(HighestLevel);
             TapToContinue.SetActive(true);
             GetComponent<Animator>().SetTrigger("end");
             enabled = false;

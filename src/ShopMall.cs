@@ -250,7 +250,7 @@ public class ShopMall : MonoBehaviour {
                 MD.DisplayMsg(Lng_Control.Lng_translation("餘額不足"), 1.5f, 0.15f);
                 AM.SEPlayOneShot(9);
             } else if (det == -1) {
-                AnalyticsConrtorl.Report_Purchase_Analytics(merchandize, (int)Del.ItemDataLists[merchandize].costAmount * PriceCoefficient);
+                AnalyticsConrtorl.Report_Purchase_Analytics(merchandize, (int)Del.ItemDataLists[merchandize].costAmount);
 
                 // The player pays costAmount crystal and receives funcValue gold.
                 Base64.depositGold((int) Del.ItemDataLists[merchandize].funcValue);

@@ -12,6 +12,7 @@ public class StartScene : MonoBehaviour {
     /// -1 means unknown; it stays -1 if the server gives no count, which picks normal mode.
     /// </summary>
     int loginTimes = -1;
+    bool starting;
 
     void Awake() {
         // Keeps coroutines and requests running while the app is in the background.
@@ -25,9 +26,10 @@ public class StartScene : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        // A tap starts the game only after login, and each tap starts another StartGame coroutine.
-        if (Input.GetMouseButtonDown(0) && Login_Control.IsLogin == true)
+        // A tap starts the game only after login, and only once.
+        if (Input.GetMouseButtonDown(0) && Login_Control.IsLogin == true && !starting)
         {
+            starting = true;
             Audio_Manager.SEPlayOneShot(88);
             StartCoroutine(StartGame());
         }
@@ -63,8 +65,13 @@ public class StartScene : MonoBehaviour {
         WWW getTime = new WWW("http://games.gameserver.example/timestamp/");
         yield return getTime;
 
-        // The server time is signed into the request; a non-numeric reply makes Int64.Parse throw.
-        long epoch = Int64.Parse(getTime.text);
+        // The server time is signed into the request; without it the count stays unknown.
+        long epoch;
+        if (!Int64.TryParse(getTime.text, out epoch))
+        {
+            Debug.Log("Error occured. Can't get the server time");
+            yield break;
+        }
         string uid = Base64.DecryptedToString("UID", 8, 4);
         // The signature is the MD5 of app id, uid and time joined in that order.
         string sign = Base64.Md5Sum(Base64.AppID + uid + epoch);

@@ -28,6 +28,13 @@ public class VersionCheck : MonoBehaviour
 		WWW verchk = new WWW("http://games.example/api/version/");
 		yield return verchk;
 
+		// Without an answer nothing can be compared: the check gives way, and the login tells of
+		// the lost connection.
+		if (verchk.error != null || !verchk.text.StartsWith ("{")) {
+			Debug.Log ("Version check failed: " + verchk.error);
+			this.gameObject.SetActive (false);
+			yield break;
+		}
 		JsonData jarr = JsonMapper.ToObject (@verchk.text);
 		string[] splitdbver = jarr["ver"].ToString ().Split ('.');
 		string[] splitlocalver = Application.version.Split ('.');

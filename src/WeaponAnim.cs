@@ -57,6 +57,7 @@ public class WeaponAnim : MonoBehaviour {
 		this.enabled = true;
 		this.gameObject.SetActive (true);
 		WeapnRB.Sleep ();
+		WeapnRB.isKinematic = false;
 		IsGet = false;
 		timer = 0;
 		// Int Range excludes the upper bound: x in -50..149, y in 300..499.

@@ -33,12 +33,12 @@ public class bullet_Sequence : MonoBehaviour {
 
     void Update ()
     {
-        // Timer stops once all entries are active, so Index never indexes past the array.
+        // Once all entries are active the timer stops and nothing more is woken.
         if (Index < Particle_System.Length)
         {
             timer += Time.deltaTime;
         }
-        if (timer >= Interval)
+        if (timer >= Interval && Index < Particle_System.Length)
         {
             Particle_System[Index].gameObject.SetActive(true);
             timer = 0;

@@ -121,8 +121,10 @@ public class tableSlide : MonoBehaviour {
     }
     public void outsidecaller()
     {
-        // Eases to targetXPos while dragging is blocked for one second.
-        ensureOnMouseDown = correctPos = true;
+        // Eases to targetXPos while dragging is blocked for one second; only a new press on the
+        // pages drags them again.
+        ensureOnMouseDown = false;
+        correctPos = true;
         enableSlide = false;
         StartCoroutine(WaitAndDisableSlide());
     }
