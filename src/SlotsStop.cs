@@ -80,16 +80,7 @@ public class SlotsStop : MonoBehaviour {
 
 	void ResetBetBtn()
 	{
-		// A bet the coins no longer cover is cleared first; otherwise the chosen bet stays alone.
-		if(GM.coin < GM.Bet3 && GM.BetBool3)
-		{
-			GM.BetBool3 = false;
-		}
-		else if(GM.coin < GM.Bet2 && GM.BetBool2)
-		{
-			GM.BetBool2 = false;
-		}
-		else if(GM.BetBool1)
+		if(GM.BetBool1)
 		{
 			GM.BetBool1 = true;
 			GM.BetBool2 = false;
@@ -106,6 +97,14 @@ public class SlotsStop : MonoBehaviour {
 			GM.BetBool3 = true;
 			GM.BetBool2 = false;
 			GM.BetBool1 = false;
+		}
+		else if(GM.coin < GM.Bet3 && GM.BetBool3)
+		{
+			GM.BetBool3 = false;
+		}
+		else if(GM.coin < GM.Bet2 && GM.BetBool2)
+		{
+			GM.BetBool2 = false;
 		}
 		else
 		{
