@@ -79,9 +79,9 @@ public class StartScene : MonoBehaviour {
         WWW w = new WWW(@UrlTest);
         yield return w;
 
-        JsonData jarr = JsonMapper.ToObject(w.text);
-        string tmp = jarr["LoginTimes"].ToString();
-        // An empty LoginTimes value leaves loginTimes unchanged.
+        JsonData jarr = w.text.StartsWith("{") ? JsonMapper.ToObject(w.text) : null;
+        string tmp = jarr != null && jarr.ContainsKey("LoginTimes") ? jarr["LoginTimes"].ToString() : null;
+        // No answer or an empty LoginTimes value leaves loginTimes unchanged.
         if (tmp == null || tmp == string.Empty)
         {
             Debug.Log("Error occured. Can't get LoginTimes data");

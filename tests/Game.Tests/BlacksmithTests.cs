@@ -46,7 +46,8 @@ public class BlacksmithTests {
 	[Fact]
 	public void EquipSwapsWithTheCurrentWeaponAndRaisesTheHerosAttack () {
 		Blacksmith ();
-		Play.More ("click " + Slots + "Wep1/Equip");
+		string output = Play.More ("click " + Slots + "Wep1/Equip");
+		Assert.Contains ("Analytics EquipWeapon {OldWeaponNo: 7, OldWeaponAtk: 40, OldWeaponSkill: 0, NewWeaponNo: 12", output);
 		Assert.Equal (12, Base64.GetCurWep ().relativeNo);
 		Assert.Equal (Name (7), TownTests.Text (Slots + "Wep1/Name"));
 		Deliverer del = Host.Find ("Deliverer").GetComponent<Deliverer> ();

@@ -229,6 +229,31 @@ public class FightTests {
 		Assert.Equal (0, Hero.CurrentHP);
 	}
 
+	// An enemy hurt to full stamina during its attack strikes again as soon as the attack and its
+	// rest are over, not on top of them.
+	[Fact]
+	public void FullStaminaBringsTheNextAttackOnceTheRunningOneEnds () {
+		TowerTests.Tower ();
+		Wave ();
+		Enemy_AI_Control ai = Enemies () [0].GetComponent<Enemy_AI_Control> ();
+		for (int i = 0; i < 600 && !ai.IsAtking; i++) {
+			Play.More ("wait 0.02");
+		}
+		for (int i = 0; i < ai.MaxStamina; i++) {
+			ai.CharBehavior.DeductionHP (0);
+		}
+		Play.More ("wait 0.05");
+		Assert.Equal (ai.AttackTimeIntervals, ai.AttackTimer);
+		for (int i = 0; i < 600 && (ai.IsAtking || ai.NeedIdle); i++) {
+			Play.More ("wait 0.02");
+		}
+		for (int i = 0; i < 600 && !ai.IsAtking; i++) {
+			Assert.Equal (ai.AttackTimeIntervals, ai.AttackTimer);
+			Play.More ("wait 0.02");
+		}
+		Assert.True (ai.IsAtking);
+	}
+
 	// Energy stops at the bar's top; the ready sound only on the filling step.
 	[Fact]
 	public void EnergyStopsAtTheTop () {
@@ -252,15 +277,20 @@ public class FightTests {
 		Assert.Equal (14, Hero.ATK.y);
 	}
 
-	// A revive item brings the fallen hero back with half the hp and is spent; the next fall ends
-	// the run.
+	// A revive item brings the fallen hero back, flickering until the item heals half the hp, and
+	// is spent; each of four does so; the fall after the last ends the run.
 	[Fact]
 	public void OnlyAReviveItemBringsTheHeroBack () {
-		TowerTests.Tower (() => Base64.saveAllItems (new int[] { -1, 7, -1, -1, -1, -1, -1, -1, -1, -1 }));
-		Hero.DeductionHP (50);
-		Play.More ("wait 5");
-		Assert.Equal (25, Hero.CurrentHP);
-		Assert.Equal (-1, Base64.loadAllItems () [1]);
+		TowerTests.Tower (() => Base64.saveAllItems (new int[] { -1, 7, 7, 7, 7, -1, -1, -1, -1, -1 }));
+		CharacterChangeColor color = Hero.GetComponent<CharacterChangeColor> ();
+		for (int slot = 1; slot <= 4; slot++) {
+			Hero.DeductionHP ((int)Hero.CurrentHP);
+			Play.More ("wait 3.5");
+			Assert.Equal (3, color.Color_Mode);
+			Play.More ("wait 3");
+			Assert.Equal (25, Hero.CurrentHP);
+			Assert.Equal (-1, Base64.loadAllItems () [slot]);
+		}
 		Assert.True (Level.CanNext);
 		Hero.DeductionHP (25);
 		Play.More ("wait 5");

@@ -99,6 +99,19 @@ public class RangedTests {
 		Assert.True (Level.PlayerBehavior.CurrentHP < 5000);
 	}
 
+	// The caster's death takes its emitters' pooled pillars with it.
+	[Fact]
+	public void ACastersDeathTakesItsPillarsAlong () {
+		RemoteModeControl pillars = Wave (1, true) [1];
+		Until (pillars, true);
+		Play.More ("wait 1.5");
+		GameObject[] pool = pillars.SummonGroup.SelectMany (e => e.GetComponent<Emitter_FixedPos> ().Bullet_Obj ?? new GameObject[0]).ToArray ();
+		Assert.NotEmpty (pool);
+		Enemy.DeductionHP ((int)Enemy.CurrentHP);
+		Play.More ("wait 0.5");
+		Assert.All (pool, p => Assert.True (p == null));
+	}
+
 	// A medium hexer throws a new volley an attack, carrying its attack: arcs, waves, circling orbs,
 	// a wandering ball and a blast under the hero; each is spent soon: gone by itself, or its bullets
 	// hidden where they blasted on the hero.

@@ -112,6 +112,9 @@ public class ShopTests {
 		Assert.Equal (-2, Host.Find (Goods).transform.position.x);
 		Play.More ("click " + Window + "Tabs/Tab3", "wait 1.5");
 		Assert.Equal (-6, Host.Find (Goods).transform.position.x);
+		// A drag beside the pages leaves them where the tab put them.
+		Play.More ("drag -1 3 -0.5 3", "wait 1");
+		Assert.Equal (-6, Host.Find (Goods).transform.position.x);
 		Play.More ("click " + Goods + "Page0/M1/ItemSlot", "wait 0.5");
 		// Item 1's description, in the device language.
 		Assert.Equal ("Restores 200 HP.", TownTests.Text ("UGUI/Description/Window/Description"));

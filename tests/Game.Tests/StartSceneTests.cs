@@ -41,6 +41,20 @@ public class StartSceneTests {
 		}
 	}
 
+	// Without the server's answer the version check gives way to the login.
+	[Fact]
+	public void AVersionCheckWithoutAnAnswerGivesWay () {
+		System.Environment.SetEnvironmentVariable ("GAME_SERVER", "http://127.0.0.1:1");
+		try {
+			string output = Play.Run ("wait 0.5");
+			Assert.Contains ("Version check failed", output);
+			Assert.False (Host.Find ("Canvas/VersionCheck").activeSelf);
+			Assert.True (Host.Find ("Canvas/LoginControl/Login").activeInHierarchy);
+		} finally {
+			Play.Server ();
+		}
+	}
+
 	static string Root () {
 		string dir = System.AppContext.BaseDirectory;
 		while (!Directory.Exists (Path.Combine (dir, "src"))) {

@@ -72,6 +72,12 @@ public class TownTests {
 		Assert.Equal (0, Scale ("UGUI/Blacksmith"));
 		Assert.Equal (-6, CameraX ());
 		Assert.Equal (1, Scale ("UGUI/ShopPage"));
+		// A menu button does nothing until the closing panel has shrunk away.
+		Play.More ("click UGUI/ShopPage/Window/Close", "click UGUI/Buttons/Char", "wait 1");
+		Assert.Equal (0, Scale ("UGUI/ShopPage"));
+		Assert.Equal (0, Scale ("UGUI/CharPage"));
+		Play.More ("click UGUI/Buttons/Char", "wait 1");
+		Assert.Equal (1, Scale ("UGUI/CharPage"));
 	}
 
 	[Fact]
