@@ -19,8 +19,8 @@ public class AnalyticsConrtorl : MonoBehaviour {
    public static  void Report_Purchase_Analytics(int merchandizeNo,int price)
 	{
   
-        // Each event name and parameter key below must stay as they are, or the reports stop
-        // lining up with earlier data.
+        // The reports are grouped by event name and parameter key, so a changed one no longer
+        // lines up with earlier data.
         string eventName = "PurchaseItems";
     	 // A fresh dictionary per call, so parameters never leak between events.
     	 var parameters = new Dictionary<string, object>();
