@@ -122,7 +122,8 @@ public class CharacterChangeColor : MonoBehaviour
                         targetTime = 0.15f;
                         IsFlash = !IsFlash;
                     }
-                    // TransparentColor sets Timer back to 0, so each call flickers for three seconds.
+                    // TransparentColor sets Timer back to 0, so each call flickers for three
+                    // seconds.
                     if (Timer > 3.0f)
                     {
                         targetTime = 0f;

@@ -63,7 +63,8 @@ public class FadeControl : MonoBehaviour
     public void SetupMode(int Mode)
     {
         FadeMode = Mode;
-        // Each mode starts from a whole black overlay, whatever the last fade of the other kind left.
+        // Each mode starts from a whole black overlay, whatever the last fade of the other kind
+        // left.
         FadeView.fillAmount = 1;
         if (Mode != 5)
             FadeView.color = Color.black;
