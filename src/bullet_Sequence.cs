@@ -18,13 +18,12 @@ public class bullet_Sequence : MonoBehaviour {
         
         for (int i = 0; i < Particle_System.Length; i++)
         {
-            // The null check covers only activation; a null entry still reaches GetComponent below
-            // when a BulletClass exists.
+            // An empty entry is skipped for both activation and damage.
             if (Particle_System[i] != null)
             {
                 Particle_System[i].gameObject.SetActive(false);
             }
-            if (Bullet_Class != null) {
+            if (Bullet_Class != null && Particle_System[i] != null) {
             Particle_System[i].gameObject.GetComponent<DamageObject>().DamageValue=(int)Bullet_Class.DamageValue;
             }
         }
@@ -40,7 +39,10 @@ public class bullet_Sequence : MonoBehaviour {
         }
         if (timer >= Interval && Index < Particle_System.Length)
         {
-            Particle_System[Index].gameObject.SetActive(true);
+            if (Particle_System[Index] != null)
+            {
+                Particle_System[Index].gameObject.SetActive(true);
+            }
             timer = 0;
             Index++;
 
