@@ -31,7 +31,7 @@ public class Description : MonoBehaviour {
 		if(Input.GetMouseButtonDown(0)){
 			if(transform.localScale.x>0.5f){
 				selfPopout.closePopout(gameObject.name);
-				AM.SEPlayOneShot(87);
+				AM.SEPlayOneShot((int)SoundLib.sound.Cancel);
 			}
 		}
 	}

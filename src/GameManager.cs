@@ -695,7 +695,7 @@ public class GameManager : MonoBehaviour {
 	}
 	IEnumerator setFailAudio(float waitTime) {
 		yield return new WaitForSeconds (waitTime);
-		Audio_Manager.SEPlayOneShot (9);
+		Audio_Manager.SEPlayOneShot ((int)SoundLib.sound.Deny);
 	}
 	List<int> ttt = new List<int> ();
 	List<int> sss = new List<int> ();

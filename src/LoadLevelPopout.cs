@@ -73,7 +73,7 @@ public class LoadLevelPopout : MonoBehaviour {
 	/// Undoes both flags that popoutConfirm cleared.
 	/// </summary>
 	public void CancelAndRecover(){
-		AM.SEPlayOneShot(87);
+		AM.SEPlayOneShot((int)SoundLib.sound.Cancel);
 
 		GT.setEnableBuildingEntering(true,gameObject.name);
 		GT.setEnableButtonClicking(true,gameObject.name);

@@ -231,7 +231,7 @@ public class MainCharData : MonoBehaviour {
         int cost=factorialCost(CA.attrLevel[statNo]+1);
         if (CI.enoughToConsumeGold(cost))
         {
-            AM.SEPlayOneShot(93);
+            AM.SEPlayOneShot((int)SoundLib.sound.BlackSmith_Enchant);
             if (CA.attrLevel[statNo] < ATTRLVL_MAX_THRESHOLD)
             {
                 CI.consumeGold(cost, gameObject.name);
@@ -267,14 +267,14 @@ public class MainCharData : MonoBehaviour {
             }
                 else
             {
-                AM.SEPlayOneShot(9);
+                AM.SEPlayOneShot((int)SoundLib.sound.Deny);
                 MD.DisplayMsg("數值已達上限。", 1.5f, 0.15f);
             }
             refreshAllStats();
         }
         else
         {
-            AM.SEPlayOneShot(9);
+            AM.SEPlayOneShot((int)SoundLib.sound.Deny);
             print("not enough gold");
             MD.DisplayMsg("餘額不足。", 1.5f, 0.15f);
         }

@@ -102,7 +102,7 @@ public class MerchantSell : MonoBehaviour
 			print("nothing happened");
 		}
 
-		GameObject.Find("AudioSource").GetComponent<AudioManager>().SEPlayOneShot(85);
+		GameObject.Find("AudioSource").GetComponent<AudioManager>().SEPlayOneShot((int)SoundLib.sound.Gold);
 		// Mark the slot empty (-1) only after paying out; the lookups above read this slot.
 		Del.itemSlots[DragItem_S.item_no] = -1;
 		ID.GetSIS(DragItem_S.item_no).clearSlot();

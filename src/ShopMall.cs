@@ -200,7 +200,7 @@ public class ShopMall : MonoBehaviour {
             if (det == -2) {
                 print("not enough gold/crystal to buy");
 				MD.DisplayMsg(Lng_Control.Lng_translation("餘額不足"), 1.5f, 0.15f);
-                AM.SEPlayOneShot(9);
+                AM.SEPlayOneShot((int)SoundLib.sound.Deny);
                 if (CDS != null && merchandize < 6)
                 {
                     //Fix gold still consume bug
@@ -215,7 +215,7 @@ public class ShopMall : MonoBehaviour {
                 // The item is already paid for here. A full inventory has to return exactly what
                 // consume took: unscaled crystal for 6-8, scaled gold otherwise.
                 if (!FindEmptySlotAndPutIn(merchandize)) {
-                    AM.SEPlayOneShot(9);
+                    AM.SEPlayOneShot((int)SoundLib.sound.Deny);
                     MD.DisplayMsg(Lng_Control.Lng_translation("物品格已滿"), 1.5f, 0.15f);
 
                     // refund
@@ -248,14 +248,14 @@ public class ShopMall : MonoBehaviour {
             det = Base64.consumeCrystal((int)Del.ItemDataLists[merchandize].costAmount);
 			if (det == -2) {
                 MD.DisplayMsg(Lng_Control.Lng_translation("餘額不足"), 1.5f, 0.15f);
-                AM.SEPlayOneShot(9);
+                AM.SEPlayOneShot((int)SoundLib.sound.Deny);
             } else if (det == -1) {
                 AnalyticsConrtorl.Report_Purchase_Analytics(merchandize, (int)Del.ItemDataLists[merchandize].costAmount);
 
                 // The player pays costAmount crystal and receives funcValue gold.
                 Base64.depositGold((int) Del.ItemDataLists[merchandize].funcValue);
                 CI.refreshCurrencies();
-                AM.SEPlayOneShot(85);
+                AM.SEPlayOneShot((int)SoundLib.sound.Gold);
             } else {
                 Debug.LogError("IT CAN'T BE. SOMETHING WRONG WITH ShopMall.buy()");
             }
@@ -266,7 +266,7 @@ public class ShopMall : MonoBehaviour {
                 det = Base64.consumeCrystal((int)Del.ItemDataLists[merchandize].costAmount);
                 if (det == -2) {
                     MD.DisplayMsg(Lng_Control.Lng_translation("餘額不足"), 1.5f, 0.15f);
-                    AM.SEPlayOneShot(9);
+                    AM.SEPlayOneShot((int)SoundLib.sound.Deny);
                 } else if (det == -1) {
                     AnalyticsConrtorl.Report_Purchase_Analytics(merchandize, (int)Del.ItemDataLists[merchandize].costAmount);
                     ID.maxSlots++;
@@ -279,7 +279,7 @@ public class ShopMall : MonoBehaviour {
                 }
             } else {
                 MD.DisplayMsg(Lng_Control.Lng_translation("擴充已達上限"), 1.5f, 0.15f);
-                AM.SEPlayOneShot(9);
+                AM.SEPlayOneShot((int)SoundLib.sound.Deny);
             }
         } else if (merchandize >= 16 && merchandize <= 21) {
             // sku[k] corresponds to merchandize 16 + k. The array length must stay at 6 to cover

@@ -1,6 +1,5 @@
 /// <summary>
-/// Sound effect numbers: indices of the Audio clips that AudioManager.SEPlayOneShot plays, the
-/// same ones the other scripts pass as plain numbers.
+/// Sound effect numbers: indices of the Audio clips that AudioManager.SEPlayOneShot plays.
 /// </summary>
 public class SoundLib {
 	public enum sound {
