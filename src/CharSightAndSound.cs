@@ -43,9 +43,9 @@ public class CharSightAndSound : CharEffect {
             SkillEffect = Instantiate(SkillEffect, this.transform.position, Quaternion.identity) as ParticleSystem;
             // The skill effect's collider starts disabled, so it cannot hit anything until turned
             // on.
-            if (((ParticleSystem)SkillEffect).GetComponent<Collider2D>() != null)
+            if (SkillEffect.GetComponent<Collider2D>() != null)
             {
-                ((ParticleSystem)SkillEffect).GetComponent<Collider2D>().enabled = false;
+                SkillEffect.GetComponent<Collider2D>().enabled = false;
             }
         }
         if (ReviveEffect != null)
@@ -68,31 +68,31 @@ public class CharSightAndSound : CharEffect {
         if (DieEffect != null)
         {
             // The die effect is destroyed after 1 second so it can finish playing.
-            Destroy(((ParticleSystem)DieEffect).gameObject,1.0f);
+            Destroy(DieEffect.gameObject,1.0f);
         }
         if (AtkEffect != null)
         {
-            Destroy(((ParticleSystem)AtkEffect).gameObject);
+            Destroy(AtkEffect.gameObject);
         }
         if (LandEffect != null)
         {
-            Destroy(((ParticleSystem)LandEffect).gameObject);
+            Destroy(LandEffect.gameObject);
         }
         if (SkillEffect != null)
         {
-            Destroy(((ParticleSystem)SkillEffect).gameObject);
+            Destroy(SkillEffect.gameObject);
         }
         if (ReviveEffect != null)
         {
-            Destroy(((ParticleSystem)ReviveEffect).gameObject);
+            Destroy(ReviveEffect.gameObject);
         }
         if (UpEffect != null)
         {
-            Destroy(((ParticleSystem)UpEffect).gameObject);
+            Destroy(UpEffect.gameObject);
         }
 		if (InvalidEffect != null)
 		{
-			Destroy(((ParticleSystem)InvalidEffect).gameObject);
+			Destroy(InvalidEffect.gameObject);
 		}
     }
 }

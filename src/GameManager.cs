@@ -621,42 +621,42 @@ public class GameManager : MonoBehaviour {
 		string temp = tempNum.ToString ();
 		if (temp.Length <= 3) {
 			for (int i = 0; i < temp.Length; ++i) {
-				WNI.WinDisplay [i].sprite = WinNum [(int)(temp [i] - '0')];
+				WNI.WinDisplay [i].sprite = WinNum [temp [i] - '0'];
 			}
 		} else if (temp.Length == 4) {
-			WNI.WinDisplay [0].sprite = WinNum [(int)(temp [0] - '0')];
+			WNI.WinDisplay [0].sprite = WinNum [temp [0] - '0'];
 			WNI.WinDisplay [1].sprite = WinKMB [0];
 			WNI.WinDisplay [1].transform.position = new Vector3 (-5.4f, 0.2f, 0);
 		} else if (temp.Length == 5) {
-			WNI.WinDisplay [0].sprite = WinNum [(int)(temp [0] - '0')];
-			WNI.WinDisplay [1].sprite = WinNum [(int)(temp [1] - '0')];
+			WNI.WinDisplay [0].sprite = WinNum [temp [0] - '0'];
+			WNI.WinDisplay [1].sprite = WinNum [temp [1] - '0'];
 			WNI.WinDisplay [2].sprite = WinKMB [0];
 			WNI.WinDisplay [2].transform.position = new Vector3 (-4.8f, 0.2f, 0);
 		} else if (temp.Length == 6) {
-			WNI.WinDisplay [0].sprite = WinNum [(int)(temp [0] - '0')];
-			WNI.WinDisplay [1].sprite = WinNum [(int)(temp [1] - '0')];
-			WNI.WinDisplay [2].sprite = WinNum [(int)(temp [2] - '0')];
+			WNI.WinDisplay [0].sprite = WinNum [temp [0] - '0'];
+			WNI.WinDisplay [1].sprite = WinNum [temp [1] - '0'];
+			WNI.WinDisplay [2].sprite = WinNum [temp [2] - '0'];
 			WNI.WinDisplay [3].sprite = WinKMB [0];
 		} else if (temp.Length == 7) {
-			WNI.WinDisplay [0].sprite = WinNum [(int)(temp [0] - '0')];
+			WNI.WinDisplay [0].sprite = WinNum [temp [0] - '0'];
 			WNI.WinDisplay [1].sprite = WinKMB [1];
 			WNI.WinDisplay [2].sprite = null;
 			WNI.WinDisplay [3].sprite = null;
 			WNI.WinDisplay [1].transform.position = new Vector3 (-5.4f, 0.2f, 0);
 		}else if (temp.Length == 8) {
-			WNI.WinDisplay [0].sprite = WinNum [(int)(temp [0] - '0')];
-			WNI.WinDisplay [1].sprite = WinNum [(int)(temp [1] - '0')];
+			WNI.WinDisplay [0].sprite = WinNum [temp [0] - '0'];
+			WNI.WinDisplay [1].sprite = WinNum [temp [1] - '0'];
 			WNI.WinDisplay [2].sprite = WinKMB [1];
 			WNI.WinDisplay [3].sprite = null;
 			WNI.WinDisplay [2].transform.position = new Vector3 (-4.8f, 0.2f, 0);
 		} else if (temp.Length == 9) {
-			WNI.WinDisplay [0].sprite = WinNum [(int)(temp [0] - '0')];
-			WNI.WinDisplay [1].sprite = WinNum [(int)(temp [1] - '0')];
-			WNI.WinDisplay [2].sprite = WinNum [(int)(temp [2] - '0')];
+			WNI.WinDisplay [0].sprite = WinNum [temp [0] - '0'];
+			WNI.WinDisplay [1].sprite = WinNum [temp [1] - '0'];
+			WNI.WinDisplay [2].sprite = WinNum [temp [2] - '0'];
 			WNI.WinDisplay [3].sprite = WinKMB [1];
 			WNI.WinDisplay [3].transform.position = new Vector3 (-4.2f, 0.2f, 0);
 		} else if (temp.Length == 10) {
-			WNI.WinDisplay [0].sprite = WinNum [(int)(temp [0] - '0')];
+			WNI.WinDisplay [0].sprite = WinNum [temp [0] - '0'];
 			WNI.WinDisplay [1].sprite = WinKMB [2];
 			WNI.WinDisplay [2].sprite = null;
 			WNI.WinDisplay [3].sprite = null;
