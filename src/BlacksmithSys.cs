@@ -279,7 +279,6 @@ public class BlacksmithSys : MonoBehaviour
     {
         if (Base64.GetWeapon().Length > 0)
         {
-            weapons = new Vector4[Base64.GetWeapon().Length];
             weapons = Base64.GetWeapon();
             // Weapons past the 100th are never shown or added to the list.
             for (int i = 0; i < weapons.Length && i < 100; i++)

@@ -28,12 +28,9 @@ public class BulletFixed : MonoBehaviour {
 			Vector3 Scale = new Vector3 (Dir.localScale.x, Dir.localScale.y, Dir.localScale.z);
 			if (Scale.x < 0) {
 
-				Quaternion Angle = Quaternion.Euler (0, 0, 180 +  Old_Quaternion.z);
-
-				transform.rotation = Angle;
+				transform.rotation = Quaternion.Euler (0, 0, 180 +  Old_Quaternion.z);
 			} else if (Scale.x > 0) {
-				Quaternion Angle = Quaternion.Euler (0, 0, 0 + Old_Quaternion.z);
-				transform.rotation = Angle;
+				transform.rotation = Quaternion.Euler (0, 0, 0 + Old_Quaternion.z);
 			}
 			StartShoot = true;
 		}

@@ -34,8 +34,7 @@ public class CameraMove : MonoBehaviour {
 
 		if(GT.getEnableBuildingEntering()&&!avoidMulticlicking){
 			
-			var _currentMousePos =new Vector3();
-			_currentMousePos = Input.mousePosition;
+			var _currentMousePos = Input.mousePosition;
 			
 			// Mouse x is recorded every frame into a ten-slot ring, even without a press.
 			memoryPos[memoryIndex] = _currentMousePos.x;

@@ -202,8 +202,7 @@ public class CharacterBehavior : CharacterData
         Char_Rig.isKinematic = false;
         Char_Rig.Sleep();
         LookPos(targetPos);
-        Vector3 target = targetPos;
-        Direction = target - transform.position;
+        Direction = targetPos - transform.position;
         // This overload dashes with 1.2x force instead of 1.5x. The extra string only selects the
         // overload.
         Char_Rig.AddForce(Direction.normalized * Velocity.y * 1.2f);    // 衝刺起來

@@ -71,9 +71,7 @@ public class ComboDisplay : MonoBehaviour {
 	public void Opaque()
 	{
 		for (int i = 0; i < ImageGroup.Length; i++) {
-			Color temp;
-			temp = new Color ();
-			temp = Color.white;
+			Color temp = Color.white;
 			ImageGroup [i].color = temp;
 			NumText.color = temp;
 			speed = 0;

@@ -74,9 +74,8 @@ public class DamageObject : MonoBehaviour {
 	{
 		if(ExplodePrefab != null)
 		{
-			GameObject tempExplocde = Instantiate(ExplodePrefab,transform.position,Quaternion.identity) as GameObject;
-            ExplodeObj = tempExplocde;
-            Explode = tempExplocde.GetComponent<ParticleSystem>();
+			ExplodeObj = Instantiate(ExplodePrefab,transform.position,Quaternion.identity) as GameObject;
+            Explode = ExplodeObj.GetComponent<ParticleSystem>();
 		}
 		// Explode can also be assigned directly when no prefab is set. Clearing ExplodePrefab
 		// stops a second call from spawning another instance.

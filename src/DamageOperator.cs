@@ -14,15 +14,9 @@ public class DamageOperator : MonoBehaviour
 
     public static bool CritCalc (float Crit)
     {
-        // The float Range includes 0 and 100, so Crit 100 gives a crit except when the roll is
-        // exactly 100.
+        // Whole numbers give the int Range, 0 to 99, so Crit 100 always gives a crit.
         float random = UnityEngine.Random.Range (0, 100);
 
-        bool flag = false;
-        if (random < Crit)
-        {
-            flag = true;
-        }
-        return flag;
+        return random < Crit;
     }
 }

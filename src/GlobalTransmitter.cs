@@ -179,8 +179,7 @@ public class GlobalTransmitter : MonoBehaviour
     public void readItemXML()
     {
         XMLParser parser = new XMLParser();
-        XMLNode rootnode = null;
-        rootnode = parser.Parse(ItemData_xmldata.text);
+        XMLNode rootnode = parser.Parse(ItemData_xmldata.text);
 
         XMLNodeList table = rootnode.GetNodeList("ROOT>0>table");
         for (int i = 0; i < table.Count; ++i)

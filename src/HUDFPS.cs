@@ -27,8 +27,7 @@ public class HUDFPS : MonoBehaviour
 		{
 			// display two fractional digits (f2 format)
 			float fps = accum/frames;
-			string format = System.String.Format("{0:F2} FPS",fps);
-			tt.text = format;
+			tt.text = System.String.Format("{0:F2} FPS",fps);
 			
 			// Below 10 shows red, 10 up to 30 shows yellow, and 30 and above shows green.
 			if(fps < 10)

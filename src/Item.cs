@@ -54,9 +54,7 @@ public class Item : MonoBehaviour {
 			switch(Type)
 			{
 			case 0:
-				CharacterBehavior _postmanScript;
-				_postmanScript=Target.gameObject.GetComponent<CharacterBehavior>();
-				_postmanScript.AddEnergy();
+				Target.gameObject.GetComponent<CharacterBehavior>().AddEnergy();
 				break;
 			case 1:
 				Coin_Display.enabled=true;
@@ -96,8 +94,7 @@ public class Item : MonoBehaviour {
 
 		// Sleep clears the current velocity so each push starts from rest.
 		itemRig.Sleep();
-		Vector2 TempVector=new Vector2(tempRandom_X,tempRandom_Y);
-		itemRig.AddForce(TempVector);
+		itemRig.AddForce(new Vector2(tempRandom_X,tempRandom_Y));
 		itemRig.AddTorque(1000);
 	}
 

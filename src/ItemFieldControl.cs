@@ -125,7 +125,7 @@ public class ItemFieldControl : MonoBehaviour
 	/// </summary>
 	public bool UseRevive()
 	{
-		bool tempBool=false;
+		bool revived=false;
 		for(int index=0;index<tempItem.Length;index++)
 		{
 			if(tempItem[index] != -1 &&
@@ -142,13 +142,13 @@ public class ItemFieldControl : MonoBehaviour
 				ButtonEffect.transform.position=ItemField[index].transform.position+new Vector3(0,0,-0.1f);
 				ButtonEffect.Play();
 				setItemField();
-				tempBool=true;
+				revived=true;
 				ItemField_Save();
 				break;
 			}
 		}
 		
-		return tempBool;
+		return revived;
 	}
 
 	public void Determine(int itemFunc, float funcValue)

@@ -59,8 +59,7 @@ public class LngControl : MonoBehaviour {
 		}
 	}
 	void GetXML () {
-		var LngObj = GameObject.Find("LNG_Xml");
-		LngXml = LngObj.GetComponent<Lng_xml>();
+		LngXml = GameObject.Find("LNG_Xml").GetComponent<Lng_xml>();
 	}
 	/// <summary>
 	/// Looks the text up in the tw column and returns the same row in the detected language;

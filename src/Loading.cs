@@ -88,7 +88,6 @@ public class Loading : MonoBehaviour {
     /// </summary>
     public string JsonText(string Data, string table)
     {
-        JsonData Jdata = JsonMapper.ToObject(Data);
-        return Jdata[table].ToString();
+        return JsonMapper.ToObject(Data)[table].ToString();
     }
 }

@@ -18,9 +18,7 @@ public class Player_Control : MonoBehaviour {
 		// A missing key reads as 0, so no wings are shown.
 		int highestlevel = Base64.loadDecrypted("HIGHESTLEVEL", 12, 14);
 		
-		bool iswing = highestlevel>200;
-		
-		Playerwing.SetActive(iswing);
+		Playerwing.SetActive(highestlevel>200);
         
         
 		

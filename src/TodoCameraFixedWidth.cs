@@ -18,7 +18,6 @@ public class TodoCameraFixedWidth : MonoBehaviour
         if (m_camera == null)
             return;
         // Orthographic size is half the visible height, so 640 wide at 1920x1080 gives 180.
-        float orthographicSize = m_width * Screen.height / Screen.width / 2;
-        m_camera.orthographicSize = orthographicSize;
+        m_camera.orthographicSize = m_width * Screen.height / Screen.width / 2;
     }
 }

@@ -31,7 +31,6 @@ public class WeaponDateControl : MonoBehaviour {
 				{
 
 					SkeletonAnimation CharSkele = GameObject.Find("View/Player").GetComponentInChildren<SkeletonAnimation> ();
-					SkeletonRenderer CharSkeleRenderer = GameObject.Find("View/Player").GetComponentInChildren<SkeletonRenderer> ();
 
 					CharSkele.skeleton.SetSkin ("boy");
 					// The slots are reset after the skin change so the new skin's attachments are
@@ -44,7 +43,6 @@ public class WeaponDateControl : MonoBehaviour {
 				{
 					
 					SkeletonAnimation CharSkele = GameObject.Find("View/Player").GetComponentInChildren<SkeletonAnimation> ();
-					SkeletonRenderer CharSkeleRenderer = GameObject.Find("View/Player").GetComponentInChildren<SkeletonRenderer> ();
 					
 					CharSkele.skeleton.SetSkin ("girl");
 					CharSkele.skeleton.SetSlotsToSetupPose ();

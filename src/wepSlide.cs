@@ -84,9 +84,8 @@ public class wepSlide : MonoBehaviour
 
     public void dragSlider()
     {
-        float finalLoc = 0;
         // Slider 0 puts the list at y -0.25 and 1 puts it at 76.75.
-        finalLoc = -0.25f + 77f * BSSlider.value;
+        float finalLoc = -0.25f + 77f * BSSlider.value;
         this.transform.position = new Vector3(this.transform.position.x, finalLoc, this.transform.position.z);
     }
 }
