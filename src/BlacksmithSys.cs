@@ -146,19 +146,19 @@ public class BlacksmithSys : MonoBehaviour
             yield break;
         }
         string sign = Base64.Md5Sum(Base64.AppID + uid + epoch);
-        string UrlTest = "http://games.example/api/entolh/?MemberInfo-entolh-" + uid + "-" + epoch + "-" + sign + ".html";
-        WWW w = new WWW(UrlTest);
+        string url = "http://games.example/api/entolh/?MemberInfo-entolh-" + uid + "-" + epoch + "-" + sign + ".html";
+        WWW w = new WWW(url);
         yield return w;
-        JsonData jarr = w.text.StartsWith("{") ? JsonMapper.ToObject(w.text) : null;
+        JsonData json = w.text.StartsWith("{") ? JsonMapper.ToObject(w.text) : null;
         // The CWeapon field holds relativeNo, level, atk and skill joined by 'l'; all four must
         // parse and the two indices must fall inside the tables before anything is saved.
-        string[] dec = jarr != null && jarr.ContainsKey("CWeapon") ? jarr["CWeapon"].ToString().Split('l') : new string[0];
+        string[] wepFields = json != null && json.ContainsKey("CWeapon") ? json["CWeapon"].ToString().Split('l') : new string[0];
         int relNo, tmpLV, tmpAtk, tmpSkill;
-        if (dec.Length < 4
-            || !int.TryParse(dec[0], out relNo) || relNo < 0 || relNo >= WC.Length || WC[relNo] == null || relNo >= wepIcons.Length
-            || !int.TryParse(dec[1], out tmpLV)
-            || !int.TryParse(dec[2], out tmpAtk)
-            || !int.TryParse(dec[3], out tmpSkill) || tmpSkill < 0 || tmpSkill >= EC.Length || EC[tmpSkill] == null)
+        if (wepFields.Length < 4
+            || !int.TryParse(wepFields[0], out relNo) || relNo < 0 || relNo >= WC.Length || WC[relNo] == null || relNo >= wepIcons.Length
+            || !int.TryParse(wepFields[1], out tmpLV)
+            || !int.TryParse(wepFields[2], out tmpAtk)
+            || !int.TryParse(wepFields[3], out tmpSkill) || tmpSkill < 0 || tmpSkill >= EC.Length || EC[tmpSkill] == null)
         {
             Debug.LogError("Invalid CWeapon data received: " + w.text);
             yield break;

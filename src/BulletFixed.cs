@@ -8,7 +8,7 @@ public class BulletFixed : MonoBehaviour {
 	public BulletClass Bullet_Class;
 	public Transform Dir;
 	public bool IsRotationEffect;
-	private Vector3 Old_Quaternion;
+	private Vector3 Old_EulerAngles;
 	private bool StartShoot;
 
 	// Use this for initialization
@@ -16,7 +16,7 @@ public class BulletFixed : MonoBehaviour {
 		Bullet_Class = GetComponentInParent <BulletClass>();
 		StartShoot = false;
 		// The placed angle in degrees, which Update turns half round for a left-facing Dir.
-		Old_Quaternion = transform.rotation.eulerAngles;
+		Old_EulerAngles = transform.rotation.eulerAngles;
 
 	}
 	
@@ -28,9 +28,9 @@ public class BulletFixed : MonoBehaviour {
 			Vector3 Scale = new Vector3 (Dir.localScale.x, Dir.localScale.y, Dir.localScale.z);
 			if (Scale.x < 0) {
 
-				transform.rotation = Quaternion.Euler (0, 0, 180 +  Old_Quaternion.z);
+				transform.rotation = Quaternion.Euler (0, 0, 180 +  Old_EulerAngles.z);
 			} else if (Scale.x > 0) {
-				transform.rotation = Quaternion.Euler (0, 0, 0 + Old_Quaternion.z);
+				transform.rotation = Quaternion.Euler (0, 0, 0 + Old_EulerAngles.z);
 			}
 			StartShoot = true;
 		}

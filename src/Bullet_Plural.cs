@@ -27,13 +27,13 @@ public class Bullet_Plural : MonoBehaviour
             Index += 1;
             Timer = 0;
 
-            GameObject B;
-            B = Instantiate(Bullet, transform.position, Quaternion.identity) as GameObject;
+            GameObject NewBullet;
+            NewBullet = Instantiate(Bullet, transform.position, Quaternion.identity) as GameObject;
             // Needs a BulletClass on a parent; unlike the other scripts, this has no null check.
-            B.GetComponent<DamageObject>().DamageValue = (int)Bullet_Class.DamageValue;
-            B.SetActive(true);
+            NewBullet.GetComponent<DamageObject>().DamageValue = (int)Bullet_Class.DamageValue;
+            NewBullet.SetActive(true);
             // Each spawned bullet lives 3 seconds.
-            Destroy(B, 3);
+            Destroy(NewBullet, 3);
             if (Index == MaxNum)
             {
                 Destroy(this.gameObject);

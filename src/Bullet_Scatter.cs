@@ -57,14 +57,14 @@ public class Bullet_Scatter : MonoBehaviour
             // Wave/2 keeps odd counts off centre.
             Rot.eulerAngles = new Vector3(0, 0, rot * i - rot * Wave[WaveIndex] / 2);
 
-            GameObject B;
-            B = Instantiate(Bullet, transform.position, Rot) as GameObject;
+            GameObject NewBullet;
+            NewBullet = Instantiate(Bullet, transform.position, Rot) as GameObject;
             if (Bullet_Class != null)
             {
-                B.GetComponent<DamageObject>().DamageValue = (int)Bullet_Class.DamageValue;
+                NewBullet.GetComponent<DamageObject>().DamageValue = (int)Bullet_Class.DamageValue;
             }
-            B.SetActive(true);
-            Destroy(B, 10);
+            NewBullet.SetActive(true);
+            Destroy(NewBullet, 10);
         }
     }
 }

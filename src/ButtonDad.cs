@@ -14,9 +14,9 @@ public class ButtonDad : MonoBehaviour {
 
 	/// <summary>
 	/// The flags drive Update's state machine. enableScale grows the current popout, enableClose
-	/// shrinks it, and unnamedBool waits for the camera to stop first.
+	/// shrinks it, and waitForCamera waits for the camera to stop first.
 	/// </summary>
-	private bool enableScale=false,enableClose=false,unnamedBool=false;
+	private bool enableScale=false,enableClose=false,waitForCamera=false;
 	//0:char,1:shop,2:blacksmith
 
 
@@ -50,7 +50,7 @@ public class ButtonDad : MonoBehaviour {
 				GT.setEnableBuildingEntering(false,gameObject.name);
 				for(int i=0;i<closeBtns.Length;i++)
 					closeBtns[i].enabled=true;
-				unnamedBool=false;//確定不再計算interpolation
+				waitForCamera=false;//確定不再計算interpolation
 			}
 		}
 		if(enableClose){
@@ -72,12 +72,12 @@ public class ButtonDad : MonoBehaviour {
 				GT.setEnableButtonClicking(true,"ButtonDad.closeMenu");
 				GT.setEnableBuildingEntering(true,gameObject.name);
 				UIMask.enabled=false;
-				unnamedBool=false;//確定不再計算interpolation
+				waitForCamera=false;//確定不再計算interpolation
 			}
 		}
 		// For shop and blacksmith the popout grows only after FocusOn disables itself, i.e. once
 		// the camera move has finished.
-		if(unnamedBool){
+		if(waitForCamera){
 			if(focusOn_S.enabled==false){
 				StartCoroutine(WaitAndEnableScale(0f));
 			}
@@ -101,7 +101,7 @@ public class ButtonDad : MonoBehaviour {
 			popoutIndex=0;
 			// Each enter method starts its popout at scale zero so the Update Lerp grows it from
 			// nothing.
-			popouts[popoutIndex].transform.localScale=new Vector3(0,0,0);
+			popouts[popoutIndex].transform.localScale=Vector3.zero;
 			enableScale=true;
 		}else
 			print("EnableBuildingEntering is false");
@@ -114,11 +114,11 @@ public class ButtonDad : MonoBehaviour {
 			print("enter Blacksmith");
 			popoutIndex=2;
 			focusOn_S.setDesAndMoveAndPopout(1,popoutIndex);
-			popouts[popoutIndex].transform.localScale=new Vector3(0,0,0);
+			popouts[popoutIndex].transform.localScale=Vector3.zero;
 			// The blacksmith's current weapon is refreshed before the panel is shown.
 			popouts[popoutIndex].GetComponent<BlacksmithSys>().refreshCurWep(gameObject.name);
-			if(unnamedBool==false){
-				unnamedBool=true;
+			if(waitForCamera==false){
+				waitForCamera=true;
 			}
 		}else
 			print("EnableBuildingEntering is false");
@@ -131,9 +131,9 @@ public class ButtonDad : MonoBehaviour {
 			print("enter Shop");
 			popoutIndex=1;
 			focusOn_S.setDesAndMoveAndPopout(0,popoutIndex);
-			popouts[popoutIndex].transform.localScale=new Vector3(0,0,0);
-			if(unnamedBool==false){
-				unnamedBool=true;
+			popouts[popoutIndex].transform.localScale=Vector3.zero;
+			if(waitForCamera==false){
+				waitForCamera=true;
 			}
 		}else
 			print("EnableBuildingEntering is false");
@@ -157,7 +157,7 @@ public class ButtonDad : MonoBehaviour {
 			print("enter Category");
 			UIMask.enabled=true;
 			popoutIndex=3;
-			popouts[popoutIndex].transform.localScale=new Vector3(0,0,0);
+			popouts[popoutIndex].transform.localScale=Vector3.zero;
 			enableScale=true;
 		}else
 			print("EnableBuildingEntering is false");

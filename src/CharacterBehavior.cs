@@ -278,8 +278,8 @@ public class CharacterBehavior : CharacterData
         if (CurrentHP > 0 && !Is_Invincible)  // 狀態
         {
             // 數值
-            float IlluD = (IsCRITC == true) ? opponentCRITD / 100f : 1f;
-            value = value * IlluD;
+            float CritMultiplier = (IsCRITC == true) ? opponentCRITD / 100f : 1f;
+            value = value * CritMultiplier;
 
             if (gameObject.tag == "Player")     // 是玩家
             {
@@ -339,8 +339,8 @@ public class CharacterBehavior : CharacterData
         if (CurrentHP > 0 && !Is_Invincible)  // 狀態
         {
             // 數值
-            float IlluD = (IsCRITC == true) ? 2 : 1;
-            value = value * IlluD;
+            float CritMultiplier = (IsCRITC == true) ? 2 : 1;
+            value = value * CritMultiplier;
 
             if (gameObject.tag == "Player")     // 是玩家
             {
@@ -727,9 +727,9 @@ public class CharacterBehavior : CharacterData
             Energy.y = 0f;
             PlayerEnergy_Display.setEnergy(Energy.y);
 
-            int Numw = (int)GameObject.Find("Deliverer").GetComponent<Deliverer>().CurrentWeapon.w;
+            int WeaponSkill = (int)GameObject.Find("Deliverer").GetComponent<Deliverer>().CurrentWeapon.w;
 
-            if (Numw > 0)
+            if (WeaponSkill > 0)
             {
                 Skill_Control.Addskill();
             }

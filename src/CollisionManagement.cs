@@ -33,7 +33,7 @@ public abstract class CollisionManagement : MonoBehaviour
                         float damage_player = DamageOperator.DmgCalc (selfCharBehavior.ATK.y, oppoCharBehavior.DEF.y, 1);
 
                         Rigidbody2D oppokb = opponent.GetComponentInParent<Rigidbody2D> ();
-                        Enemy_AI_Control oppoIsAtk=opponent.GetComponentInParent<Enemy_AI_Control> ();
+                        Enemy_AI_Control oppoAIControl=opponent.GetComponentInParent<Enemy_AI_Control> ();
                         //Forward Count
                         if (self.transform.position.x > opponent.transform.position.x)
                         {
@@ -66,7 +66,7 @@ public abstract class CollisionManagement : MonoBehaviour
 
                             // An enemy that is attacking is not knocked back or hurt; the player
                             // swings and a "blocked" sound and effect play instead.
-                            if (!oppoIsAtk.IsAtking)
+                            if (!oppoAIControl.IsAtking)
                             {
                                 oppokb.Sleep();
                                 // The opponent may be resting on a floor as a kinematic body; it
@@ -202,7 +202,7 @@ public abstract class CollisionManagement : MonoBehaviour
                 CharacterBehavior selfCharBehavior = self.GetComponent<CharacterBehavior> ();
                 
                 
-                Enemy_AI_Control IsAtk = GetComponent<Enemy_AI_Control> ();
+                Enemy_AI_Control selfAIControl = GetComponent<Enemy_AI_Control> ();
                 
                 switch (otherTag)
                 {
@@ -259,7 +259,7 @@ public abstract class CollisionManagement : MonoBehaviour
                     }
                     case "Floor":
                     {
-                        if (!IsAtk.IsAtking && selfCharBehavior.CurrentHP>0)
+                        if (!selfAIControl.IsAtking && selfCharBehavior.CurrentHP>0)
                         {
                             selfCharBehavior.setAnim("Land", false);
                             selfCharBehavior.addAnim("Idle", true, 0);

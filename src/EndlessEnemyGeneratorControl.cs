@@ -70,8 +70,8 @@ public class EndlessEnemyGeneratorControl : MonoBehaviour
 
 		// Row into the NumRange arrays: stages 1-10 use row 0, 11-20 row 1; the arrays need a row
 		// for every stage up to LIMITED_LEVEL.
-		int temp_score=(Stage-1)/10;
-		temp_score=Mathf.Clamp(temp_score,0,400);
+		int rangeLevel=(Stage-1)/10;
+		rangeLevel=Mathf.Clamp(rangeLevel,0,400);
 		
 		if(Stage%10==0)
 			IsBoss=true;
@@ -114,9 +114,9 @@ public class EndlessEnemyGeneratorControl : MonoBehaviour
 		{
 		case 0:	
 			// x and y are the min and max wave size (float Random.Range, truncated), z is MaxNum.
-			MaxEnemyNum=(int)Random.Range(Boss_EnemyNumRange[temp_score].x,Boss_EnemyNumRange[temp_score].y);
+			MaxEnemyNum=(int)Random.Range(Boss_EnemyNumRange[rangeLevel].x,Boss_EnemyNumRange[rangeLevel].y);
 			EnemyMode_txt="Boss";
-			MaxNum=(int)Boss_EnemyNumRange[temp_score].z;
+			MaxNum=(int)Boss_EnemyNumRange[rangeLevel].z;
 			break;
 		case 1:
 			EnemyMode_txt="不出怪";
@@ -125,14 +125,14 @@ public class EndlessEnemyGeneratorControl : MonoBehaviour
 			MaxEnemyNum=0;
 			break;
 		case 2:
-			MaxEnemyNum=(int)Random.Range(small_EnemyNumRange[temp_score].x,small_EnemyNumRange[temp_score].y);
+			MaxEnemyNum=(int)Random.Range(small_EnemyNumRange[rangeLevel].x,small_EnemyNumRange[rangeLevel].y);
 			EnemyMode_txt="小怪";
-			MaxNum=(int)small_EnemyNumRange[temp_score].z;
+			MaxNum=(int)small_EnemyNumRange[rangeLevel].z;
 			break;
 		case 3:
-			MaxEnemyNum=(int)Random.Range(medium_EnemyNumRange[temp_score].x,medium_EnemyNumRange[temp_score].y);
+			MaxEnemyNum=(int)Random.Range(medium_EnemyNumRange[rangeLevel].x,medium_EnemyNumRange[rangeLevel].y);
 			EnemyMode_txt="中怪";
-			MaxNum=(int)medium_EnemyNumRange[temp_score].z;
+			MaxNum=(int)medium_EnemyNumRange[rangeLevel].z;
 			break;
 		case 4:
 			EnemyMode_txt="大怪";

@@ -26,7 +26,7 @@ public class GameManager : MonoBehaviour {
 	/// </summary>
 	public int[] OppNum = new int[7];
 	/// <summary>
-	/// Payout multipliers. turnFloatToInt reads values above 50 as percentages, so every value here
+	/// Payout multipliers. calcPayout reads values above 50 as percentages, so every value here
 	/// is a whole multiple of the bet.
 	/// </summary>
 	private int Odds_Coin = 2;
@@ -65,10 +65,10 @@ public class GameManager : MonoBehaviour {
 	/// </summary>
 	public int Bet1,Bet2,Bet3;
 	/// <summary>
-	/// Holds the last payout from turnFloatToInt. DelayWinGoldAnim reads it 1.5 s later to draw the
+	/// Holds the last payout from calcPayout. DelayWinGoldAnim reads it 1.5 s later to draw the
 	/// win number.
 	/// </summary>
-	private int tempNum;
+	private int lastPayout;
 	public Text CoinText, CrystalText ,WinText, DamageText;
 	public Transform[] NumPos;
 	public MoneyImageControl[] MI;
@@ -311,21 +311,21 @@ public class GameManager : MonoBehaviour {
 
 			if (BetBool1) {
 				// e.g. Bet1 100 at Odds_Coin 2 gives 200 coins added, saved and reported.
-				coin += turnFloatToInt (Bet1, Odds_Coin);
-				Base64.depositGold (turnFloatToInt (Bet1, Odds_Coin));
-				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_Coin, Bet1, turnFloatToInt (Bet1, Odds_Coin));
+				coin += calcPayout (Bet1, Odds_Coin);
+				Base64.depositGold (calcPayout (Bet1, Odds_Coin));
+				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_Coin, Bet1, calcPayout (Bet1, Odds_Coin));
 				setWinText();
 			}
 			if (BetBool2) {
-				coin +=  turnFloatToInt (Bet2, Odds_Coin);
-				Base64.depositGold (turnFloatToInt (Bet2, Odds_Coin));
-				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_Coin, Bet2,  turnFloatToInt (Bet2, Odds_Coin));
+				coin +=  calcPayout (Bet2, Odds_Coin);
+				Base64.depositGold (calcPayout (Bet2, Odds_Coin));
+				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_Coin, Bet2,  calcPayout (Bet2, Odds_Coin));
 				setWinText();
 			}	
 			if (BetBool3) {
-				coin +=  turnFloatToInt (Bet3, Odds_Coin);
-				Base64.depositGold (turnFloatToInt (Bet3, Odds_Coin));
-				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_Coin, Bet3,  turnFloatToInt (Bet3, Odds_Coin));
+				coin +=  calcPayout (Bet3, Odds_Coin);
+				Base64.depositGold (calcPayout (Bet3, Odds_Coin));
+				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_Coin, Bet3,  calcPayout (Bet3, Odds_Coin));
 				setWinText();
 			}
 		} else if (bounesR >= OppNum [1]) {
@@ -335,21 +335,21 @@ public class GameManager : MonoBehaviour {
 			bo3.sprite = BounesImg [5];
 
 			if(BetBool1) {
-				coin += turnFloatToInt (Bet1, Odds_WoodSword);
-				Base64.depositGold (turnFloatToInt (Bet1, Odds_WoodSword));
-				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_WoodSword, Bet1, turnFloatToInt (Bet1, Odds_WoodSword));
+				coin += calcPayout (Bet1, Odds_WoodSword);
+				Base64.depositGold (calcPayout (Bet1, Odds_WoodSword));
+				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_WoodSword, Bet1, calcPayout (Bet1, Odds_WoodSword));
 				setWinText();
 			}
 			if(BetBool2)  {
-				coin +=  turnFloatToInt (Bet2, Odds_WoodSword);
-				Base64.depositGold (turnFloatToInt (Bet2, Odds_WoodSword));
-				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_WoodSword, Bet2, turnFloatToInt (Bet2, Odds_WoodSword));
+				coin +=  calcPayout (Bet2, Odds_WoodSword);
+				Base64.depositGold (calcPayout (Bet2, Odds_WoodSword));
+				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_WoodSword, Bet2, calcPayout (Bet2, Odds_WoodSword));
 				setWinText();
 			}
 			if(BetBool3)  {
-				coin +=  turnFloatToInt (Bet3, Odds_WoodSword);
-				Base64.depositGold (turnFloatToInt (Bet3, Odds_WoodSword));
-				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_WoodSword, Bet3, turnFloatToInt (Bet3, Odds_WoodSword));
+				coin +=  calcPayout (Bet3, Odds_WoodSword);
+				Base64.depositGold (calcPayout (Bet3, Odds_WoodSword));
+				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_WoodSword, Bet3, calcPayout (Bet3, Odds_WoodSword));
 				setWinText();
 			}
 		} else if (bounesR >= OppNum [2]) {
@@ -359,21 +359,21 @@ public class GameManager : MonoBehaviour {
 			bo3.sprite = BounesImg [4];
 
 			if(BetBool1) {
-				coin +=  turnFloatToInt (Bet1, Odds_IronSword);
-				Base64.depositGold (turnFloatToInt (Bet1, Odds_IronSword));
-				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_IronSword, Bet1, turnFloatToInt (Bet1, Odds_IronSword));
+				coin +=  calcPayout (Bet1, Odds_IronSword);
+				Base64.depositGold (calcPayout (Bet1, Odds_IronSword));
+				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_IronSword, Bet1, calcPayout (Bet1, Odds_IronSword));
 				setWinText();
 			}
 			if(BetBool2) {
-				coin +=  turnFloatToInt (Bet2, Odds_IronSword);
-				Base64.depositGold (turnFloatToInt (Bet2, Odds_IronSword));
-				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_IronSword, Bet2, turnFloatToInt (Bet2, Odds_IronSword));
+				coin +=  calcPayout (Bet2, Odds_IronSword);
+				Base64.depositGold (calcPayout (Bet2, Odds_IronSword));
+				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_IronSword, Bet2, calcPayout (Bet2, Odds_IronSword));
 				setWinText();
 			}
 			if(BetBool3)  {
-				coin +=  turnFloatToInt (Bet3, Odds_IronSword);
-				Base64.depositGold (turnFloatToInt (Bet3, Odds_IronSword));
-				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_IronSword, Bet3, turnFloatToInt (Bet3, Odds_IronSword));
+				coin +=  calcPayout (Bet3, Odds_IronSword);
+				Base64.depositGold (calcPayout (Bet3, Odds_IronSword));
+				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_IronSword, Bet3, calcPayout (Bet3, Odds_IronSword));
 				setWinText();
 			}
 		} else if (bounesR >= OppNum [3]) {
@@ -383,21 +383,21 @@ public class GameManager : MonoBehaviour {
 			bo3.sprite = BounesImg [3];
 
 			if (BetBool1) {
-				coin +=  turnFloatToInt (Bet1, Odds_CrystalSword);
-				Base64.depositGold (turnFloatToInt (Bet1, Odds_CrystalSword));
-				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_CrystalSword, Bet1,  turnFloatToInt (Bet1, Odds_CrystalSword));
+				coin +=  calcPayout (Bet1, Odds_CrystalSword);
+				Base64.depositGold (calcPayout (Bet1, Odds_CrystalSword));
+				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_CrystalSword, Bet1,  calcPayout (Bet1, Odds_CrystalSword));
 				setWinText();
 			}
 			if (BetBool2) {
-				coin +=  turnFloatToInt (Bet2, Odds_CrystalSword);
-				Base64.depositGold (turnFloatToInt (Bet2, Odds_CrystalSword));
-				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_CrystalSword, Bet2,  turnFloatToInt (Bet2, Odds_CrystalSword));
+				coin +=  calcPayout (Bet2, Odds_CrystalSword);
+				Base64.depositGold (calcPayout (Bet2, Odds_CrystalSword));
+				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_CrystalSword, Bet2,  calcPayout (Bet2, Odds_CrystalSword));
 				setWinText();
 			}
 			if (BetBool3) {
-				coin +=  turnFloatToInt (Bet3, Odds_CrystalSword);
-				Base64.depositGold (turnFloatToInt (Bet3, Odds_CrystalSword));
-				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_CrystalSword, Bet3,  turnFloatToInt (Bet3, Odds_CrystalSword));
+				coin +=  calcPayout (Bet3, Odds_CrystalSword);
+				Base64.depositGold (calcPayout (Bet3, Odds_CrystalSword));
+				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_CrystalSword, Bet3,  calcPayout (Bet3, Odds_CrystalSword));
 				setWinText();
 			}
 		} else if (bounesR >= OppNum [4]) {
@@ -407,21 +407,21 @@ public class GameManager : MonoBehaviour {
 			bo3.sprite = BounesImg [0];
 
 			if (BetBool1) {
-				coin +=  turnFloatToInt (Bet1, Odds_Elder);
-				Base64.depositGold (turnFloatToInt (Bet1, Odds_Elder));
-				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_Elder, Bet1, turnFloatToInt (Bet1, Odds_Elder));
+				coin +=  calcPayout (Bet1, Odds_Elder);
+				Base64.depositGold (calcPayout (Bet1, Odds_Elder));
+				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_Elder, Bet1, calcPayout (Bet1, Odds_Elder));
 				setWinText();
 			}
 			if (BetBool2) {
-				coin +=  turnFloatToInt (Bet2, Odds_Elder);
-				Base64.depositGold (turnFloatToInt (Bet2, Odds_Elder));
-				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_Elder, Bet2, turnFloatToInt (Bet2, Odds_Elder));
+				coin +=  calcPayout (Bet2, Odds_Elder);
+				Base64.depositGold (calcPayout (Bet2, Odds_Elder));
+				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_Elder, Bet2, calcPayout (Bet2, Odds_Elder));
 				setWinText();
 			}
 			if (BetBool3) {
-				coin +=  turnFloatToInt (Bet3, Odds_Elder);
-				Base64.depositGold (turnFloatToInt (Bet3, Odds_Elder));
-				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_Elder, Bet3,  turnFloatToInt (Bet3, Odds_Elder));
+				coin +=  calcPayout (Bet3, Odds_Elder);
+				Base64.depositGold (calcPayout (Bet3, Odds_Elder));
+				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_Elder, Bet3,  calcPayout (Bet3, Odds_Elder));
 				setWinText();
 			}
 		} else if (bounesR >= OppNum [5]) {
@@ -431,21 +431,21 @@ public class GameManager : MonoBehaviour {
 			bo3.sprite = BounesImg [1];
 
 			if(BetBool1) {
-				coin +=  turnFloatToInt (Bet1, Odds_Boy);
-				Base64.depositGold (turnFloatToInt (Bet1, Odds_Boy));
-				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_Boy, Bet1, turnFloatToInt (Bet1, Odds_Boy));
+				coin +=  calcPayout (Bet1, Odds_Boy);
+				Base64.depositGold (calcPayout (Bet1, Odds_Boy));
+				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_Boy, Bet1, calcPayout (Bet1, Odds_Boy));
 				setWinText();
 			}
 			if(BetBool2) {
-				coin +=  turnFloatToInt (Bet2, Odds_Boy);
-				Base64.depositGold (turnFloatToInt (Bet2, Odds_Boy));
-				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_Boy, Bet2, turnFloatToInt (Bet2, Odds_Boy));
+				coin +=  calcPayout (Bet2, Odds_Boy);
+				Base64.depositGold (calcPayout (Bet2, Odds_Boy));
+				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_Boy, Bet2, calcPayout (Bet2, Odds_Boy));
 				setWinText();
 			}
 			if(BetBool3)  {
-				coin +=  turnFloatToInt (Bet3, Odds_Boy);
-				Base64.depositGold (turnFloatToInt (Bet3, Odds_Boy));
-				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_Boy, Bet3,  turnFloatToInt (Bet3, Odds_Boy));
+				coin +=  calcPayout (Bet3, Odds_Boy);
+				Base64.depositGold (calcPayout (Bet3, Odds_Boy));
+				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_Boy, Bet3,  calcPayout (Bet3, Odds_Boy));
 				setWinText();
 			}
 		} else if (bounesR >= OppNum [6]) {
@@ -455,21 +455,21 @@ public class GameManager : MonoBehaviour {
 			bo3.sprite = BounesImg [2];
 
 			if(BetBool1)  {
-				coin +=  turnFloatToInt (Bet1, Odds_Girl);
-				Base64.depositGold (turnFloatToInt (Bet1, Odds_Girl));
-				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_Girl, Bet1, turnFloatToInt (Bet1, Odds_Girl));
+				coin +=  calcPayout (Bet1, Odds_Girl);
+				Base64.depositGold (calcPayout (Bet1, Odds_Girl));
+				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_Girl, Bet1, calcPayout (Bet1, Odds_Girl));
 				setWinText();
 			}
 			if(BetBool2)  {
-				coin +=  turnFloatToInt (Bet2, Odds_Girl);
-				Base64.depositGold (turnFloatToInt (Bet2, Odds_Girl));
-				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_Girl, Bet2, turnFloatToInt (Bet2, Odds_Girl));
+				coin +=  calcPayout (Bet2, Odds_Girl);
+				Base64.depositGold (calcPayout (Bet2, Odds_Girl));
+				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_Girl, Bet2, calcPayout (Bet2, Odds_Girl));
 				setWinText();
 			}
 			if(BetBool3) {
-				coin +=  turnFloatToInt (Bet3, Odds_Girl);
-				Base64.depositGold (turnFloatToInt (Bet3, Odds_Girl));
-				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_Girl, Bet3,  turnFloatToInt (Bet3, Odds_Girl));
+				coin +=  calcPayout (Bet3, Odds_Girl);
+				Base64.depositGold (calcPayout (Bet3, Odds_Girl));
+				AnalyticsConrtorl.Report_SlotMachine_Analytics (Odds_Girl, Bet3,  calcPayout (Bet3, Odds_Girl));
 				setWinText();
 			}
 		} else if ((BetBool1 && bounesR == OppNum[6]-1) ||
@@ -491,22 +491,22 @@ public class GameManager : MonoBehaviour {
 			// Picks three distinct images from indices 0..2, so the reels never show a matching
 			// line on a weapon win.
 			for(int i=0; i<3 ; i++)
-				sss.Add (i);
-			int r1 = UnityEngine.Random.Range(0, sss.Count);
-			int s1 = sss[r1];
-			sss.RemoveAt (r1);
-			int r2 = UnityEngine.Random.Range(0, sss.Count);
-			int s2 = sss[r2];
-			sss.RemoveAt (r2);
-			int r3 = UnityEngine.Random.Range(0, sss.Count);
-			int s3 = sss[r3];
-			sss.RemoveAt (r3);
+				weaponWinIndices.Add (i);
+			int r1 = UnityEngine.Random.Range(0, weaponWinIndices.Count);
+			int s1 = weaponWinIndices[r1];
+			weaponWinIndices.RemoveAt (r1);
+			int r2 = UnityEngine.Random.Range(0, weaponWinIndices.Count);
+			int s2 = weaponWinIndices[r2];
+			weaponWinIndices.RemoveAt (r2);
+			int r3 = UnityEngine.Random.Range(0, weaponWinIndices.Count);
+			int s3 = weaponWinIndices[r3];
+			weaponWinIndices.RemoveAt (r3);
 			bo1.sprite = BounesImg [s1];
 			bo2.sprite = BounesImg [s2];
 			bo3.sprite = BounesImg [s3];
 			// The list is a shared field and must be emptied, or the next weapon win would draw
 			// from leftovers.
-			sss.Clear ();
+			weaponWinIndices.Clear ();
 			StartCoroutine (DBIO.dbOwnedWep());
 		}
 		else {
@@ -523,21 +523,21 @@ public class GameManager : MonoBehaviour {
 			// A miss shows three distinct images from index 3 upward. This needs BounesImg to hold
 			// at least 6 sprites, or Random.Range runs on an empty list.
 			for(int i=3; i<BounesImg.Length ; i++)
-				ttt.Add (i);
-			int r1 = UnityEngine.Random.Range(0, ttt.Count);
-			int o1 = ttt[r1];
-			ttt.RemoveAt (r1);
-			int r2 = UnityEngine.Random.Range(0, ttt.Count);
-			int o2 = ttt[r2];
-			ttt.RemoveAt (r2);
-			int r3 = UnityEngine.Random.Range(0, ttt.Count);
-			int o3 = ttt[r3];
-			ttt.RemoveAt (r3);
+				missIndices.Add (i);
+			int r1 = UnityEngine.Random.Range(0, missIndices.Count);
+			int o1 = missIndices[r1];
+			missIndices.RemoveAt (r1);
+			int r2 = UnityEngine.Random.Range(0, missIndices.Count);
+			int o2 = missIndices[r2];
+			missIndices.RemoveAt (r2);
+			int r3 = UnityEngine.Random.Range(0, missIndices.Count);
+			int o3 = missIndices[r3];
+			missIndices.RemoveAt (r3);
 			bo1.sprite = BounesImg [o1];
 			bo2.sprite = BounesImg [o2];
 			bo3.sprite = BounesImg [o3];
-			// This is a shared field and is cleared for the same reason as sss.
-			ttt.Clear ();
+			// This is a shared field and is cleared for the same reason as weaponWinIndices.
+			missIndices.Clear ();
 		}
 		// Saves gold after every pull, win or miss.
 		StartCoroutine (DBIO.dbGold());
@@ -565,16 +565,16 @@ public class GameManager : MonoBehaviour {
 
 	/// <summary>
 	/// Odds above 50 are read as percent, e.g. 150 on 1000 gives 1500. Odds up to 50 are plain
-	/// multiples, e.g. 20 on 50 gives 1000. The result is also kept in tempNum.
+	/// multiples, e.g. 20 on 50 gives 1000. The result is also kept in lastPayout.
 	/// </summary>
-	private int turnFloatToInt(int betMoney, int odd_obj) {
-		if (odd_obj > 50) {
-			tempNum = odd_obj * betMoney;
-			tempNum /= 100;
-			return tempNum;
+	private int calcPayout(int betMoney, int odds) {
+		if (odds > 50) {
+			lastPayout = odds * betMoney;
+			lastPayout /= 100;
+			return lastPayout;
 		} else {
-			tempNum = odd_obj * betMoney;
-			return tempNum;
+			lastPayout = odds * betMoney;
+			return lastPayout;
 		}
 	}
 
@@ -602,7 +602,7 @@ public class GameManager : MonoBehaviour {
 		return rw;
 	}
 	/// <summary>
-	/// Draws tempNum with digit sprites. Numbers over 3 digits are cut to their leading digits plus
+	/// Draws lastPayout with digit sprites. Numbers over 3 digits are cut to their leading digits plus
 	/// a suffix sprite, e.g. 2500 shows "2" and WinKMB[0], and 12345 shows "12" and WinKMB[0].
 	/// </summary>
 	IEnumerator DelayWinGoldAnim(float waitTime) {
@@ -618,7 +618,7 @@ public class GameManager : MonoBehaviour {
 		WNI.WinDisplay [3].transform.position = new Vector3 (-4.4f, 0.2f, 0);
 		// Covers up to 10 digits, which is enough for any int. Each branch also moves the suffix
 		// next to the last digit shown.
-		string temp = tempNum.ToString ();
+		string temp = lastPayout.ToString ();
 		if (temp.Length <= 3) {
 			for (int i = 0; i < temp.Length; ++i) {
 				WNI.WinDisplay [i].sprite = WinNum [temp [i] - '0'];
@@ -697,8 +697,8 @@ public class GameManager : MonoBehaviour {
 		yield return new WaitForSeconds (waitTime);
 		Audio_Manager.SEPlayOneShot ((int)SoundLib.sound.Deny);
 	}
-	List<int> ttt = new List<int> ();
-	List<int> sss = new List<int> ();
+	List<int> missIndices = new List<int> ();
+	List<int> weaponWinIndices = new List<int> ();
 	/// <summary>
 	/// Picks the three stakes from the balance: above 1,000,000 they are 1000/10000/100000; above
 	/// 10,000 they are 100/1000/10000; otherwise 10/50/100. It then redraws each button's number

@@ -16,20 +16,20 @@ public class GamePlayAudio : MonoBehaviour {
 	
 	}
 	
-	public void  PlayAudio(int Vulae)
+	public void  PlayAudio(int index)
 	{
 		// The index must be inside AudioGroup; sound effects overlap on one source.
-		AudioS.PlayOneShot(AudioGroup[Vulae]);
+		AudioS.PlayOneShot(AudioGroup[index]);
 	}
-	public void  PlayAudio(int Vulae,float _vulae)
+	public void  PlayAudio(int index,float volume)
 	{
-		AudioS.PlayOneShot(AudioGroup[Vulae],_vulae);
+		AudioS.PlayOneShot(AudioGroup[index],volume);
 	}
 	
-	public void BGMAudio(int Vulae)
+	public void BGMAudio(int index)
 	{
 		// Music shares the same clip list as sound effects but plays on its own source.
-		BGM_Source.clip = AudioGroup[Vulae];
+		BGM_Source.clip = AudioGroup[index];
 		BGM_Source.Play();
 	}
 }

@@ -24,7 +24,7 @@ public class GoPlaySlots : MonoBehaviour {
 	private float talk_vis = 0.1f;
 	private float talk_invis = 1;
 	private float slots_vis = 0.1f;
-	private float bull2_vis = 0.1f;
+	private float bulletin_vis = 0.1f;
 	public Mask mask;
 	public Slider slider;
 	private Text[] BulletinText;
@@ -122,14 +122,14 @@ public class GoPlaySlots : MonoBehaviour {
 			mask.enabled = true;
 			for(int i = 0; i < BulletinImgs.Length; i ++)
 			{
-				// bull2_vis is shared and bumped once per image and text every frame, so more
+				// bulletin_vis is shared and bumped once per image and text every frame, so more
 				// elements make the board fade in faster.
-				BulletinImgs[i].color = new Color (BulletinImgs[i].color.r,BulletinImgs[i].color.g,BulletinImgs[i].color.b, bull2_vis += 0.3f * Time.deltaTime);
+				BulletinImgs[i].color = new Color (BulletinImgs[i].color.r,BulletinImgs[i].color.g,BulletinImgs[i].color.b, bulletin_vis += 0.3f * Time.deltaTime);
 				SUI.Btn [5].interactable = true;
 			}
 			for(int i = 0; i < BulletinText.Length; i ++)
 			{
-				BulletinText[i].color = new Color (BulletinText[i].color.r,BulletinText[i].color.g,BulletinText[i].color.b, bull2_vis += 0.3f * Time.deltaTime);
+				BulletinText[i].color = new Color (BulletinText[i].color.r,BulletinText[i].color.g,BulletinText[i].color.b, bulletin_vis += 0.3f * Time.deltaTime);
 			}
 		}
 		if(Slots == true)

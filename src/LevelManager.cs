@@ -23,7 +23,7 @@ public class LevelManager : MonoBehaviour
 
 	public Animator StartCaption;
 	public Animator StageCaption;
-	private StageCaptionNum setStageNum;
+	private StageCaptionNum stageCaptionNum;
 	public Animator ClearCaption;
 	public Animator BossCaption;
 	public Animator VictoryCaption;
@@ -74,7 +74,7 @@ public class LevelManager : MonoBehaviour
 		DelayTime = 2.2f;
 		IsVictory = false;
 		IsFight = false;
-		setStageNum = StageCaption.gameObject.GetComponent<StageCaptionNum> ();
+		stageCaptionNum = StageCaption.gameObject.GetComponent<StageCaptionNum> ();
 		Fade_Control = GameObject.Find("UI/FadeView").GetComponent<FadeControl>();
 		Fade_Control.gameObject.SetActive (false);
 		Enemy_Generator = Enemy_Generator_Obj.GetComponent<EndlessEnemyGenerator>();
@@ -135,7 +135,7 @@ public class LevelManager : MonoBehaviour
 				BossCaption.SetTrigger ("show");
 				audioScritp.SEPlayOneShot (70);
 			} else {
-				setStageNum.setStageCaptionNum (Enemy_Generator_Control.Stage);
+				stageCaptionNum.setStageCaptionNum (Enemy_Generator_Control.Stage);
 
 				StageCaption.SetTrigger ("show");
 			}

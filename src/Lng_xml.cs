@@ -30,18 +30,18 @@ public class Lng_xml : MonoBehaviour {
 		XMLNode xmlnote = parser.Parse ( xmldata.text );
 
 		//GetNodeList是取得資料內容，這段的意思是我現在要找ROOT底下的table的data，注意的是是用>做分隔ex: ROOT>table
-		XMLNodeList levelList = xmlnote.GetNodeList ("ROOT>0>table");
+		XMLNodeList tableList = xmlnote.GetNodeList ("ROOT>0>table");
 		//讀的table的量不同，宣告大小
 
-		en_arr = new string[levelList.Count];
+		en_arr = new string[tableList.Count];
 		// All arrays are sized to the row count before the loop, which keeps them the same length
 		// for LngControl's shared index.
-		tw_arr =  new string[levelList.Count];
-		cn_arr = new string[levelList.Count];
-		jp_arr = new string[levelList.Count];
-		kr_arr = new string[levelList.Count];
+		tw_arr =  new string[tableList.Count];
+		cn_arr = new string[tableList.Count];
+		jp_arr = new string[tableList.Count];
+		kr_arr = new string[tableList.Count];
 
-		for (int i=0; i<levelList.Count; i++){
+		for (int i=0; i<tableList.Count; i++){
 			// Path segments are separated by '>'; the number picks the row and "@en" reads that
 			// row's en attribute.
 			string en_str = xmlnote.GetValue ("ROOT>0>table>"+i+">@en"); 

@@ -177,7 +177,7 @@ public class MainCharData : MonoBehaviour {
         if (CA.attrLevel[0] < ATTRLVL_MAX_THRESHOLD)
         {
             
-            atkCostText.text = factorialCost(CA.attrLevel[0] + 1).ToString("f0");
+            atkCostText.text = upgradeCost(CA.attrLevel[0] + 1).ToString("f0");
         }
         else
         {
@@ -186,7 +186,7 @@ public class MainCharData : MonoBehaviour {
         }
         if (CA.attrLevel[1] < ATTRLVL_MAX_THRESHOLD)
         {
-            hpCostText.text = factorialCost(CA.attrLevel[1] + 1).ToString("f0");
+            hpCostText.text = upgradeCost(CA.attrLevel[1] + 1).ToString("f0");
         }
         else
         {
@@ -196,7 +196,7 @@ public class MainCharData : MonoBehaviour {
         // Adding 0.01 absorbs float drift so a value of 54.99... still counts as below 55.
         if (CA.attrLevel[2] < ATTRLVL_MAX_THRESHOLD && CA.attr[2] + 0.01f < CCLimit)
         {
-            ccCostText.text = factorialCost(CA.attrLevel[2] + 1).ToString("f0");
+            ccCostText.text = upgradeCost(CA.attrLevel[2] + 1).ToString("f0");
         }
         else
         {
@@ -206,7 +206,7 @@ public class MainCharData : MonoBehaviour {
 
         if (CA.attrLevel[3] < ATTRLVL_MAX_THRESHOLD)
         {
-            cdCostText.text = factorialCost(CA.attrLevel[3] + 1).ToString("f0");
+            cdCostText.text = upgradeCost(CA.attrLevel[3] + 1).ToString("f0");
         }
         else
         {
@@ -228,7 +228,7 @@ public class MainCharData : MonoBehaviour {
 
         // Cost is for the next level and is checked before the max-level check, so a maxed stat
         // with too little gold shows the gold message.
-        int cost=factorialCost(CA.attrLevel[statNo]+1);
+        int cost=upgradeCost(CA.attrLevel[statNo]+1);
         if (CI.enoughToConsumeGold(cost))
         {
             AM.SEPlayOneShot((int)SoundLib.sound.BlackSmith_Enchant);
@@ -282,7 +282,7 @@ public class MainCharData : MonoBehaviour {
     /// <summary>
     /// Cost is round(L^2.3): level 1 costs 1, level 10 costs about 200, level 400 about 974000.
     /// </summary>
-    int factorialCost(int Level)
+    int upgradeCost(int Level)
     {
         return (int)Mathf.Round(Level * Mathf.Pow(Level, 1.3f));
     }

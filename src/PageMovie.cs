@@ -15,8 +15,8 @@ public class PageMovie : MonoBehaviour {
     Vector3 StartPosV3;
     Vector3 TargetPosV3;
 
-    Color StargColor;
-    Color TaergetColor;
+    Color StartColor;
+    Color TargetColor;
 
     /// <summary>
     /// Children are gathered only once here, so graphics added later are not faded. Stays disabled
@@ -42,18 +42,18 @@ public class PageMovie : MonoBehaviour {
         Speed += sSpeed;
 
         for (int a = 0; a < TextObj.Length; a++) {
-            TextObj[a].color = Color.Lerp(StargColor, TaergetColor, Speed);
+            TextObj[a].color = Color.Lerp(StartColor, TargetColor, Speed);
         }
 
         for (int a = 0; a < ImageObj.Length; a++) {
-            ImageObj[a].color = Color.Lerp(StargColor, TaergetColor, Speed);
+            ImageObj[a].color = Color.Lerp(StartColor, TargetColor, Speed);
         }
 
         transform.position = Vector3.Lerp(StartPosV3, TargetPosV3, Speed);
         // A fade-out deactivates the whole object. A fade-in only stops this component.
         if (Speed > 1f) {
             this.enabled = false;
-            if(TaergetColor == Color.clear) {
+            if(TargetColor == Color.clear) {
                 this.gameObject.SetActive(false);
             }
         }
@@ -73,8 +73,8 @@ public class PageMovie : MonoBehaviour {
             ImageObj[a].color = Color.clear;
         }
 
-        StargColor = Color.clear;
-        TaergetColor = Color.white;
+        StartColor = Color.clear;
+        TargetColor = Color.white;
 
         // Only x changes. y and z are read from the current position when the method is called.
         StartPosV3 = new Vector3(StartPos, transform.position.y, transform.position.z);
@@ -94,8 +94,8 @@ public class PageMovie : MonoBehaviour {
             ImageObj[a].color = Color.white;
         }
 
-        StargColor = Color.white;
-        TaergetColor = Color.clear;
+        StartColor = Color.white;
+        TargetColor = Color.clear;
 
         StartPosV3 = new Vector3(StartPos, transform.position.y, transform.position.z);
         TargetPosV3 = new Vector3(TargetPos, transform.position.y, transform.position.z);
@@ -117,8 +117,8 @@ public class PageMovie : MonoBehaviour {
             ImageObj[a].color = Color.white;
         }
 
-        StargColor = Color.white;
-        TaergetColor = Color.clear;
+        StartColor = Color.white;
+        TargetColor = Color.clear;
         
         this.enabled = true;
     }

@@ -58,9 +58,9 @@ public class Scatter : MonoBehaviour {
         for (int a = 0; a < MaxNum; a++) {
             if (!Bullet_Obj[a].activeSelf) {
                 Bullet_Obj[a].SetActive(true);
-                Quaternion EulerV3 = Quaternion.identity;
-                EulerV3.eulerAngles = new Vector3(0, 0, Emitter_angle * CurrentNum);
-                Bullet_Obj[a].transform.rotation = EulerV3;
+                Quaternion BulletRot = Quaternion.identity;
+                BulletRot.eulerAngles = new Vector3(0, 0, Emitter_angle * CurrentNum);
+                Bullet_Obj[a].transform.rotation = BulletRot;
                 Bullet_Obj[a].transform.position = transform.position;
 
                 if (Bullet_Obj[a].GetComponent<DamageObject>() != null) {
@@ -85,9 +85,9 @@ public class Scatter : MonoBehaviour {
         for (int a = 0; a < MaxNum; a++) {
             if (!Bullet_Obj[a].activeSelf) {
                 Bullet_Obj[a].SetActive(true);
-                Quaternion EulerV3 = Quaternion.identity;
-                EulerV3.eulerAngles = new Vector3(0, 0, Emitter_angle * CurrentNum);
-                Bullet_Obj[a].transform.rotation = EulerV3;
+                Quaternion BulletRot = Quaternion.identity;
+                BulletRot.eulerAngles = new Vector3(0, 0, Emitter_angle * CurrentNum);
+                Bullet_Obj[a].transform.rotation = BulletRot;
                 Bullet_Obj[a].transform.position = transform.position;
 
                 if (Bullet_Obj[a].GetComponent<DamageObject>() != null) {

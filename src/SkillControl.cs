@@ -44,9 +44,9 @@ public class SkillControl : MonoBehaviour
     {
         GameObject p = PlayerBehavior.gameObject;
         // Requires Index >= 1.
-        GameObject QQ = Instantiate(skillLibrary[Index - 1], p.transform.position, Quaternion.identity) as GameObject;
+        GameObject skillObj = Instantiate(skillLibrary[Index - 1], p.transform.position, Quaternion.identity) as GameObject;
 
-        SkillClass SK = QQ.GetComponent<SkillClass>();
+        SkillClass SK = skillObj.GetComponent<SkillClass>();
         SK.PlayerBehavior = PlayerBehavior;
         SK.Skill_Control = this;
         print("Index%5:" + Index % 5);

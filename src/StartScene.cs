@@ -75,12 +75,12 @@ public class StartScene : MonoBehaviour {
         string uid = Base64.DecryptedToString("UID", 8, 4);
         // The signature is the MD5 of app id, uid and time joined in that order.
         string sign = Base64.Md5Sum(Base64.AppID + uid + epoch);
-        string UrlTest = "http://games.gameserver.example/api/YOUR_APP_ID/?MemberInfo-YOUR_APP_ID-" + uid + "-" + epoch + "-" + sign + ".html";
-        WWW w = new WWW(@UrlTest);
+        string url = "http://games.gameserver.example/api/YOUR_APP_ID/?MemberInfo-YOUR_APP_ID-" + uid + "-" + epoch + "-" + sign + ".html";
+        WWW w = new WWW(@url);
         yield return w;
 
-        JsonData jarr = w.text.StartsWith("{") ? JsonMapper.ToObject(w.text) : null;
-        string tmp = jarr != null && jarr.ContainsKey("LoginTimes") ? jarr["LoginTimes"].ToString() : null;
+        JsonData json = w.text.StartsWith("{") ? JsonMapper.ToObject(w.text) : null;
+        string tmp = json != null && json.ContainsKey("LoginTimes") ? json["LoginTimes"].ToString() : null;
         // No answer or an empty LoginTimes value leaves loginTimes unchanged.
         if (tmp == null || tmp == string.Empty)
         {

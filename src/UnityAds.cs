@@ -59,14 +59,14 @@ public class UnityAds : MonoBehaviour
                 LevelManager LevelManager = GameObject.Find("LevelManager").GetComponent<LevelManager>();
                 LevelManager.LevelNum = (int)Mathf.Floor(HighestLevel - 10);
                 LevelManager.Enemy_Generator_Control.Stage = (int)Mathf.Floor(HighestLevel - 10);
-                string T = TT.text;
+                string stageText = TT.text;
                 // An empty input field falls back to highest level minus 10; any non-numeric text
                 // makes int.Parse throw.
-                if (T.Length < 1) { T = Mathf.Floor(HighestLevel - 10).ToString();  }
-                int loadIntT = int.Parse(T);
+                if (stageText.Length < 1) { stageText = Mathf.Floor(HighestLevel - 10).ToString();  }
+                int stageNum = int.Parse(stageText);
                 // The typed stage overrides the stage set above, while LevelNum keeps the
                 // highest-minus-10 value.
-                LevelManager.Enemy_Generator_Control.Stage = loadIntT;
+                LevelManager.Enemy_Generator_Control.Stage = stageNum;
                 LevelManager.Enemy_Generator.randomType();
                 GameObject back = GameObject.Find("Background");
                 BackGroundControl Bg_Control = back.GetComponent<BackGroundControl>();
@@ -114,10 +114,10 @@ public class UnityAds : MonoBehaviour
         // The typed stage override applies only in test mode.
         if (testmode)
         {
-            string T = TT.text;
-            if (T.Length < 1) { T = Mathf.Floor(HighestLevel - 10).ToString(); }
-            int loadIntT = int.Parse(T);
-            LevelManager.Enemy_Generator_Control.Stage = loadIntT;
+            string stageText = TT.text;
+            if (stageText.Length < 1) { stageText = Mathf.Floor(HighestLevel - 10).ToString(); }
+            int stageNum = int.Parse(stageText);
+            LevelManager.Enemy_Generator_Control.Stage = stageNum;
         }
         LevelManager.Enemy_Generator.randomType();
         GameObject back = GameObject.Find("Background");

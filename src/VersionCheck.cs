@@ -35,8 +35,8 @@ public class VersionCheck : MonoBehaviour
 			this.gameObject.SetActive (false);
 			yield break;
 		}
-		JsonData jarr = JsonMapper.ToObject (@verchk.text);
-		string[] splitdbver = jarr["ver"].ToString ().Split ('.');
+		JsonData json = JsonMapper.ToObject (@verchk.text);
+		string[] splitdbver = json["ver"].ToString ().Split ('.');
 		string[] splitlocalver = Application.version.Split ('.');
 		bool answer = true;
 		// Example: server 1.2.0 against local 1.10 gives 2 < 10, so local counts as newer. Missing

@@ -37,10 +37,10 @@ public class shake : MonoBehaviour {
 		this.enabled = true;
 	}
 
-	public void ShakeIt( float Vulae)
+	public void ShakeIt( float duration)
 	{
 		Timer = 0;
-		TargetTime = Vulae;
+		TargetTime = duration;
 		
 		shakeSwitch = true;
 		shakeBreadth = shakeConst;
