@@ -99,20 +99,20 @@ public static class GameServer {
 		Member m;
 		switch (op) {
 		case "Register":
-			string account = Hex (who);
+			string account = FromHex (who);
 			if (accounts.ContainsKey (account))
 				return Error ("taken");
-			m = new Member { Account = account, Password = Hex (p [5]), UID = (nextUid++).ToString () };
+			m = new Member { Account = account, Password = FromHex (p [5]), UID = (nextUid++).ToString () };
 			accounts [account] = members [m.UID] = m;
 			return Json (new Dictionary<string, object> { { "UID", m.UID } });
 		case "Login":
 		case "ChangePwd":
-			if (!accounts.TryGetValue (Hex (who), out m))
+			if (!accounts.TryGetValue (FromHex (who), out m))
 				return Error ("account");
-			if (m.Password != Hex (p [5]))
+			if (m.Password != FromHex (p [5]))
 				return Error ("password");
 			if (op == "ChangePwd")
-				m.Password = Hex (p [6]);
+				m.Password = FromHex (p [6]);
 			return Json (new Dictionary<string, object> { { "UID", m.UID } });
 		}
 		if (!members.TryGetValue (who, out m))
@@ -148,7 +148,7 @@ public static class GameServer {
 		});
 	}
 
-	static string Hex (string hex) {
+	static string FromHex (string hex) {
 		return Encoding.UTF8.GetString (Convert.FromHexString (hex));
 	}
 

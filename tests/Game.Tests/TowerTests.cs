@@ -35,8 +35,8 @@ public class TowerTests {
 		return Base64.loadDecrypted ("HIGHESTLEVEL", 12, 14);
 	}
 
-	// The fight comes with its own issue; here each enemy that has started dies by a hit that takes
-	// all its hp, until the wave is cleared.
+	// The fight has its own tests (FightTests); here each enemy that has started dies by a hit that
+	// takes all its hp, until the wave is cleared.
 	static void ClearFloor () {
 		for (int i = 0; i < 40 && !Level.IsClear; i++) {
 			Play.More ("wait 0.5");
